@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+public class DeleteOnSceneChange : MonoBehaviour
+{
+    void Awake ()
+    {
+        if ( !String.IsNullOrEmpty (LevelManager.LastLoadedScene) )
+        {
+            Destroy (gameObject);
+            Invoke ("FreeResources", 3f);
+        }
+    }
+
+    void FreeResources ()
+    {
+        Resources.UnloadUnusedAssets ();
+        GC.Collect();
+    }
+}

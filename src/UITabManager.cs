@@ -1,0 +1,137 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Groups the tabs under this object and keeps only one of them active at a time.
+/// </summary>
+public class UITabManager : MonoBehaviour
+{
+    public const string TAB_WEAPONS = "btnTabWeapons";
+    public const string TAB_ITEMS = "btnTabItems";
+    public const string TAB_BOOSTS = "btnTabBoosts";
+    public const string TAB_GOLD = "btnTabGoldStore";
+    public const string TAB_CASH = "btnTabCashStore";
+    public const string TAB_SETTINGS = "btnTabSettings";
+
+
+    private List<UITab> tabs;
+    private UITab currentActive;
+
+    /// <summary>
+    /// Initialises lazily because a tab may be clicked before OnEnable has run.
+    /// </summary>
+    public void DeactivateOthers(UITab exc)
+    {
+        if (tabs == null)
+        {
+            Init();
+        }
+
+        foreach (UITab tb in tabs)
+        {
+            if (tb != exc)
+            {
+                tb.Deactivate();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Inactive children are included so that hidden tabs are also initialised and deactivated.
+    /// </summary>
+    private void Init()
+    {
+        if (tabs == null)
+        {
+            tabs = new List<UITab>();
+        }
+
+        // Calling this again would add every tab a second time; callers guard it with the null
+        // check.
+        UITab[] arr = gameObject.GetComponentsInChildren<UITab>(true);
+        foreach (UITab t in arr)
+        {
+            tabs.Add(t);
+            t.Init();
+        }
+    }
+
+    /// <summary>
+    /// Every time the menu opens, it resets to the settings tab, running that tab's action and
+    /// playing its click sound.
+    /// </summary>
+    void OnEnable()
+    {
+        ActivateDefault();
+    }
+
+    public void Activate(string toActivate)
+    {
+        // Unlike the other entry points this does not initialise, so it throws if it is called
+        // before the list exists.
+        UITab t = tabs.Find(obj => obj.gameObject.name == toActivate);
+        if (t != null)
+        {
+            t.Activate();
+            currentActive = t;
+        }
+    }
+
+    public void ActivateWithoutExecute(string toActivate)
+    {
+        UITab t = tabs.Find(obj => obj.gameObject.name == toActivate);
+        if (t != null)
+        {
+            t.ActivateWithoutExecute();
+            currentActive = t;
+        }
+    }
+
+    public bool IsWeaponsTabActive()
+    {
+        if (currentActive != null && currentActive.name == TAB_WEAPONS)
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Activates the store.
+    /// </summary>
+    public void ActivateStore()
+    {
+        if (tabs == null)
+        {
+            Init();
+        }
+
+        // Does not update currentActive, so IsWeaponsTabActive does not report a tab switched on
+        // this way.
+        UITab t = tabs.Find(obj => obj.gameObject.name == TAB_WEAPONS);
+        if (t != null)
+        {
+            t.Activate();
+        }
+    }
+
+    /// <summary>
+    /// Activates the default.
+    /// </summary>
+    public void ActivateDefault()
+    {
+        if (tabs == null)
+        {
+            Init();
+        }
+
+        UITab settings = null;
+        settings = tabs.Find(obj => obj.gameObject.name == TAB_SETTINGS);
+
+        if (settings != null)
+        {
+            settings.Activate();
+        }
+    }
+}
