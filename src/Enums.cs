@@ -14,3 +14,32 @@ public enum ControllerType { KB_MOUSE, TOUCH}
 public enum AnimAction { ATTACK, SFX_ATTACK, SFX_RUN, SFX_FLESH_IMPACT }
 
 public enum Container { INVENTORY, QUICK_BAR, ITEM_DB, LOCATION_DB, DIMENSION_DB }
+
+/// <summary>
+/// Stored in saves and set in scenes as ints, so the order is fixed. NOT_EQUIPPED is 0, the
+/// default of BaseItem.EquipSlot.
+/// </summary>
+public enum HUDSlot { NOT_EQUIPPED, WEAPON_FIRST, WEAPON_SECOND, MELEE_FIRST, ITEM_PRIMARY, ITEM_SECONDARY, BOOST_FIRST, BOOST_SECOND, BOOST_THIRD }
+
+public enum PickupType { HEALTH, GRENADE, MINE, DOUBLE_MONEY, MORE_DAMAGE_20, FASTER_FIRE_RATE_30, FASTER_RELOAD_30, INFINITE_AMMO, NO_RELOAD }
+
+public enum ItemOperationType { INCREMENT_PICKUP_OWNED, DECREMENT_PICKUP_OWNED, INCREMENT_AMMO, INCREMENT_UPGRADED_RANK, SET_DMG, SET_PICKUP_VALUE, SET_NEXT_UPGRADE_REQ_LVL, SET_RECENTLY_UNLOCKED }
+
+public enum UserStat { XP }
+
+public enum QuestType { MAIN, TUTORIAL, HUNT }
+
+public enum QuestState { INACTIVE, IN_PROGRESS, COMPLETED }
+
+public enum TaskType { }
+
+public enum ZombieType { WOMAN_SCRAFLETT, DOCTOR, ZBIGNIEW, BURN_VICTIM, MECHANIC }
+
+/// <summary>
+/// INVENTORY is the in-memory PredefinedWeapons list, DATA the saved copy, RES a bundled resource.
+/// </summary>
+public enum SaveTo { INVENTORY, DATA, RES }
+
+public enum QuickBarButtonType { }
+
+public enum LootType { }

@@ -42,8 +42,8 @@ namespace Achievements {
             this.Init(id, achievProp, reward, tiers, reqValue, title, desc, string.Empty, false);
         }
 
-        public Achievement(string id, AchievementRequiredProperty achievProp, int reward, int tiers, int reqValue, string title, string desc, bool isDailyChallenge) {
-            this.Init(id, achievProp, reward, tiers, reqValue, title, desc, string.Empty, isDailyChallenge);
+        public Achievement(string id, AchievementRequiredProperty achievProp, int reward, int tiers, int reqValue, string title, string desc, bool isDaily) {
+            this.Init(id, achievProp, reward, tiers, reqValue, title, desc, string.Empty, isDaily);
         }
 
         public Achievement(string id, AchievementRequiredProperty achievProp, int reward, int tiers, int reqValue, string title, string desc, string itemID) {

@@ -1,0 +1,6 @@
+public interface IUnlockable
+{
+    int UnlockPriceCash { get; }
+    int UnlockPriceGold { get; }
+    int UnlockLVLRequired { get; }
+}

@@ -1,0 +1,70 @@
+// Stand-in of Unity's UnityEngine.Object for this project: identity, fake null after Destroy, Instantiate, Find.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        internal int id = ++nextId;
+        internal bool destroyed;
+        string objectName = "";
+
+        public string name { get => GetName(); set => SetName(value); }
+        internal virtual string GetName() => objectName;
+        internal virtual void SetName(string value) => objectName = value ?? "";
+
+        public HideFlags hideFlags { get; set; }
+
+        public int GetInstanceID() => id;
+
+        static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+
+        public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
+        public override int GetHashCode() => id;
+        public override string ToString() => IsNull(this) ? "null" : name + " (" + GetType().FullName + ")";
+
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
+        public static void DontDestroyOnLoad(Object target) => Engine.DontDestroyOnLoad(target);
+
+        public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null, null);
+        public static Object Instantiate(Object original, Transform parent) => Engine.Instantiate(original, parent, null, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
+            Engine.Instantiate(original, null, position, rotation);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) =>
+            Engine.Instantiate(original, parent, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Instantiate(original, parent, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (T)Engine.Instantiate(original, null, position, rotation);
+
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+        public static Object FindObjectOfType(Type type) => Engine.FindObjects(type).FirstOrDefault();
+        public static Object[] FindObjectsOfType(Type type) => Engine.FindObjects(type).ToArray();
+
+        internal virtual Object CloneObject()
+        {
+            var copy = (Object)MemberwiseClone();
+            copy.id = ++nextId;
+            copy.objectName = objectName + "(Clone)";
+            return copy;
+        }
+    }
+
+    [Flags]
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+}
