@@ -43,3 +43,20 @@ public enum SaveTo { INVENTORY, DATA, RES }
 public enum QuickBarButtonType { }
 
 public enum LootType { }
+
+/// <summary>
+/// PopupButton tells the equip panels by the word before the first underscore, so only they start
+/// with EQUIP_.
+/// </summary>
+public enum PopupType { NOTICE, CONFIRM_BUY, CONFIRM_EXIT, CONFIRM_UNLOCK_SLOT, CONFIRM_UPGRADE, CONFIRM_RESET_SETTINGS, LVL_REQUIRED, LVL_REACHED, EQUIP_PANEL_WEAPONS, EQUIP_PANEL_ITEMS }
+
+public enum PopupButtonType { OK, CANCEL, BUY, UPGRADE, CONFIRM_EXIT, UNLOCK_SLOT, EQUIP_SLOT, CLAIM_REWARD }
+
+public enum MapElementType { QUEST_MAIN, TUTORIAL, STORE }
+
+/// <summary>
+/// NULL is no view, so the next ShowView always runs.
+/// </summary>
+public enum StoreView { NULL, WEAPONS, ITEMS, BOOSTS }
+
+public enum TransactionType { BUY_WITH_CASH, BUY_WITH_GOLD, BUY_WITH_GOLD_X5, BUY_WITH_GOLD_X10, BUY_AMMO, EQUIP, UPGRADE }

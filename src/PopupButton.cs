@@ -199,7 +199,7 @@ public class PopupButton : MonoBehaviour
                 }
         }
 
-        SoundManagerWrapper.PlaySound("Back");
+        SoundManagerWrapper.PlaySound("Back", 1f);
         // Deactivates the whole window, not just the button.
         Parent.gameObject.SetActive(false);
     }
@@ -209,7 +209,7 @@ public class PopupButton : MonoBehaviour
     {
 		// Cancel skips the click sound here because ClosePopup plays "Back".
 		if(BtnType != PopupButtonType.CANCEL)
-			SoundManagerWrapper.PlaySound("ShotgunUIClick");
+			SoundManagerWrapper.PlaySound("ShotgunUIClick", 1f);
 
         switch (BtnType)
         {            

@@ -72,7 +72,7 @@ public class UISocialManager : MonoBehaviour
 
 		PopupManager.Instance.ShowPopupNotice (PopupType.NOTICE, 
 		                                 string.Format ("Transaction successful. \n {0} {1} has been added to your balance.", 
-		               Helpers.GetTagByCoin (CoinType.GOLD), Helpers.GetAmountColored (CoinType.GOLD, (int)SaveManager.DefaultValues.ACTION_REWARD)), "NOTICE");
+		               Helpers.GetTagByCoin (CoinType.GOLD), Helpers.GetAmountColored (CoinType.GOLD, (int)SaveManager.DefaultValues.ACTION_REWARD)), "NOTICE", true);
 
 
 	}

@@ -56,6 +56,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     }
 }
 
+// The game imports this namespace without using a type of it; a namespace exists only through a type.
 namespace CodeStage.AntiCheat.Examples
 {
+    internal static class Placeholder
+    {
+    }
 }

@@ -22,6 +22,7 @@ namespace UnityEngine
             Crosshair = null;
             MousePosition = Vector3.zero;
             Advertisements.Advertisement.TestReady = false;
+            Purchasing.StoreController.TestPays = false;
             FrameStep = 0.02f;
             DataFolder = dataFolder;
             PlayerPrefs.Unload();

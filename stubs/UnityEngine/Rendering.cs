@@ -180,7 +180,10 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
+        public LightShadows shadows { get; set; } = LightShadows.Soft;
     }
+
+    public enum LightShadows { None, Hard, Soft }
 
     public class Camera : Behaviour
     {

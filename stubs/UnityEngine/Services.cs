@@ -40,14 +40,39 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine.Purchasing
 {
+    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, Unknown }
+
     public interface IStoreController
     {
         void InitiatePurchase(string productId);
     }
 
-    // Billing stand-in: a purchase request is logged and never paid; the caller's own code decides what a test pays.
+    // The buyer's side of billing: the store reports each purchase back to it.
+    public interface IStoreListener
+    {
+        void OnInitialized(IStoreController controller);
+        void ProcessPurchase(string productId, string receipt);
+        void OnPurchaseFailed(string productId, PurchaseFailureReason reason);
+    }
+
+    public static class UnityPurchasing
+    {
+        public static void Initialize(IStoreListener listener) => listener.OnInitialized(new StoreController(listener));
+    }
+
+    // Billing stand-in: every purchase is declined, unless a test's own call sets TestPays.
     public class StoreController : IStoreController
     {
-        public void InitiatePurchase(string productId) => Debug.Log("Purchasing: InitiatePurchase " + productId + " (not paid)");
+        public static bool TestPays;
+        readonly IStoreListener listener;
+
+        public StoreController(IStoreListener listener) { this.listener = listener; }
+
+        public void InitiatePurchase(string productId)
+        {
+            Debug.Log("Purchasing: InitiatePurchase " + productId + (TestPays ? " (paid)" : " (not paid)"));
+            if (TestPays) listener.ProcessPurchase(productId, "receipt-" + productId);
+            else listener.OnPurchaseFailed(productId, PurchaseFailureReason.PaymentDeclined);
+        }
     }
 }

@@ -1,0 +1,59 @@
+// Stand-in for the InputControl of this project's modified first-person kit (Realistic FPS Prefab): reads the HUD's
+// shoot and reload buttons (their IsPressed member, by name) each frame and drives the current weapon.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public class InputControl : MonoBehaviour
+{
+    public const string BTN_SHOOT = "btnShoot";
+    public const string BTN_RELOAD = "btnReload";
+
+    public bool FreezeBuyAmmo;
+
+    // What the HUD buttons read this frame.
+    public bool firePressed;
+    public bool reloadPressed;
+
+    static readonly Dictionary<Type, Func<object, bool>> pressedReaders = new Dictionary<Type, Func<object, bool>>();
+    PlayerWeapons playerWeapons;
+
+    void Update()
+    {
+        firePressed = IsButtonPressed(BTN_SHOOT);
+        reloadPressed = IsButtonPressed(BTN_RELOAD);
+        if (!firePressed && !reloadPressed) return;
+
+        if (!playerWeapons) playerWeapons = GetComponentInChildren<PlayerWeapons>() ?? FindObjectOfType<PlayerWeapons>();
+        var weapon = playerWeapons ? playerWeapons.CurrentWeaponBehaviorComponent : null;
+        if (!weapon) return;
+        if (reloadPressed) weapon.Reload();
+        if (firePressed) weapon.Fire();
+    }
+
+    // A button is pressed when a component on the active object of that name has a bool IsPressed that is true.
+    static bool IsButtonPressed(string name)
+    {
+        var button = GameObject.Find(name);
+        if (!button) return false;
+        foreach (var c in button.GetComponents<Component>())
+        {
+            var read = PressedReader(c.GetType());
+            if (read != null && read(c)) return true;
+        }
+        return false;
+    }
+
+    static Func<object, bool> PressedReader(Type type)
+    {
+        if (pressedReaders.TryGetValue(type, out var read)) return read;
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        var p = type.GetProperty("IsPressed", flags);
+        var f = type.GetField("IsPressed", flags);
+        if (p != null && p.PropertyType == typeof(bool) && p.GetIndexParameters().Length == 0) read = o => (bool)p.GetValue(o);
+        else if (f != null && f.FieldType == typeof(bool)) read = o => (bool)f.GetValue(o);
+        pressedReaders[type] = read;
+        return read;
+    }
+}

@@ -1,0 +1,145 @@
+// Stand-in for the WeaponBehavior of this project's modified first-person kit (Realistic FPS Prefab): one weapon's
+// magazine and reserve ammo, firing (a bullet, a raycast, the weapon's damage on what it hit), reloading, and the game's
+// ammo hooks SetAmmo/SetBulletsLeft on the player object (sent by message name).
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+
+public class WeaponBehavior : MonoBehaviour
+{
+    // Set by the game when it equips the weapon (PlayerManager.LoadWeaponsResources).
+    public ParticleEmitter muzzleSmokeParticles;
+    public ParticleEmitter barrelSmokeParticles;
+    public GameObject playerObj;
+    public GameObject weaponObj;
+    public GameObject weaponDropObj;
+    public float force;
+    public float range = 100f;
+    public float damage = 10f;
+    public float fireRate = 0.25f;   // seconds between shots
+    public float reloadTime = 1.5f;  // seconds
+    public int ammo;                 // reserve ammo
+
+    // Set on the weapon prefab by the host (plain values chosen for the stand-in).
+    public int bulletsPerClip = 15;
+    public int bulletsLeft = -1;     // below 0: a full magazine on Awake
+    public bool meleeActive;         // melee weapon: no bullets, hits within range
+    public bool unarmed;             // the empty hands: never fires
+
+    float lastFireTime = float.NegativeInfinity;
+    bool reloading;
+
+    public bool IsReloading => reloading;
+    bool IsFirearm => !unarmed && !meleeActive;
+
+    void Awake()
+    {
+        if (bulletsLeft < 0) bulletsLeft = bulletsPerClip;
+    }
+
+    void OnDisable()
+    {
+        // A weapon put away stops its reload (its coroutine stops with it).
+        reloading = false;
+    }
+
+    public void AddAmmo(int amount)
+    {
+        ammo += amount;
+        SendAmmoHooks();
+    }
+
+    public void Fire()
+    {
+        if (unarmed || reloading || PlayerDead()) return;
+        if (Time.time - lastFireTime < fireRate) return;
+        if (bulletsLeft < 0) bulletsLeft = bulletsPerClip;
+        if (IsFirearm && bulletsLeft <= 0)
+        {
+            Reload();
+            return;
+        }
+        lastFireTime = Time.time;
+        if (IsFirearm)
+        {
+            bulletsLeft--;
+            if (muzzleSmokeParticles) muzzleSmokeParticles.Emit();
+            if (barrelSmokeParticles) barrelSmokeParticles.Emit();
+        }
+        Shoot();
+        if (IsFirearm) SendAmmoHooks();
+    }
+
+    public void Reload()
+    {
+        if (!IsFirearm || reloading || PlayerDead() || !isActiveAndEnabled) return;
+        if (bulletsLeft >= bulletsPerClip || ammo <= 0) return;
+        StartCoroutine(ReloadRoutine());
+    }
+
+    IEnumerator ReloadRoutine()
+    {
+        reloading = true;
+        yield return new WaitForSeconds(reloadTime);
+        reloading = false;
+        int moved = Mathf.Min(bulletsPerClip - bulletsLeft, ammo);
+        if (moved <= 0) yield break;
+        bulletsLeft += moved;
+        ammo -= moved;
+        SendAmmoHooks();
+    }
+
+    // Sends the magazine and reserve to the player object (the game's PlayerManager.SetAmmo/SetBulletsLeft). SetAmmo goes
+    // first so the label never pairs a new bullet count with another weapon's empty reserve. Only firearms report:
+    // the empty hands and melee weapons have no ammo to show (an empty reserve would make the game auto-buy ammo).
+    internal void SendAmmoHooks()
+    {
+        if (!IsFirearm || !playerObj) return;
+        if (bulletsLeft < 0) bulletsLeft = bulletsPerClip;
+        playerObj.SendMessage("SetAmmo", ammo, SendMessageOptions.DontRequireReceiver);
+        playerObj.SendMessage("SetBulletsLeft", bulletsLeft, SendMessageOptions.DontRequireReceiver);
+    }
+
+    bool PlayerDead()
+    {
+        var player = playerObj ? playerObj.GetComponent<FPSPlayer>() : null;
+        return player && player.hitPoints <= 0f;
+    }
+
+    // Casts the ray from the main camera (else the player, else the weapon) and applies the damage to what it hit.
+    void Shoot()
+    {
+        var cam = Camera.main;
+        Transform from = cam ? cam.transform : playerObj ? playerObj.transform : transform;
+        Vector3 direction = from.forward;
+        if (!Physics.Raycast(from.position, direction, out RaycastHit hit, range) || !hit.collider) return;
+        GameObject target = hit.collider.gameObject;
+        if (force > 0f && hit.rigidbody) hit.rigidbody.AddForceAtPosition(direction * force, hit.point);
+
+        // A body part takes ApplyDamage(float, Vector3 direction, Vector3 point, ref RaycastHit).
+        foreach (var c in target.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = FindRayDamage(c.GetType());
+            if (m == null) continue;
+            var args = new object[] { damage, direction, hit.point, hit };
+            try { m.Invoke(c, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            return;
+        }
+        // Anything else (the exploding barrels) takes the ApplyDamage(float) message.
+        target.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+    }
+
+    static MethodInfo FindRayDamage(System.Type type)
+    {
+        foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (m.Name != "ApplyDamage") continue;
+            var p = m.GetParameters();
+            if (p.Length == 4 && p[0].ParameterType == typeof(float) && p[1].ParameterType == typeof(Vector3)
+                && p[2].ParameterType == typeof(Vector3) && p[3].ParameterType == typeof(RaycastHit).MakeByRefType())
+                return m;
+        }
+        return null;
+    }
+}

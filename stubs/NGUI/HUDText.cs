@@ -1,0 +1,47 @@
+// Stand-in of NGUI HUD Text (HUDText, UIFollowTarget) for this project: keeps the texts added until they would have faded out.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class HUDText : MonoBehaviour
+{
+    public sealed class Entry
+    {
+        public string text { get; }
+        public Color color { get; }
+        public float time { get; }          // Time.unscaledTime when added
+        public float stayDuration { get; }
+
+        public Entry(string text, Color color, float time, float stayDuration)
+        {
+            this.text = text; this.color = color; this.time = time; this.stayDuration = stayDuration;
+        }
+    }
+
+    // Seconds an entry remains after its stay (NGUI fades it out meanwhile).
+    public const float FadeTime = 1f;
+
+    [SerializeField] int mFontSize = 20;
+    readonly List<Entry> mList = new List<Entry>();
+
+    public int fontSize { get => mFontSize; set => mFontSize = value; }
+
+    // Shown entries, oldest first.
+    public IReadOnlyList<Entry> entries => mList;
+
+    public void Add(object obj, Color c, float stayDuration)
+    {
+        mList.Add(new Entry(obj != null ? obj.ToString() : "", c, Time.unscaledTime, stayDuration));
+    }
+
+    void Update()
+    {
+        float now = Time.unscaledTime;
+        mList.RemoveAll(e => now - e.time >= e.stayDuration + FadeTime);
+    }
+}
+
+// Places a HUD widget over a world object; nothing is drawn here, so it only keeps its target.
+public class UIFollowTarget : MonoBehaviour
+{
+    public Transform target;
+}

@@ -1,0 +1,111 @@
+// Stand-in of NGUI's UIGrid, UIScrollView, UIDragScrollView, SpringPanel, UICenterOnChild and UICenterOnClick for this project.
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour
+{
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+    public bool hideInactive = true;
+
+    // Lays the children out in sibling order along x, one cell apart; inactive ones are skipped while hideInactive.
+    public void Reposition()
+    {
+        int i = 0;
+        foreach (Transform child in transform)
+        {
+            if (child == null || hideInactive && !child.gameObject.activeSelf) continue;
+            child.localPosition = new Vector3(i * cellWidth, 0f, 0f);
+            i++;
+        }
+    }
+
+    void Start() => Reposition();
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    public delegate void OnDragNotification();
+
+    // Raised by the host when it simulates a drag (nothing is dragged here).
+    public OnDragNotification onDragStarted;
+}
+
+public class UIDragScrollView : MonoBehaviour
+{
+    public UIScrollView scrollView;
+
+    void OnEnable() => FindScrollView();
+    void Start() => FindScrollView();
+
+    void FindScrollView()
+    {
+        for (var t = transform.parent; scrollView == null && t != null; t = t.parent) scrollView = t.GetComponent<UIScrollView>();
+    }
+}
+
+public class SpringPanel : MonoBehaviour
+{
+    public delegate void OnFinished();
+}
+
+// Centres one of its children: the centred object changes at once, onFinished runs once the (virtual) spring has settled,
+// `springTime` seconds of unscaled time later, from this component's Update.
+public class UICenterOnChild : MonoBehaviour
+{
+    public SpringPanel.OnFinished onFinished;
+    public float springTime = 0.25f;
+
+    GameObject mCenteredObject;
+    float mCentreX;
+    bool mPending;
+    float mPendingLeft;
+
+    public GameObject centeredObject => mCenteredObject;
+
+    public void CenterOn(Transform target)
+    {
+        if (target == null) return;
+        mCenteredObject = target.gameObject;
+        mCentreX = target.localPosition.x;
+        mPending = true;
+        mPendingLeft = springTime;
+    }
+
+    // Centres the active child nearest the current centre, or the first active child when nothing was centred yet.
+    public void Recenter()
+    {
+        bool hasCentre = mCenteredObject != null;
+        Transform best = null;
+        float bestDistance = float.MaxValue;
+        foreach (Transform child in transform)
+        {
+            if (child == null || !child.gameObject.activeSelf) continue;
+            if (!hasCentre) { best = child; break; }
+            float d = Mathf.Abs(child.localPosition.x - mCentreX);
+            if (d < bestDistance) { bestDistance = d; best = child; }
+        }
+        if (best != null) CenterOn(best);
+    }
+
+    void Update()
+    {
+        if (!mPending) return;
+        mPendingLeft -= Time.unscaledDeltaTime;
+        if (mPendingLeft > 0f) return;
+        mPending = false;
+        onFinished?.Invoke();
+    }
+}
+
+// A tapped tile is centred by the UICenterOnChild above it.
+public class UICenterOnClick : MonoBehaviour
+{
+    void OnClick()
+    {
+        for (var t = transform.parent; t != null; t = t.parent)
+        {
+            var center = t.GetComponent<UICenterOnChild>();
+            if (center != null) { center.CenterOn(transform); return; }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in of NGUI's widgets (UIWidget, UILabel, UISprite, UITexture) and UIPanel for this project: they keep what the game sets.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    [SerializeField] Color mColor = Color.white;
+    [SerializeField] int mDepth;
+    [SerializeField] int mWidth = 100;
+    [SerializeField] int mHeight = 100;
+
+    public Color color { get => mColor; set => mColor = value; }
+
+    // A widget's own alpha is the alpha of its colour.
+    public float alpha
+    {
+        get => mColor.a;
+        set { var c = mColor; c.a = Mathf.Clamp01(value); mColor = c; }
+    }
+
+    public int depth { get => mDepth; set => mDepth = value; }
+    public int width { get => mWidth; set => mWidth = Mathf.Max(0, value); }
+    public int height { get => mHeight; set => mHeight = Mathf.Max(0, value); }
+
+    public void SetDimensions(int w, int h) { width = w; height = h; }
+
+    // NGUI rebuilds its draw calls; nothing is drawn here.
+    public void SetDirty() { }
+}
+
+public class UILabel : UIWidget
+{
+    [SerializeField] string mText = "";
+
+    public string text { get => mText; set => mText = value ?? ""; }
+}
+
+public class UISprite : UIWidget
+{
+    [SerializeField] string mSpriteName = "";
+    [SerializeField] float mFillAmount = 1f;
+
+    public string spriteName { get => mSpriteName; set => mSpriteName = value ?? ""; }
+    public float fillAmount { get => mFillAmount; set => mFillAmount = Mathf.Clamp01(value); }
+}
+
+public class UITexture : UIWidget
+{
+    [SerializeField] Texture mTexture;
+
+    public Texture mainTexture { get => mTexture; set => mTexture = value; }
+}
+
+public class UIPanel : MonoBehaviour
+{
+    [SerializeField] float mAlpha = 1f;
+
+    public float alpha { get => mAlpha; set => mAlpha = Mathf.Clamp01(value); }
+}
