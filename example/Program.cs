@@ -1,7 +1,38 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game as Unity would, then plays the commands read from standard input, one a line,
+/// until the end of input. With no input it shows the menu's header after a few seconds.
+/// </summary>
 public static class Program
 {
     public static int Main(string[] args)
     {
+        Host.Start(null);
+        bool anyInput = false;
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            anyInput = true;
+            Run(line);
+        }
+        if (!anyInput)
+        {
+            Run("wait 6");
+            Run("show " + MenuScene.HEADER);
+        }
+        EngineHost.ApplicationQuit();
         return 0;
+    }
+
+    private static void Run(string line)
+    {
+        Console.WriteLine("> " + line);
+        string output = Host.Execute(line);
+        if (output.Length > 0)
+        {
+            Console.WriteLine(output);
+        }
     }
 }

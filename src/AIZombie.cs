@@ -157,6 +157,8 @@ public class AIZombie : MonoBehaviour
         IsDead = true;
         GameManager.Instance.RemoveEnemy(this);
         control.Stop();
+        // The agent would otherwise carry the body on to its last destination.
+        control.agent.Stop();
         animator.enabled = false;
 
         PlayerManager.Instance.AddCurrentKilled();

@@ -902,8 +902,10 @@ public class PopupWindow : MonoBehaviour
 				
 				if (intQueue.Count > 0)
 				{
-					// Shows every remaining row at its final value in one tick; the next tick hits
-					// the empty-queue branch and ends.
+					// Shows the row being counted and every remaining row at its final value in one
+					// tick; the next tick hits the empty-queue branch and ends.
+					if (currentIntCounter != null)
+						SetNextLabel(currentIntCounter, true);
 					while (intQueue.Count > 0)
 					{
 						SetNextLabel(intQueue.Dequeue(), true);

@@ -176,7 +176,7 @@ public class QuestInfo
         string description, string mapName)
     {
         SetInitialState();
-        // When spawnColID is null or empty, or the type is neither HUNT nor TUTORIAL, no task is
+        // When spawnColID is null or empty, or the type is not HUNT, MAIN or TUTORIAL, no task is
         // made and the task stays null.
         SetTask(type, spawnColID);
         _questID = qId;
@@ -306,7 +306,7 @@ public class QuestInfo
     {
         if (!string.IsNullOrEmpty(spawnColID))
         {
-            if (type == QuestType.HUNT)
+            if (type == QuestType.HUNT || type == QuestType.MAIN)
             {
                 // The kill target equals the number of enemies in the spawn collection.
                 _task = new KillAmountTask(SpawnManager.GetEnemyCountByID(spawnColID));

@@ -444,6 +444,21 @@ private void HidePopup()
 
 public void FinishPurchase(string receipt)
 {
+	if (this.lastOffer != null)
+	{
+		AnalyticsManager.NewTransaction(this.lastOffer.ID, this.lastOffer.USDPrice, "OFFER", "USD", receipt);
+		UserInfo player = Singleton<MenuManager>.Instance.CurrentPlayer;
+		player.AddCoinToInstance(CoinType.GOLD, this.lastOffer.Gold);
+		player.AddCoinToInstance(CoinType.CASH, this.lastOffer.Cash);
+		player.Inventory.Find(el => el.ID == this.lastOffer.Weapon).IsLocked = false;
+		foreach (var item in new[] { this.lastOffer.TopItem, this.lastOffer.BottomItem, this.lastOffer.BottomItem2, this.lastOffer.BottomItem3, this.lastOffer.BottomItem4 })
+		{
+			player.UpdateItem(item.Key, new ItemOperation(ItemOperationType.INCREMENT_PICKUP_OWNED, item.Value));
+		}
+		Singleton<MenuManager>.Instance.SaveStats();
+		this.InitPopup(UIIAPManager.IAPResultPopup.SUCCESS);
+		return;
+	}
 	AnalyticsManager.NewTransaction(this.lastIAPItem.ID, this.lastIAPItem.USDPrice, this.lastIAPItem.CoinTypeAdded.ToString(), "USD");
 	AnalyticsManager.NewTransaction(this.lastIAPItem.ID, this.lastIAPItem.USDPrice, this.lastIAPItem.CoinTypeAdded.ToString(), "USD", receipt);
 	if (SceneManager.GetActiveScene().name != "MainMenu")

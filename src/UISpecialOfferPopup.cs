@@ -202,7 +202,7 @@ public class UISpecialOfferPopup : MonoBehaviour {
 
     public void PurchaseOffer()
     {
-		
+		MenuManager.Instance.UIIapManager.InitPurchase(currentOffer);
     }
     #endregion
 

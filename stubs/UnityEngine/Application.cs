@@ -22,7 +22,7 @@ namespace UnityEngine
         public static bool runInBackground { get; set; }
 
         public static string persistentDataPath => EngineHost.DataFolder ??
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), productName);
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), productName);
         public static string dataPath => AppContext.BaseDirectory;
         public static string temporaryCachePath => Path.GetTempPath();
 
