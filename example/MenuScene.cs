@@ -20,6 +20,7 @@ public static class MenuScene
         Kit.Set(settings, "music", Kit.Obj<AudioSource>("Music", settings.gameObject));
         UISocialManager social = Kit.Obj<UISocialManager>("SocialManager");
         ExplodeRigidbody explode = Kit.Obj<ExplodeRigidbody>("ExplodeTarget");
+        Kit.Obj<CloudManager>("CloudManager");
 
         GameObject root = Kit.Obj("UI Root");
         GameObject camera = Kit.Obj("Camera", root);

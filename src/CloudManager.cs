@@ -69,5 +69,6 @@ public class CloudManager : Singleton<CloudManager>
 
     void Start()
     {
+        App42Push.RegisterDevice(SaveManager.GetActiveProfile(), SystemInfo.deviceUniqueIdentifier, Application.platform.ToString(), new UnityCallBack());
     }
 }

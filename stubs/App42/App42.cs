@@ -18,6 +18,19 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 namespace com.shephertz.app42.paas.sdk.csharp.pushNotification
 {
+    // Push registration: with no server here, the device is registered at once and the callback
+    // receives the registration as the service would return it.
+    public static class App42Push
+    {
+        public static void RegisterDevice(string userName, string deviceToken, string deviceType, App42CallBack callBack)
+        {
+            callBack.OnSuccess(new PushNotification(userName, deviceToken, deviceType));
+        }
+    }
+}
+
+namespace com.shephertz.app42.paas.sdk.csharp.pushNotification
+{
     // The result of a push registration: user, device token and device type.
     public class PushNotification
     {

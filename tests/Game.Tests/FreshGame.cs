@@ -27,7 +27,7 @@ namespace Game.Tests
             EngineHost.Reset(DataFolder);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             if (Directory.Exists(DataFolder))
             {
