@@ -26,9 +26,11 @@ public class SettingsManager : Singleton<SettingsManager>
     void Awake()
     {
         LoadSettings();
-        ApplySettingsLive();
     }
 
+    /// <summary>
+    /// Reads the saved settings and applies them, so a cancelled edit is undone in the scene too.
+    /// </summary>
     public void LoadSettings()
     {
         AutoBuyAmmo = SaveManager.GetBool(KEY_AUTO_BUY, false);
@@ -36,6 +38,7 @@ public class SettingsManager : Singleton<SettingsManager>
         PlayMusic = SaveManager.GetBool(KEY_MUSIC, true);
         Shadows = SaveManager.GetBool(KEY_SHADOWS, true);
         TouchSensitivity = PlayerPrefs.GetFloat(KEY_SENSITIVITY, 1f);
+        ApplySettingsLive();
     }
 
     public void SaveSettings()

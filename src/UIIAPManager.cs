@@ -455,6 +455,7 @@ public void FinishPurchase(string receipt)
 		{
 			player.UpdateItem(item.Key, new ItemOperation(ItemOperationType.INCREMENT_PICKUP_OWNED, item.Value));
 		}
+		Singleton<MenuManager>.Instance.RefreshStats();
 		Singleton<MenuManager>.Instance.SaveStats();
 		this.InitPopup(UIIAPManager.IAPResultPopup.SUCCESS);
 		return;
