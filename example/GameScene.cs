@@ -103,8 +103,8 @@ public static class GameScene
         game.DissolveEmissionColor = Color.red;
 
         BuildPopups(Kit.Obj<PopupManager>("PopupManager", ui));
-        Kit.Set(settings, "settingsWindow", BuildSettings(ui));
-        BuildCurrencyStore(ui);
+        Kit.Set(settings, "settingsWindow", Panels.SettingsWindow(ui));
+        Panels.CurrencyStore(ui);
 
         GameObject tutorialPanel = Kit.Obj("TutorialPanel", ui);
         UITutorialManager tutorial = Kit.Obj<UITutorialManager>("UITutorialManager", ui);
@@ -150,64 +150,7 @@ public static class GameScene
         Kit.Set(popups.PopupFinished, "btnComplete", GameButton("btnComplete", popups.PopupFinished).GetComponent<UIWidget>());
     }
 
-    /// <summary>
-    /// The settings window of the pause menu: toggles with their lblOn/lblOff, the aim slider, save
-    /// and cancel.
-    /// </summary>
-    static GameObject BuildSettings(GameObject parent)
-    {
-        SettingsWindow window = Kit.Obj<SettingsWindow>("SettingsWindow", parent, false);
-        Kit.Tween<TweenAlpha>(window.gameObject);
-        Kit.Set(window, "autoBuy", Toggle(window, "tglAutoBuyAmmo"));
-        Kit.Set(window, "playSFX", Toggle(window, "tglSFX"));
-        Kit.Set(window, "playMusic", Toggle(window, "tglMusic"));
-        Kit.Set(window, "shadows", Toggle(window, "tglShadows"));
-        UISlider aim = Kit.Obj<UISlider>("sldAim", window.gameObject);
-        EventDelegate.Add(aim.onChange, window.OnSliderValue);
-        Kit.Set(window, "aim", aim);
-        foreach (string name in new[] { "btnSave", "btnCancel" })
-        {
-            GameObject button = null;
-            button = Kit.Button(name, window.gameObject, () => window.Click(button));
-        }
-        return window.gameObject;
-    }
 
-    /// <summary>
-    /// The gold/cash store a revive without enough gold opens: pack templates in a grid, the two
-    /// tabs, close, and the purchase's wait popup.
-    /// </summary>
-    static void BuildCurrencyStore(GameObject parent)
-    {
-        GameObject root = Kit.Obj("UIIAPManager", parent);
-        root.AddComponent<UIIAPInitalizer>();
-        UIIAPManager store = root.AddComponent<UIIAPManager>();
-        GameObject panel = Kit.Obj("CurrencyStore", root, false);
-        Kit.Tween<TweenAlpha>(panel);
-        Kit.Set(store, "childPanel", panel);
-        Kit.Set(store, "lblNotEnough", Kit.Label("lblNotEnough", panel));
-        GameObject view = Kit.Obj("ScrollView", panel);
-        Kit.Set(store, "scrlPanel", view.AddComponent<UIPanel>());
-        Kit.Set(store, "scrl", view.AddComponent<UIScrollView>());
-        Kit.Set(store, "alphaScrollView", Kit.Tween<TweenAlpha>(view));
-        UIGrid grid = Kit.Obj<UIGrid>("Grid", view);
-        Kit.Set(store, "grid", grid);
-        Kit.Set(store, "baseGold", Pack("baseGold", grid.gameObject));
-        Kit.Set(store, "baseCash", Pack("baseCash", grid.gameObject));
-        GameObject tabs = Kit.Obj<UITabManager>("Tabs", panel).gameObject;
-        foreach (string name in new[] { UITabManager.TAB_GOLD, UITabManager.TAB_CASH })
-        {
-            GameObject tab = Kit.Button(name, tabs);
-            tab.AddComponent<UITab>();
-            Kit.Sprite("Sprite 2", Kit.Sprite("Background", tab).gameObject);
-            Kit.Label("lblTab", tab, name == UITabManager.TAB_GOLD ? "GOLD" : "CASH");
-        }
-        Kit.Button("btnCloseCurrencyStore", panel, store.Close);
-        GameObject wait = Kit.Obj("WaitPopup", root, false);
-        Kit.Label("lblWait", wait, PopupWindow.TITLE_PLEASE_WAIT);
-        Kit.Set(store, "waitPopup", wait);
-        Kit.Set(store, "btnCancelWaitPopup", Kit.Button("btnCancelWaitPopup", wait, store.CancelWaitPopup));
-    }
 
     static GameObject HudButton(string name, GameObject parent, HUDSlot type)
     {
@@ -283,32 +226,7 @@ public static class GameScene
         Kit.Label("lblCaption", button);
     }
 
-    static UIToggle Toggle(SettingsWindow window, string name)
-    {
-        GameObject go = Kit.Obj(name, window.gameObject);
-        go.AddComponent<BoxCollider>();
-        UIToggle toggle = go.AddComponent<UIToggle>();
-        // Off, as the toggle starts; SettingsWindow switches the two when the value changes.
-        Kit.Label("lblOn", Kit.Obj("On", go, false), "ON");
-        Kit.Label("lblOff", Kit.Obj("Off", go), "OFF");
-        EventDelegate.Add(toggle.onChange, window.SetToggleValue);
-        return toggle;
-    }
 
-    /// <summary>
-    /// A currency pack template; UIIAPManager copies it for each pack.
-    /// </summary>
-    static GameObject Pack(string name, GameObject parent)
-    {
-        GameObject pack = Kit.Button(name, parent);
-        pack.AddComponent<UIIAPItem>();
-        Kit.Label("lblName", pack);
-        Kit.Label("lblAmount", pack);
-        Kit.Label("lblPrice", pack);
-        Kit.Sprite("sprIcon", pack);
-        Kit.Label("lblRibbon", Kit.Sprite("sprRibbon", pack).gameObject);
-        return pack;
-    }
 
     static GameObject Explosive(string name, ExplosionObjectType type, float damage, float radius, float delay)
     {

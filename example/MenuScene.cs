@@ -14,7 +14,6 @@ public static class MenuScene
     {
         MenuManager menu = Kit.Obj<MenuManager>("MenuManager");
         Kit.Obj<MasterAudio>("MasterAudio");
-        Kit.Obj<UIIAPInitalizer>("IAPInitalizer");
         AdsManager ads = Kit.Obj<AdsManager>("AdsManager");
         SettingsManager settings = Kit.Obj<SettingsManager>("SettingsManager");
         Kit.Set(settings, "music", Kit.Obj<AudioSource>("Music", settings.gameObject));
@@ -30,7 +29,7 @@ public static class MenuScene
         BuildMap(root, menu, social);
         BuildPreBattle(root, menu);
         BuildStore(root, menu);
-        UIIAPManager iap = BuildCurrencyStore(root);
+        UIIAPManager iap = Panels.CurrencyStore(root);
         menu.UIIapManager = iap;
 
         GameObject topBar = Kit.Obj("TopBar", root);
@@ -39,21 +38,21 @@ public static class MenuScene
         Kit.Set(menu, "lblGeld", Kit.Label("lblGeld", header));
         Kit.Set(menu, "lblLVL", Kit.Label("lblLVL", header));
         Kit.Set(menu, "prgXP", Kit.Sprite("prgXP", header, "xp_bar"));
-        Button("btnGetCash", topBar, () => iap.Show(CoinType.CASH, false));
-        Button("btnGetGold", topBar, () => iap.Show(CoinType.GOLD, false));
+        Panels.Button("btnGetCash", topBar, () => iap.Show(CoinType.CASH, false));
+        Panels.Button("btnGetGold", topBar, () => iap.Show(CoinType.GOLD, false));
 
         GameObject footer = Kit.Obj("footerButtons", root);
         Kit.Set(menu, "footerButtons", footer);
-        Kit.Set(menu, "notifStore", Badge(Button("btnStore", footer, menu.ShowHideStore)));
-        Kit.Set(menu, "notifAchievements", Badge(Button("btnAchievements", footer, menu.ShowHideAchievemntPanel)));
-        Button("btnDaily", footer, menu.ShowHideDailyPanel);
-        Button("btnProfile", footer, menu.ShowHideProfile);
-        Button("btnMissions", footer, menu.ShowHideMissionsPanel);
-        Button("btnSettings", footer, settings.ShowSettingsWindow);
-        Button("btnFreeGold", footer, ads.UIRewardVideoClick);
-        Button("btnOffer", footer, menu.ShowOfferPopup);
-        Kit.Set(social, "GameCenterBtn", Button("btnLeaderboards", footer, social.ShowLeaderBoardsUI));
-        Button("btnGameAchievements", footer, social.ShowAchivsUI);
+        Kit.Set(menu, "notifStore", Badge(Panels.Button("btnStore", footer, menu.ShowHideStore)));
+        Kit.Set(menu, "notifAchievements", Badge(Panels.Button("btnAchievements", footer, menu.ShowHideAchievemntPanel)));
+        Panels.Button("btnDaily", footer, menu.ShowHideDailyPanel);
+        Panels.Button("btnProfile", footer, menu.ShowHideProfile);
+        Panels.Button("btnMissions", footer, menu.ShowHideMissionsPanel);
+        Panels.Button("btnSettings", footer, settings.ShowSettingsWindow);
+        Panels.Button("btnFreeGold", footer, ads.UIRewardVideoClick);
+        Panels.Button("btnOffer", footer, menu.ShowOfferPopup);
+        Kit.Set(social, "GameCenterBtn", Panels.Button("btnLeaderboards", footer, social.ShowLeaderBoardsUI));
+        Panels.Button("btnGameAchievements", footer, social.ShowAchivsUI);
 
         GameObject profileGo = Kit.Obj("ProfileWindow", root, false);
         UIProfilePanel profile = profileGo.AddComponent<UIProfilePanel>();
@@ -63,17 +62,17 @@ public static class MenuScene
         Kit.Set(profile, "lblMissions", Kit.Label("lblMissions", profileGo));
         Kit.Set(profile, "lblHeadshot", Kit.Label("lblHeadshots", profileGo));
         Kit.Set(profile, "lblXP", Kit.Label("lblXP", profileGo));
-        Button("btnCloseProfile", profileGo, menu.ShowHideProfile);
+        Panels.Button("btnCloseProfile", profileGo, menu.ShowHideProfile);
         Kit.Set(menu, "ProfileWindow", profileGo);
 
         GameObject achievements = Kit.Obj("AchievementWindow", root, false);
-        Button("btnCloseAchievements", achievements, menu.ShowHideAchievemntPanel);
+        Panels.Button("btnCloseAchievements", achievements, menu.ShowHideAchievemntPanel);
         Kit.Set(menu, "AchievementWindow", achievements);
         GameObject daily = Kit.Obj("DailyChallengeWindow", root, false);
-        Button("btnCloseDaily", daily, menu.ShowHideDailyPanel);
+        Panels.Button("btnCloseDaily", daily, menu.ShowHideDailyPanel);
         Kit.Set(menu, "DailyChallengeWindow", daily);
 
-        Kit.Set(settings, "settingsWindow", BuildSettings(root));
+        Kit.Set(settings, "settingsWindow", Panels.SettingsWindow(root));
         menu.OfferPopup = BuildOffer(root);
         Kit.Set(social, "PopupRate", BuildRatePopup(root));
         BuildPopups(root);
@@ -99,7 +98,7 @@ public static class MenuScene
         foreach (string name in new[] { "btnRigid", "btnRagdoll", "btnScrn", "btnAddGold", "btnAddGeldDebug", "btnAddCashDbg", "btnAddCash", "btnXPAdd",
             "btnAddAchievementHeadshot", "btnAddAchievementKillUsingWeapon", "btnAddAchievementUpgrade", "btnAddAchievementUpgrade2", "btnAddDaily" })
         {
-            GameObject button = Button(name, debug);
+            GameObject button = Panels.Button(name, debug);
             button.AddComponent<DebugManager>().exp = explode;
             if (name == "btnScrn")
             {
@@ -136,7 +135,7 @@ public static class MenuScene
         elements.Add(storeElement);
         Kit.Set(map, "elements", elements);
 
-        GameObject like = Button("btnFBLike", missions, social.ConnectFB);
+        GameObject like = Panels.Button("btnFBLike", missions, social.ConnectFB);
         UIMapButtonParticle likeParticle = like.AddComponent<UIMapButtonParticle>();
         Kit.Set(likeParticle, "particle", Particle("Particle", like));
         Kit.Set(likeParticle, "AutoEnableEffect", true);
@@ -173,10 +172,10 @@ public static class MenuScene
         Kit.Set(panel, "lblRewardCash", Kit.Label("lblRewardCash", Kit.Obj("RewardCash", go)));
         Kit.Set(panel, "lblRewardGold", Kit.Label("lblRewardGold", Kit.Obj("RewardGold", go)));
         Kit.Set(panel, "lblRewardXP", Kit.Label("lblRewardXP", Kit.Obj("RewardXP", go)));
-        GameObject fight = Button("btnFight", go, panel.Play);
+        GameObject fight = Panels.Button("btnFight", go, panel.Play);
         Kit.Set(panel, "fightBtn", fight);
-        Button("btnView", go, panel.View);
-        Button("btnClose", go, panel.Close);
+        Panels.Button("btnView", go, panel.View);
+        Panels.Button("btnClose", go, panel.Close);
         Kit.Set(menu, "preBattlePanel", panel);
 
     }
@@ -197,9 +196,9 @@ public static class MenuScene
 
         GameObject tabsGo = Kit.Obj("Tabs", storeGo);
         UITabManager tabs = tabsGo.AddComponent<UITabManager>();
-        Tab("btnTabWeapons", tabsGo, "WEAPONS");
-        Tab("btnTabItems", tabsGo, "ITEMS");
-        Tab("btnTabBoosts", tabsGo, "BOOSTS");
+        Panels.Tab("btnTabWeapons", tabsGo, "WEAPONS");
+        Panels.Tab("btnTabItems", tabsGo, "ITEMS");
+        Panels.Tab("btnTabBoosts", tabsGo, "BOOSTS");
         store.Tabs = tabs;
         Kit.Set(store, "tabs", tabs);
 
@@ -251,69 +250,10 @@ public static class MenuScene
         Kit.Set(store, "WeaponAnchor", anchor);
         Kit.Set(store, "Rotate", Kit.Obj("Rotate", anchor).transform);
 
-        Button("btnCloseStore", window, menu.ShowHideStore);
+        Panels.Button("btnCloseStore", window, menu.ShowHideStore);
     }
 
-    private static UIIAPManager BuildCurrencyStore(GameObject root)
-    {
-        GameObject go = Kit.Obj("IAPStore", root);
-        UIIAPManager iap = go.AddComponent<UIIAPManager>();
-        GameObject panel = Kit.Obj("CurrencyStore", go, false);
-        panel.AddComponent<UIPanel>();
-        Kit.Tween<TweenAlpha>(panel);
-        Kit.Set(iap, "childPanel", panel);
-        Kit.Set(iap, "lblNotEnough", Kit.Label("lblNotEnough", panel));
 
-        GameObject tabs = Kit.Obj("IAPTabs", panel);
-        Kit.Set(iap, "tabMan", tabs.AddComponent<UITabManager>());
-        Tab("btnTabGoldStore", tabs, "GOLD");
-        Tab("btnTabCashStore", tabs, "CASH");
-
-        GameObject scroll = Kit.Obj("IAPScrollView", panel);
-        Kit.Set(iap, "scrlPanel", scroll.AddComponent<UIPanel>());
-        Kit.Set(iap, "scrl", scroll.AddComponent<UIScrollView>());
-        Kit.Set(iap, "alphaScrollView", Kit.Tween<TweenAlpha>(scroll));
-        GameObject grid = Kit.Obj("IAPGrid", scroll);
-        Kit.Set(iap, "grid", grid.AddComponent<UIGrid>());
-        Kit.Set(iap, "baseGold", Pack("baseGold", grid));
-        Kit.Set(iap, "baseCash", Pack("baseCash", grid));
-        Button("btnCloseIAP", panel, iap.Close);
-
-        GameObject wait = Kit.Obj("waitPopup", go, false);
-        Kit.Label("lblWait", wait, PopupWindow.TITLE_WAIT);
-        Kit.Set(iap, "waitPopup", wait);
-        Kit.Set(iap, "btnCancelWaitPopup", Button("btnCancelWaitPopup", wait, iap.CancelWaitPopup, false));
-        return iap;
-    }
-
-    private static GameObject BuildSettings(GameObject root)
-    {
-        GameObject go = Kit.Obj("SettingsWindow", root, false);
-        Kit.Tween<TweenAlpha>(go);
-        SettingsWindow window = go.AddComponent<SettingsWindow>();
-        GameObject content = Kit.Obj("Settings", go);
-        Kit.Set(window, "settingsWindow", content);
-        Kit.Set(window, "autoBuy", Toggle("tglAutoBuyAmmo", content, window));
-        Kit.Set(window, "playSFX", Toggle("tglSFX", content, window));
-        Kit.Set(window, "playMusic", Toggle("tglMusic", content, window));
-        Kit.Set(window, "shadows", Toggle("tglShadows", content, window));
-        UISlider aim = Kit.Obj<UISlider>("sldAim", content);
-        aim.gameObject.AddComponent<BoxCollider>();
-        EventDelegate.Add(aim.onChange, window.OnSliderValue);
-        Kit.Set(window, "aim", aim);
-        GameObject save = Button("btnSave", content);
-        EventDelegate.Add(save.GetComponent<UIButton>().onClick, () => window.Click(save));
-        GameObject cancel = Button("btnCancel", content);
-        EventDelegate.Add(cancel.GetComponent<UIButton>().onClick, () => window.Click(cancel));
-        Button("btnAbout", content, window.ShowAboot);
-        Button("btnSupport", content, window.ShowSupport);
-
-        GameObject about = Kit.Obj("About", go, false);
-        Kit.Set(window, "abootWindow", about);
-        Kit.Set(window, "lblVersion", Kit.Label("lblVersion", about));
-        Button("btnCloseAbout", about, window.HideAboot);
-        return go;
-    }
 
     private static UISpecialOfferPopup BuildOffer(GameObject root)
     {
@@ -331,8 +271,8 @@ public static class MenuScene
             Kit.Set(offer, field, Kit.Sprite(field, container));
         }
         Kit.Set(offer, "effect", Particle("effect", container));
-        Button("btnBuyOffer", container, offer.PurchaseOffer);
-        Button("btnCloseOffer", container, offer.ClosePopup);
+        Panels.Button("btnBuyOffer", container, offer.PurchaseOffer);
+        Panels.Button("btnCloseOffer", container, offer.ClosePopup);
         return offer;
     }
 
@@ -406,15 +346,6 @@ public static class MenuScene
         return window;
     }
 
-    /// <summary>
-    /// A plain NGUI button: its sprite, a collider, a UIButton and its onClick delegates.
-    /// </summary>
-    private static GameObject Button(string name, GameObject parent, EventDelegate.Callback onClick = null, bool active = true)
-    {
-        GameObject go = Kit.Button(name, parent, onClick, active);
-        go.AddComponent<UISprite>().spriteName = "button";
-        return go;
-    }
 
     private static GameObject PopupButton(string name, GameObject parent, PopupButtonType type, string label, bool active = true)
     {
@@ -489,35 +420,8 @@ public static class MenuScene
         return Kit.Label(name, parent).gameObject.AddComponent<StoreLabel>();
     }
 
-    private static void Tab(string name, GameObject parent, string text)
-    {
-        GameObject go = Kit.Button(name, parent);
-        go.AddComponent<UITab>();
-        Kit.Sprite("Sprite 2", Kit.Sprite("Background", go, "tab").gameObject, "tab");
-        Kit.Label("lblTab", go, text);
-    }
 
-    private static GameObject Pack(string name, GameObject parent)
-    {
-        GameObject go = Kit.Button(name, parent);
-        go.AddComponent<UIIAPItem>();
-        Kit.Label("lblName", go);
-        Kit.Label("lblAmount", go);
-        Kit.Label("lblPrice", go);
-        Kit.Sprite("sprIcon", go);
-        Kit.Label("lblRibbon", Kit.Sprite("sprRibbon", go, "ribbon").gameObject);
-        return go;
-    }
 
-    private static UIToggle Toggle(string name, GameObject parent, SettingsWindow window)
-    {
-        UIToggle toggle = Kit.Obj<UIToggle>(name, parent);
-        toggle.gameObject.AddComponent<BoxCollider>();
-        Kit.Label("lblOn", Kit.Obj("On", toggle.gameObject, false), "ON");
-        Kit.Label("lblOff", Kit.Obj("Off", toggle.gameObject), "OFF");
-        EventDelegate.Add(toggle.onChange, window.SetToggleValue);
-        return toggle;
-    }
 
     private static UINotification Badge(GameObject button)
     {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -71,6 +72,32 @@ namespace Game.Tests
         protected string Log
         {
             get { return log.ToString(); }
+        }
+
+        protected static bool OnScreen(string name)
+        {
+            return GameObject.Find(name) != null;
+        }
+
+        /// <summary>
+        /// Plays the first mission on the map, shooting the living zombies' heads until it is won.
+        /// </summary>
+        protected void WinFirstMission()
+        {
+            Click("btnMissionMain");
+            Click("btnFight");
+            Wait(10);
+            for (int i = 0; i < 500 && !Log.Contains("MISSION COMPLETE"); i++)
+            {
+                AIZombie zombie = UnityEngine.Object.FindObjectsOfType<AIZombie>().FirstOrDefault(z => !z.IsDead);
+                EngineHost.Crosshair = zombie == null ? null : zombie.GetComponentsInChildren<Collider>().First(c => c.name == "Head");
+                if (zombie != null)
+                {
+                    Host.Click("btnShoot");
+                }
+                Wait(0.2f);
+            }
+            Assert.Contains("MISSION COMPLETE", Log);
         }
 
         public override void Dispose()

@@ -187,11 +187,6 @@ namespace Game.Tests
             Assert.Contains("lblCash: 4,960", Show(MenuScene.HEADER));
         }
 
-        private static bool OnScreen(string name)
-        {
-            return GameObject.Find(name) != null;
-        }
-
         private static Color32 Tint(string button, string child)
         {
             return GameObject.Find(button).transform.Find(child).GetComponent<UIWidget>().color;

@@ -9,28 +9,6 @@ namespace Game.Tests
     public class ProgressTests : GameTest
     {
         /// <summary>
-        /// Plays the first mission on the map, shooting at the zombies' heads until it is won and saved.
-        /// </summary>
-        private void WinFirstMission()
-        {
-            Click("btnMissionMain");
-            Click("btnFight");
-            Wait(10);
-            for (int i = 0; i < 500 && !Log.Contains("MISSION COMPLETE"); i++)
-            {
-                AIZombie zombie = UnityEngine.Object.FindObjectsOfType<AIZombie>().FirstOrDefault(z => !z.IsDead);
-                EngineHost.Crosshair = zombie == null ? null : zombie.GetComponentsInChildren<Collider>().First(c => c.name == "Head");
-                if (zombie != null)
-                {
-                    Host.Click("btnShoot");
-                }
-                Wait(0.2f);
-            }
-            Assert.Contains("MISSION COMPLETE", Log);
-            Wait(3);
-        }
-
-        /// <summary>
         /// The number on a footer button's badge, 0 while the badge is hidden.
         /// </summary>
         private int Badge(string button)
@@ -58,6 +36,7 @@ namespace Game.Tests
 
             StartMenu();
             WinFirstMission();
+            Wait(3);
 
             var after = new UserInfo();
             kills = Goal(after, "total_kills");
@@ -165,6 +144,7 @@ namespace Game.Tests
             SaveManager.SetInt("user_missions", 4);
             StartMenu();
             WinFirstMission();
+            Wait(3);
             // The results come minutes of game time later (time scale 0.01): longer frames get there sooner.
             EngineHost.FrameStep = 0.5f;
             for (int i = 0; i < 100 && !Log.Contains("LOG EVENT: Mission number"); i++)

@@ -185,19 +185,7 @@ namespace Game.Tests
             Click("btnCloseStore");
 
             // Progression: the first mission won, reported with the results.
-            Click("btnMissionMain");
-            Click("btnFight");
-            Wait(10);
-            for (int i = 0; i < 500 && !Log.Contains("MISSION COMPLETE"); i++)
-            {
-                AIZombie zombie = UnityEngine.Object.FindObjectsOfType<AIZombie>().FirstOrDefault(z => !z.IsDead);
-                EngineHost.Crosshair = zombie == null ? null : zombie.GetComponentsInChildren<Collider>().First(c => c.name == "Head");
-                if (zombie != null)
-                {
-                    Host.Click("btnShoot");
-                }
-                Wait(0.2f);
-            }
+            WinFirstMission();
             // The results come minutes of game time after the win (time scale 0.01): longer frames get there sooner.
             EngineHost.FrameStep = 0.5f;
             for (int i = 0; i < 100 && !Log.Contains("LOG EVENT: Mission number"); i++)

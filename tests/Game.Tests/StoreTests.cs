@@ -261,11 +261,6 @@ namespace Game.Tests
             Wait(2);
         }
 
-        private static bool OnScreen(string name)
-        {
-            return GameObject.Find(name) != null;
-        }
-
         private static string[] FloatingTexts()
         {
             return GameObject.Find("HUDText").GetComponent<HUDText>().entries.Select(e => e.text).ToArray();
