@@ -102,6 +102,13 @@ public static class GameScene
         game.DissolvePattern = new Texture2D(128, 128) { name = "DissolvePattern" };
         game.DissolveEmissionColor = Color.red;
 
+        // The keyboard help: its button pauses the game and shows it; a tap on it hides it and resumes.
+        GameObject help = Kit.Obj<UIKeyboardHelp>("KeyboardHelp", ui, false).gameObject;
+        help.AddComponent<BoxCollider>();
+        Kit.Label("lblKeyboardHelp", help, "WASD MOVE, MOUSE AIM, LMB SHOOT, R RELOAD");
+        GameObject helpButton = Kit.Button("btnKeyboardHelp", hud, game.PauseKeyboardHelp);
+        EventDelegate.Add(helpButton.GetComponent<UIButton>().onClick, () => help.SetActive(true));
+
         BuildPopups(Kit.Obj<PopupManager>("PopupManager", ui));
         Kit.Set(settings, "settingsWindow", Panels.SettingsWindow(ui));
         Panels.CurrencyStore(ui);

@@ -7,7 +7,7 @@ using UnityEngine;
 /// it walks to the player (or its waypoint) through AICharacterControl and attacks within reach:
 /// the animator's "Attack" state, whose AnimEventSystem reports the hit frame. Hits reach it through
 /// BodyDamage; a head hit counts as a headshot. Its death counts the kill everywhere the game keeps
-/// it, drops cash loot and leaves the body to BodyParts.
+/// it, drops cash loot, leaves the body to BodyParts' ragdoll and then to GameManager's despawn.
 /// </summary>
 public class AIZombie : MonoBehaviour
 {
@@ -15,6 +15,8 @@ public class AIZombie : MonoBehaviour
     private const string STATE_ATTACK = "Attack";
     /// <summary>Distance from its target at which a zombie stops and attacks.</summary>
     private const float ATTACK_DISTANCE = 1.5f;
+    /// <summary>Seconds the body lies as a ragdoll before GameManager despawns it.</summary>
+    private const float BODY_SECONDS = 2f;
 
     private AICharacterControl control;
     private BodyParts bodyParts;
@@ -190,7 +192,12 @@ public class AIZombie : MonoBehaviour
         {
             bodyParts.Slice(BodyPartType.HEAD, this);
         }
-        GameManager.Instance.Despawn(gameObject);
+        Invoke("QueueForDespawn", BODY_SECONDS);
         GameManager.Instance.TriggerQuestTask();
+    }
+
+    private void QueueForDespawn()
+    {
+        GameManager.Instance.Despawn(gameObject);
     }
 }

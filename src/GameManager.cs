@@ -870,5 +870,6 @@ public class GameManager : Singleton<GameManager>
 
     void Update()
     {
+        CleanDespawn();
     }
 }

@@ -164,7 +164,10 @@ namespace Game.Tests
             Assert.Equal(1, (int)Player.CurrentPlayer.TotalHeadshots);
             Wait(1.5f);
             Assert.False(second == null);
-            Wait(4);
+            // After the ragdoll the body goes through GameManager's despawn queue, which is drained.
+            Wait(1);
+            Assert.Empty(Game.DespawnZombies);
+            Wait(3);
             Assert.True(second == null);
         }
 
@@ -345,6 +348,11 @@ namespace Game.Tests
             Assert.Equal("GamePaused: not on screen", Show("GamePaused"));
             Wait(1);
             Assert.NotEqual(at, zombie.transform.position);
+            Click("btnKeyboardHelp");
+            Assert.Equal(0f, Time.timeScale);
+            Click("KeyboardHelp");
+            Assert.Equal("KeyboardHelp: not on screen", Show("KeyboardHelp"));
+            Assert.Equal(1f, Time.timeScale);
             EngineHost.ApplicationPause(true);
             Assert.Equal(0f, Time.timeScale);
             Assert.Equal("GamePaused:", Show("GamePaused"));
