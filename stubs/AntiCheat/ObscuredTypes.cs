@@ -14,7 +14,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static ObscuredInt operator +(ObscuredInt a, ObscuredInt b) { return new ObscuredInt(a.value + b.value); }
         public static ObscuredInt operator -(ObscuredInt a, ObscuredInt b) { return new ObscuredInt(a.value - b.value); }
         public static ObscuredInt operator ++(ObscuredInt a) { return new ObscuredInt(a.value + 1); }
-        public static ObscuredInt operator --(ObscuredInt a) { return new ObscuredInt(a.value - 1); }
 
         public override string ToString() { return value.ToString(); }
     }

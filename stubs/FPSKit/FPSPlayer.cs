@@ -19,7 +19,6 @@ public class FPSPlayer : MonoBehaviour
         set => hp = value;
     }
 
-    public bool IsDead => dead;
     public bool CrosshairActive => crosshairActive;
 
     public InputControl InputComponent

@@ -29,7 +29,6 @@ public class WeaponBehavior : MonoBehaviour
     float lastFireTime = float.NegativeInfinity;
     bool reloading;
 
-    public bool IsReloading => reloading;
     bool IsFirearm => !unarmed && !meleeActive;
 
     void Awake()

@@ -67,17 +67,4 @@ public class EventDelegate
         list.Add(added);
         return added;
     }
-
-    public static void Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return;
-        list.Clear();
-        Add(list, callback);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        return list.RemoveAll(d => d != null && Equals(d.GetCallback(), callback)) > 0;
-    }
 }

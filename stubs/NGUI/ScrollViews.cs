@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
     public bool hideInactive = true;
 
     // Lays the children out in sibling order along x, one cell apart; inactive ones are skipped while hideInactive.
@@ -56,7 +55,6 @@ public class UICenterOnChild : MonoBehaviour
     public float springTime = 0.25f;
 
     GameObject mCenteredObject;
-    float mCentreX;
     bool mPending;
     float mPendingLeft;
 
@@ -66,25 +64,8 @@ public class UICenterOnChild : MonoBehaviour
     {
         if (target == null) return;
         mCenteredObject = target.gameObject;
-        mCentreX = target.localPosition.x;
         mPending = true;
         mPendingLeft = springTime;
-    }
-
-    // Centres the active child nearest the current centre, or the first active child when nothing was centred yet.
-    public void Recenter()
-    {
-        bool hasCentre = mCenteredObject != null;
-        Transform best = null;
-        float bestDistance = float.MaxValue;
-        foreach (Transform child in transform)
-        {
-            if (child == null || !child.gameObject.activeSelf) continue;
-            if (!hasCentre) { best = child; break; }
-            float d = Mathf.Abs(child.localPosition.x - mCentreX);
-            if (d < bestDistance) { bestDistance = d; best = child; }
-        }
-        if (best != null) CenterOn(best);
     }
 
     void Update()

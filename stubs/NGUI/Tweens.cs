@@ -17,15 +17,8 @@ public abstract class UITweener : MonoBehaviour
     bool mStarted;
     float mDelayLeft;
 
-    public float tweenFactor
-    {
-        get => mFactor;
-        set { mFactor = Mathf.Clamp01(value); Sample(); }
-    }
-
     // An enabled tween plays; a component enabled in a scene therefore plays forward from its start.
     public void PlayForward() => Play(true);
-    public void PlayReverse() => Play(false);
 
     public void Play(bool forward)
     {

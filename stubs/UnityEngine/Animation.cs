@@ -17,28 +17,15 @@ namespace UnityEngine
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
     public struct AnimatorStateInfo
     {
-        internal string name;
         public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
         public float speed { get; internal set; }
         public bool loop { get; internal set; }
-        public int shortNameHash => Animator.StringToHash(name ?? "");
-        public int nameHash => fullPathHash;
-        public int fullPathHash => Animator.StringToHash("Base Layer." + name);
-        public int tagHash => 0;
-        public bool IsName(string n) => n == name || n == "Base Layer." + name;
-        public bool IsTag(string tag) => false;
     }
-
-    public class RuntimeAnimatorController : Object { }
-    public class Avatar : Object { }
-    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
 
     public class Animator : Behaviour
     {
@@ -47,54 +34,14 @@ namespace UnityEngine
         List<State> states = new List<State>();
         State current;
         double normalizedTime;
-        Dictionary<string, float> floats = new Dictionary<string, float>();
-        Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        Dictionary<string, int> ints = new Dictionary<string, int>();
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public bool isHuman => avatar != null;
-        public bool hasRootMotion => false;
-        public int layerCount => 1;
-        public Vector3 deltaPosition => Vector3.zero;
-        public Quaternion deltaRotation => Quaternion.identity;
-        public Vector3 velocity => Vector3.zero;
 
         // Host: registers a state (the first one registered is the default state) with its clip length in seconds.
         public void AddState(string name, float length, params StateMachineBehaviour[] behaviours) =>
             states.Add(new State { name = name, length = length > 0f ? length : 1f, behaviours = behaviours ?? new StateMachineBehaviour[0] });
 
-        public static int StringToHash(string name)
-        {
-            unchecked
-            {
-                int h = (int)2166136261;
-                foreach (char c in name) h = (h ^ c) * 16777619;
-                return h;
-            }
-        }
-
-        public void SetFloat(string name, float value) => floats[name] = value;
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
-        public void SetInteger(string name, int value) => ints[name] = value;
-        public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-
-        public void SetBool(string name, bool value)
-        {
-            bools[name] = value;
-            if (value && (current == null || current.name != name)) Enter(Find(name), 0f);
-        }
-
-        public void SetTrigger(string name) => Enter(Find(name), 0f);
-        public void ResetTrigger(string name) { }
-
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
@@ -104,16 +51,7 @@ namespace UnityEngine
             Enter(s, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
         }
 
-        public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
-        public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
-        public bool IsInTransition(int layerIndex) => false;
-        public float GetLayerWeight(int layerIndex) => 1f;
-        public void SetLayerWeight(int layerIndex, float weight) { }
-        public void Rebind() => current = null;
         public void Update(float deltaTime) => Advance(deltaTime);
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info(current);
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
 
         State Find(string name)
         {
@@ -123,7 +61,7 @@ namespace UnityEngine
         }
 
         AnimatorStateInfo Info(State s) => s == null ? default :
-            new AnimatorStateInfo { name = s.name, normalizedTime = (float)normalizedTime, length = s.length, speed = speed, loop = false };
+            new AnimatorStateInfo { normalizedTime = (float)normalizedTime, length = s.length, speed = speed, loop = false };
 
         void Enter(State s, float time)
         {
@@ -169,21 +107,6 @@ namespace UnityEngine
             }).ToList();
             current = null;
             normalizedTime = 0;
-            floats = new Dictionary<string, float>(from.floats);
-            bools = new Dictionary<string, bool>(from.bools);
-            ints = new Dictionary<string, int>(from.ints);
         }
-    }
-
-    public class Animation : Behaviour
-    {
-        public bool isPlaying { get; private set; }
-        public bool playAutomatically { get; set; } = true;
-        public bool Play() => isPlaying = true;
-        public bool Play(string animation) => isPlaying = true;
-        public void Stop() => isPlaying = false;
-        public void Stop(string name) => isPlaying = false;
-        public void CrossFade(string animation) => isPlaying = true;
-        public bool IsPlaying(string name) => isPlaying;
     }
 }

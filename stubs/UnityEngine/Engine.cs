@@ -11,7 +11,7 @@ namespace UnityEngine
     internal sealed class SceneData
     {
         public string name;
-        public int handle, buildIndex = -1;
+        public int handle;
         public bool loaded = true;
     }
 
@@ -24,7 +24,6 @@ namespace UnityEngine
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<SceneData> loadedScenes = new List<SceneData>();
         internal static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        internal static readonly List<string> builderOrder = new List<string>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -43,7 +42,7 @@ namespace UnityEngine
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); pendingLoads.Clear();
-            builders.Clear(); builderOrder.Clear(); resources.Clear(); loadedScenes.Clear();
+            builders.Clear(); resources.Clear(); loadedScenes.Clear();
             ddolScene = new SceneData { name = "DontDestroyOnLoad", handle = -1 };
             activeScene = new SceneData { name = "", handle = ++sceneHandles };
             loadedScenes.Add(activeScene);
@@ -188,8 +187,6 @@ namespace UnityEngine
 
         // ---- messages ----
 
-        internal static MethodInfo FindMethod(Type type, string name, object arg) => FindMethod(type, name, arg == null ? 0 : 1, arg);
-
         static MethodInfo FindMethod(Type type, string name, int argCount, object arg)
         {
             var key = (type, name, argCount);
@@ -268,7 +265,6 @@ namespace UnityEngine
         static void Step(Coroutine co)
         {
             co.waiting = null;
-            co.endOfFrame = false;
             while (!co.done)
             {
                 if (co.stack.Count == 0) { co.done = true; return; }
@@ -282,7 +278,6 @@ namespace UnityEngine
                 switch (top.Current)
                 {
                     case WaitForSeconds w: { double until = Time.scaledTime + w.seconds; co.waiting = () => Time.scaledTime + Eps >= until; return; }
-                    case WaitForEndOfFrame _: co.endOfFrame = true; co.readyFrame = Time.frameCount; return;
                     case Coroutine inner: co.waiting = () => inner.done; return;
                     case AsyncOperation op: co.waiting = () => op.isDone; return;
                     case IEnumerator nested: co.stack.Push(nested); continue;
@@ -306,9 +301,6 @@ namespace UnityEngine
         {
             foreach (var e in invokes) if (e.target == target && (name == null || e.name == name)) e.cancelled = true;
         }
-
-        internal static bool IsInvoking(MonoBehaviour target, string name) =>
-            invokes.Any(e => !e.cancelled && e.target == target && (name == null || e.name == name));
 
         static void RunInvokes()
         {
@@ -350,7 +342,7 @@ namespace UnityEngine
             Broadcast("Update", null, false, m => m.live && m.started);
 
             foreach (var co in coroutines.ToArray())
-                if (!co.done && !co.endOfFrame && Time.frameCount >= co.readyFrame && (co.waiting == null || co.waiting())) Step(co);
+                if (!co.done && Time.frameCount >= co.readyFrame && (co.waiting == null || co.waiting())) Step(co);
 
             RunInvokes();
 
@@ -359,9 +351,6 @@ namespace UnityEngine
             for (int i = 0; i < count; i++) if (components[i] is Animator a && a.live) a.EngineUpdate();
 
             Broadcast("LateUpdate", null, false, m => m.live && m.started);
-
-            foreach (var co in coroutines.ToArray())
-                if (!co.done && co.endOfFrame) Step(co);
 
             for (int pass = 0; pass < 10; pass++)
             {
@@ -407,9 +396,9 @@ namespace UnityEngine
                 foreach (var s in loadedScenes) s.loaded = false;
                 loadedScenes.Clear();
             }
-            var scene = new SceneData { name = load.name, handle = ++sceneHandles, buildIndex = builderOrder.IndexOf(load.name) };
+            var scene = new SceneData { name = load.name, handle = ++sceneHandles };
             loadedScenes.Add(scene);
-            if (load.mode == LoadSceneMode.Single) { activeScene = scene; Time.levelLoadTime = Time.scaledTime; }
+            if (load.mode == LoadSceneMode.Single) activeScene = scene;
             var outerScene = buildingScene;
             var outerList = buildList;
             var list = buildList = new List<GameObject>();
@@ -422,9 +411,6 @@ namespace UnityEngine
                 if (CanRun(g)) foreach (var c in g.components.ToArray()) Wake(c);
             load.op.done = true;
         }
-
-        internal static GameObject[] RootObjects(SceneData scene) =>
-            objects.Where(g => !g.destroyed && g.sceneData == scene && g.transformComponent.parentTransform == null).ToArray();
 
         // ---- lookups ----
 

@@ -30,7 +30,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build)
         {
-            if (!Engine.builders.ContainsKey(name)) Engine.builderOrder.Add(name);
             Engine.builders[name] = build;
         }
 

@@ -9,26 +9,12 @@ namespace UnityEngine
 
         public float speed { get; set; } = 3.5f;
         public float acceleration { get; set; } = 8f;
-        public float angularSpeed { get; set; } = 120f;
         public float stoppingDistance { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public float baseOffset { get; set; }
-        public bool autoBraking { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
-        public int areaMask { get; set; } = -1;
-        public ObstacleAvoidanceType obstacleAvoidanceType { get; set; } = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         public Vector3 desiredVelocity { get; private set; }
         public Vector3 velocity { get; set; }
-        public Vector3 nextPosition { get => transform.position; set { } }
-        public bool hasPath => hasTarget;
-        public bool pathPending => false;
-        public bool isOnNavMesh => true;
-        public float remainingDistance => hasTarget ? remaining : 0f;
-
-        public Vector3 destination { get => target; set => SetDestination(value); }
 
         public bool SetDestination(Vector3 target)
         {
@@ -39,9 +25,6 @@ namespace UnityEngine
         }
 
         public void Stop() => isStopped = true;
-        public void Resume() => isStopped = false;
-        public void ResetPath() { hasTarget = false; desiredVelocity = Vector3.zero; velocity = Vector3.zero; }
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; return true; }
 
         internal override void EngineUpdate()
         {
@@ -61,6 +44,4 @@ namespace UnityEngine
             if (remaining <= stoppingDistance + 1e-4f) desiredVelocity = velocity = Vector3.zero;
         }
     }
-
-    public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
 }

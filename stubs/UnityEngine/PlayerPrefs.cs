@@ -47,7 +47,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => Data.Strings.TryGetValue(key, out var v) ? v : defaultValue;
         public static bool HasKey(string key) { var d = Data; return d.Ints.ContainsKey(key) || d.Floats.ContainsKey(key) || d.Strings.ContainsKey(key); }
         public static void DeleteKey(string key) { var d = Data; Changed(key, d, null); }
-        public static void DeleteAll() { store = new Store(); Save(); }
 
         public static void Save()
         {

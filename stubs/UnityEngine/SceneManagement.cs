@@ -9,15 +9,9 @@ namespace UnityEngine.SceneManagement
         internal Scene(UnityEngine.SceneData data) { this.data = data; }
 
         public string name => data?.name ?? "";
-        public int buildIndex => data?.buildIndex ?? -1;
         public int handle => data?.handle ?? 0;
         public bool isLoaded => data != null && data.loaded;
-        public string path => "Assets/Scenes/" + name + ".unity";
-        public bool IsValid() => data != null;
-        public GameObject[] GetRootGameObjects() => UnityEngine.Engine.RootObjects(data);
 
-        public static bool operator ==(Scene a, Scene b) => a.data == b.data;
-        public static bool operator !=(Scene a, Scene b) => a.data != b.data;
         public override bool Equals(object o) => o is Scene s && s.data == data;
         public override int GetHashCode() => handle;
     }
@@ -26,8 +20,6 @@ namespace UnityEngine.SceneManagement
     {
         public static int sceneCount => UnityEngine.Engine.loadedScenes.Count;
         public static Scene GetActiveScene() => new Scene(UnityEngine.Engine.activeScene);
-        public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; UnityEngine.Engine.activeScene = scene.data; return true; }
-        public static Scene GetSceneAt(int index) => new Scene(UnityEngine.Engine.loadedScenes[index]);
         public static Scene GetSceneByName(string name) => new Scene(UnityEngine.Engine.loadedScenes.Find(s => s.name == name));
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => UnityEngine.Engine.QueueLoad(sceneName, mode);

@@ -29,10 +29,7 @@ namespace UnityEngine.Advertisements
     {
         // A test may set this to make an ad ready; Show then just logs (no video).
         public static bool TestReady;
-        public static bool isInitialized => true;
-        public static bool isSupported => true;
         public static bool IsReady() => TestReady;
-        public static bool IsReady(string placementId) => TestReady;
         public static void Show() => Show(null);
         public static void Show(string placementId) => Debug.Log("Advertisement.Show " + (placementId ?? "default") + (TestReady ? "" : " (not ready)"));
     }

@@ -11,13 +11,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float smoothDeltaTime => deltaTime;
         public static float unscaledTime => (float)unscaledClock;
-        public static float realtimeSinceStartup => (float)unscaledClock;
-        public static float timeSinceLevelLoad => (float)(scaledTime - levelLoadTime);
-        public static float fixedTime => (float)fixedClock;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; internal set; }
-        internal static double levelLoadTime;
 
         public static float timeScale
         {
@@ -27,7 +22,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            scaledTime = unscaledClock = fixedClock = levelLoadTime = 0;
+            scaledTime = unscaledClock = fixedClock = 0;
             deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             scale = 1f;
