@@ -364,6 +364,7 @@ namespace UnityEngine
             components.RemoveAll(c => c.destroyed);
             coroutines.RemoveAll(c => c.done);
             invokes.RemoveAll(e => e.cancelled);
+            PlayerPrefs.Flush();
         }
 
         // ---- scenes ----

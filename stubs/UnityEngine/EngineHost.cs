@@ -18,6 +18,7 @@ namespace UnityEngine
 
         public static void Reset(string dataFolder)
         {
+            PlayerPrefs.Flush();
             Engine.Reset();
             Crosshair = null;
             MousePosition = Vector3.zero;
@@ -54,6 +55,10 @@ namespace UnityEngine
 
         public static void TriggerEnter(Collider trigger, Collider other) => Engine.TriggerEnter(trigger, other);
         public static void ApplicationPause(bool paused) => Engine.ApplicationMessage("OnApplicationPause", paused, true);
-        public static void ApplicationQuit() => Engine.ApplicationMessage("OnApplicationQuit", null, false);
+        public static void ApplicationQuit()
+        {
+            Engine.ApplicationMessage("OnApplicationQuit", null, false);
+            PlayerPrefs.Flush();
+        }
     }
 }

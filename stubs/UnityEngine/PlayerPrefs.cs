@@ -1,4 +1,5 @@
-// Stand-in of Unity's UnityEngine.PlayerPrefs for this project: a JSON file under Application.persistentDataPath.
+// Stand-in of Unity's UnityEngine.PlayerPrefs for this project: a JSON file under Application.persistentDataPath,
+// written once a frame after changes (and on reset and quit), not on every change.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -15,6 +16,7 @@ namespace UnityEngine
         }
 
         static Store store;
+        static bool dirty;
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals };
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
@@ -36,7 +38,12 @@ namespace UnityEngine
             if (which != d.Ints) d.Ints.Remove(key);
             if (which != d.Floats) d.Floats.Remove(key);
             if (which != d.Strings) d.Strings.Remove(key);
-            Save();
+            dirty = true;
+        }
+
+        internal static void Flush()
+        {
+            if (dirty) Save();
         }
 
         public static void SetInt(string key, int value) { var d = Data; d.Ints[key] = value; Changed(key, d, d.Ints); }
@@ -50,6 +57,7 @@ namespace UnityEngine
 
         public static void Save()
         {
+            dirty = false;
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, options));
         }

@@ -29,6 +29,8 @@ namespace Game.Tests
 
         public virtual void Dispose()
         {
+            // The engine writes the last changes before the folder goes.
+            Restart();
             if (Directory.Exists(DataFolder))
             {
                 Directory.Delete(DataFolder, true);
