@@ -202,12 +202,12 @@ public static class MenuScene
         store.Tabs = tabs;
         Kit.Set(store, "tabs", tabs);
 
-        // The list: a grid centred on one tile; a tapped tile is centred, and the store refreshes once centring settles.
+        // The list: a grid centred on one tile; a tapped tile is centred.
         GameObject scroll = Kit.Obj("ScrollView", storeGo);
         scroll.AddComponent<UIScrollView>();
         GameObject grid = Kit.Obj("Grid", scroll);
         grid.AddComponent<UIGrid>();
-        grid.AddComponent<UICenterOnChild>().onFinished += store.RecenterCompleted;
+        grid.AddComponent<UICenterOnChild>();
         GameObject tile = Tile("BaseItem", grid);
         tile.AddComponent<BoxCollider>();
         tile.AddComponent<UICenterOnClick>();

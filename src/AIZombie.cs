@@ -98,7 +98,7 @@ public class AIZombie : MonoBehaviour
         }
         if (action == AnimAction.SFX_ATTACK)
         {
-            SoundManagerWrapper.PlaySoundAndVector("ZombieAttack", transform.position, 1f);
+            SoundManagerWrapper.PlaySoundAndVector(SoundManagerWrapper.ZOMBIE_ATTACK, transform.position, 1f);
         }
         else if (action == AnimAction.ATTACK)
         {

@@ -202,7 +202,9 @@ public class UISpecialOfferPopup : MonoBehaviour {
 
     public void PurchaseOffer()
     {
-		MenuManager.Instance.UIIapManager.InitPurchase(currentOffer);
+		if (!expired) {
+			MenuManager.Instance.UIIapManager.InitPurchase(currentOffer);
+		}
     }
     #endregion
 

@@ -334,7 +334,7 @@ public class UIStore : UIBaseStore
             this.BaseItem.transform.parent = null;
             this.BaseItem.SetActive(false);
 
-            grid.Reposition();
+            RecenterScrollList();
             tabs.ActivateStore();
         }
         else

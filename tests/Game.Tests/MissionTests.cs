@@ -140,7 +140,7 @@ namespace Game.Tests
             Wait(20);
             Assert.Equal(5, Game.EnemiesList.Count);
             Assert.All(Game.EnemiesList, z => Assert.True((z.transform.position - Player.transform.position).magnitude < 3f));
-            Assert.Contains("MasterAudio: play ZombieAttack", Log);
+            Assert.Contains("MasterAudio: play Zombie Attack", Log);
             Assert.DoesNotContain("lblHealth: 100", Show("HUD"));
         }
 

@@ -98,13 +98,17 @@ namespace Game.Tests
             Assert.Equal(52, ((PickupInfo)profile.Inventory.Find(i => i.ID == "health_kit")).OwnedAmount);
             Assert.Equal(50, ((PickupInfo)profile.Inventory.Find(i => i.ID == "faster_reload_30")).OwnedAmount);
 
-            // Past its saved end the offer reads EXPIRED.
+            // Past its saved end the offer reads EXPIRED and can't be bought.
             SaveManager.SetString("special_offer_end_date", DateTime.Now.AddMinutes(-1).ToString());
             Restart();
             StartMenu();
             Click("btnOffer");
             Wait(0.5f);
             Assert.Contains("lblOfferEnd: EXPIRED", Show("SpecialOffer"));
+            StoreController.TestPays = true;
+            Click("btnBuyOffer");
+            Wait(2);
+            Assert.Equal(2505, (int)new UserInfo().Geld);
         }
 
         [Fact]
