@@ -7,7 +7,7 @@ using UnityEngine;
 /// step is saved, so a mission goes on where the menu stopped and the menu where the mission
 /// stopped. A step completes when its own action is reported (ReceiveAction); the steps no script
 /// reports complete here: messages and the swipe hint after a reading time, the store scroll steps
-/// by centring the store on the named item, the kill-all step when the mission's task is done, and
+/// by centring the store on the named item, the kill-all step when the mission's task is done (at any step of the mission), and
 /// the store's open and close buttons through their clicks.
 /// </summary>
 public class UITutorialManager : Singleton<UITutorialManager>
@@ -60,9 +60,15 @@ public class UITutorialManager : Singleton<UITutorialManager>
             && current <= steps.FindIndex(s => s.ID == TutorialID.IN_MENU_CLICK_BACK);
     }
 
+    /// <summary>
+    /// A walkthrough already under way goes on where it is.
+    /// </summary>
     public void BeginTutorial()
     {
-        StartAt(0);
+        if (!running)
+        {
+            StartAt(0);
+        }
     }
 
     /// <summary>
@@ -87,8 +93,12 @@ public class UITutorialManager : Singleton<UITutorialManager>
         panel.SetActive(false);
     }
 
+    /// <summary>
+    /// Starts over from the beginning: the step and the quests' progress both go.
+    /// </summary>
     public void ResetTutorial()
     {
+        QuestManager.ResetQuestProgress();
         EndStep();
         running = false;
         finished = false;
@@ -149,6 +159,13 @@ public class UITutorialManager : Singleton<UITutorialManager>
         if (!running || current >= steps.Count)
         {
             return;
+        }
+        int killAll = steps.FindIndex(s => s.ID == TutorialID.IN_GAME_KILL_ALL_OUTRO);
+        if (current < killAll && IsMission() && IsMissionTaskDone())
+        {
+            // A mission won before its last step ends the mission part all the same.
+            EndStep();
+            current = killAll;
         }
         TutorialItem step = steps[current];
         if (step.Widget == null && !string.IsNullOrEmpty(step.GUIItemName))

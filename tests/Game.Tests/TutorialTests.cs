@@ -140,17 +140,41 @@ namespace Game.Tests
             EngineHost.ApplicationQuit();
             Assert.Equal(0, SavedStep);
 
+            // From the beginning: the first tutorial mission is the one to play again.
             StartGame(tutorialFinished: false);
             Wait(2.5f);
             Assert.Contains("Failed military experiment", Show(PANEL));
             Wait(8.2f);
-            Play("click btnMissionMain", "wait 0.5", "click btnFight", "wait 10");
-            Assert.Contains("Swipe the area", Show(PANEL));
+            Play("click btnMissionMain", "wait 0.5");
+            Assert.Contains("lblMissionTitle: TUTORIAL MISSION", Show("preBattlePanel"));
+            Play("click btnFight", "wait 10");
+            Assert.Equal("Hospital_1", SceneManager.GetActiveScene().name);
+            Assert.Contains("Looks like there's some zombies", Log);
             Play("click btnPause", "click btnExitToMenuFromPause", "wait 0.5", "click btnNegative");
             Assert.Equal(0, SavedStep);
             Wait(5);
             Assert.Equal(MenuScene.NAME, SceneManager.GetActiveScene().name);
             Assert.Contains("Failed military experiment", Show(PANEL));
+        }
+
+        [Fact]
+        public void WinningTheMissionBeforeItsLastStepGoesOnToTheStore()
+        {
+            StartGame(tutorialFinished: false);
+            Wait(11);
+            WinFirstMission();
+            Assert.Equal(10, SavedStep);
+        }
+
+        [Fact]
+        public void TheMapsStoreKeepsAWalkthroughUnderWayWhereItIs()
+        {
+            StartGame(tutorialFinished: false);
+            Wait(6.7f);
+            Assert.Contains("The only thing left is to fight", Show(PANEL));
+            Play("click btnMapStore", "wait 3");
+            Assert.Equal(1, SavedStep);
+            Assert.Equal(2, Log.Split("Tutorial step 0 ").Length);
         }
 
         [Fact]
