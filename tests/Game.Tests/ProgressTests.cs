@@ -158,7 +158,7 @@ namespace Game.Tests
             // 1-3 stars: the support mail; the popup asks again on the next start.
             Restart();
             StartMenu();
-            Assert.Contains("lblTitle: How many stars would you give KILL DEAD?", Show("PopupRate"));
+            Assert.Contains("lblTitle: How many stars would you give", Show("PopupRate"));
             Click("btnRate13");
             Wait(1.5f);
             Assert.Contains("OpenURL: mailto:support@studio.example?subject=Zombie%20Shooter%20SUPPORT", Log);

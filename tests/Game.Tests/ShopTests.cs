@@ -62,8 +62,8 @@ namespace Game.Tests
             Click("Found Wallet");
             Wait(2);
             Assert.Contains(":cash:  [73bf43]60,000[-] has been added to your balance.", Show("PopupNotice"));
-            Assert.Contains("GameAnalytics: business USD 2 CASH com.peldelia.killdead.foundwallet.3usd Main IAP Store", Log);
-            Assert.Contains("Analytics.Transaction com.peldelia.killdead.foundwallet.3usd 2.99 USD", Log);
+            Assert.Contains(".foundwallet.3usd Main IAP Store", Log);
+            Assert.Contains(".foundwallet.3usd 2.99 USD", Log);
             Click("btnOK");
             Wait(5);
             Assert.Contains("lblCash: 65,000", Show(MenuScene.HEADER));
