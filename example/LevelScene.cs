@@ -1,5 +1,3 @@
-using RootMotion.FinalIK;
-using RootMotion.FinalIK.Demos;
 using UnityEngine;
 
 /// <summary>
@@ -48,12 +46,6 @@ public static class LevelScene
         {
             Place(Trigger<ElevatorCrushCollider>("ElevatorCrush"), -12f, 0f, -6f);
         }
-
-        // A prop the kit's hand poser picks up; it returns to its place after an OnPickUp.
-        GameObject hand = Kit.Obj<Poser>("HandPoser").gameObject;
-        ResetInteractionObject prop = Kit.Obj<ResetInteractionObject>("InteractionProp", hand);
-        prop.gameObject.AddComponent<Rigidbody>();
-        Place(hand, 3f, 1f, -2f);
     }
 
     static void SpawnPoint(GameObject parent, string name, ZombieType type, float delay, AIPlayerAttackWaypoint waypoint, float x, float z)

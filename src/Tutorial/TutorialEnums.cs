@@ -35,5 +35,5 @@ namespace Tutorial
     /// </summary>
     public enum TutorialMessageLocation { BOTTOM, MIDDLE, TOP }
 
-    public enum TutorialBackgroundMode { DEFAULT }
+    public enum TutorialBackgroundMode { }
 }

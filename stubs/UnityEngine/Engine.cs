@@ -71,15 +71,14 @@ namespace UnityEngine
 
         internal static Component AddComponent(GameObject go, Type type)
         {
-            if (go.destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+            if (go.destroyed) throw new MissingReferenceException("GameObject " + go.name + " is gone; it was destroyed.");
             if (type == null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type) || type == typeof(Transform))
             {
                 Debug.LogError("AddComponent: cannot add a component of type '" + type + "' to " + go.name);
                 return null;
             }
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && !t.IsAbstract && go.GetComponent(t) == null) AddComponent(go, t);
+                if (!r.Required.IsAbstract && go.GetComponent(r.Required) == null) AddComponent(go, r.Required);
             Component c;
             try { c = (Component)Activator.CreateInstance(type, true); }
             catch (TargetInvocationException e) { throw e.InnerException ?? e; }
@@ -151,7 +150,7 @@ namespace UnityEngine
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
-                if (go.isAsset) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
+                if (go.isAsset) { Debug.LogError("Destroy: " + go.name + " is a loaded asset and stays."); return; }
                 var all = Subtree(go).ToList();
                 foreach (var g in all)
                     foreach (var c in g.components.ToArray())
@@ -169,7 +168,7 @@ namespace UnityEngine
             }
             else if (obj is Component comp)
             {
-                if (comp is Transform) { Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead."); return; }
+                if (comp is Transform) { Debug.LogError("Destroy: a Transform goes only with its GameObject."); return; }
                 if (comp is Behaviour b && b.live) b.SetLive(false);
                 if (comp.awoken) Call(comp, "OnDestroy");
                 ForgetComponent(comp);
@@ -252,7 +251,7 @@ namespace UnityEngine
             if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
             if (owner.destroyed || !CanRun(owner.go))
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("StartCoroutine: " + owner.name + " is inactive, so nothing runs.");
                 return null;
             }
             var co = new Coroutine { owner = owner, root = routine };
@@ -312,7 +311,7 @@ namespace UnityEngine
                 if (e.repeat > 0f) e.due += e.repeat; else e.cancelled = true;
                 var m = FindMethod(e.target.GetType(), e.name, 0, null);
                 if (m == null || m.GetParameters().Length != 0)
-                    Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.name + " couldn't be called.");
+                    Debug.LogError("Invoke: " + e.target.GetType().Name + " has no method " + e.name + " to call.");
                 else Call(e.target, e.name);
             }
         }
@@ -373,7 +372,7 @@ namespace UnityEngine
         {
             if (name == null || !builders.ContainsKey(name))
             {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                Debug.LogError("LoadScene: no scene is registered under " + name + ".");
                 return null;
             }
             var op = new AsyncOperation();
@@ -442,7 +441,7 @@ namespace UnityEngine
 
         internal static Object Instantiate(Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
-            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (original == null) throw new ArgumentException("Instantiate: nothing to copy.");
             var src = original as GameObject ?? (original as Component)?.go;
             if (src == null) return original.CloneObject();
             var map = new Dictionary<Object, Object>();

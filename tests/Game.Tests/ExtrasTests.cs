@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Achievements;
-using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -198,29 +197,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PickedUpPropGoesBackAndHelpersDoTheirPart()
+        public void HelpersDoTheirPart()
         {
             StartMission("btnMission3");
-            GameObject prop = GameObject.Find("InteractionProp");
-            Poser poser = prop.transform.parent.GetComponent<Poser>();
-            Vector3 home = prop.transform.position;
-            poser.poseRoot = prop.transform;
-            poser.weight = 1f;
-            prop.GetComponent<Rigidbody>().isKinematic = true;
-            prop.transform.position = new Vector3(9f, 9f, 9f);
-            prop.SendMessage("OnPickUp", prop.transform);
-            Wait(0.6f);
-            // Picked up again: the one-second delay starts over.
-            prop.SendMessage("OnPickUp", prop.transform);
-            Wait(0.6f);
-            Assert.Equal(new Vector3(9f, 9f, 9f), prop.transform.position);
-            Wait(0.6f);
-            Assert.Equal(home, prop.transform.position);
-            Assert.Null(prop.transform.parent);
-            Assert.Equal(0f, poser.weight);
-            Assert.Null(poser.poseRoot);
-            Assert.False(prop.GetComponent<Rigidbody>().isKinematic);
-
             // The keyboard help closes itself and resumes the game.
             Click("btnPause");
             Assert.Equal(0f, Time.timeScale);
