@@ -169,12 +169,13 @@ public static class MenuScene
         GameObject weapon = Kit.Obj("RecommendedWeapon", go);
         Kit.Set(panel, "lblWeaponIcon", Kit.Sprite("sprWeaponIcon", weapon));
         Kit.Set(panel, "lblWeaponName", Kit.Label("lblWeaponName", weapon));
+        // View centres the store on the recommended weapon, so it goes with the group SetMissionWindow hides.
+        Panels.Button("btnView", weapon, panel.View);
         Kit.Set(panel, "lblRewardCash", Kit.Label("lblRewardCash", Kit.Obj("RewardCash", go)));
         Kit.Set(panel, "lblRewardGold", Kit.Label("lblRewardGold", Kit.Obj("RewardGold", go)));
         Kit.Set(panel, "lblRewardXP", Kit.Label("lblRewardXP", Kit.Obj("RewardXP", go)));
         GameObject fight = Panels.Button("btnFight", go, panel.Play);
         Kit.Set(panel, "fightBtn", fight);
-        Panels.Button("btnView", go, panel.View);
         Panels.Button("btnClose", go, panel.Close);
         Kit.Set(menu, "preBattlePanel", panel);
 
@@ -208,7 +209,7 @@ public static class MenuScene
         GameObject grid = Kit.Obj("Grid", scroll);
         grid.AddComponent<UIGrid>();
         grid.AddComponent<UICenterOnChild>().onFinished += store.RecenterCompleted;
-        GameObject tile = Tile("BaseItem", grid);
+        GameObject tile = Tile("BaseItem", grid, false);
         tile.AddComponent<BoxCollider>();
         tile.AddComponent<UICenterOnClick>();
         tile.AddComponent<UIDragScrollView>();
@@ -326,7 +327,7 @@ public static class MenuScene
         GameObject grid = Kit.Obj("RewardGrid", rewards);
         grid.AddComponent<UIGrid>();
         Kit.Set(popups.PopupLevlReached, "scrollView", rewards);
-        Kit.Set(popups.PopupLevlReached, "baseItem", Tile("RewardItem", grid));
+        Kit.Set(popups.PopupLevlReached, "baseItem", Tile("RewardItem", grid, true));
     }
 
     private static PopupWindow Popup(string name, GameObject parent, bool message, params string[] buttons)
@@ -376,9 +377,11 @@ public static class MenuScene
     }
 
     /// <summary>
-    /// A store or reward tile with the children UIStoreItem looks up.
+    /// A store or reward tile with the children UIStoreItem looks up. Only a reward tile has the
+    /// amount and the reward label (lblUnlocked: the reward's amount, or UNLOCKED for an item); on a
+    /// store tile, with no lblUnlocked, UIStoreItem.Unlock hides the lock instead.
     /// </summary>
-    private static GameObject Tile(string name, GameObject parent)
+    private static GameObject Tile(string name, GameObject parent, bool reward)
     {
         GameObject go = Kit.Obj(name, parent);
         UISprite lockIcon = Kit.Sprite("lock", go, "lock");
@@ -386,9 +389,15 @@ public static class MenuScene
         lockIcon.gameObject.SetActive(false);
         GameObject back = Kit.Sprite("Sprite", go, "tile").gameObject;
         Kit.Label("lblItemName", back);
-        Kit.Label("lblAmount", back);
+        if (reward)
+        {
+            Kit.Label("lblAmount", back);
+        }
         Kit.Label("lblEquipped", back, "EQUIPPED").gameObject.SetActive(false);
-        Kit.Label("lblUnlocked", back);
+        if (reward)
+        {
+            Kit.Label("lblUnlocked", back);
+        }
         UISprite ribbon = Kit.Sprite("sprRibbon", go, "ribbon");
         Kit.Label("lblNew", ribbon.gameObject);
         ribbon.gameObject.SetActive(false);

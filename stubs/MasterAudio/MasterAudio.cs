@@ -1,4 +1,5 @@
-// Stand-in for Dark Tonic's Master Audio: plays nothing, logs the sound group it was asked to play or stop.
+// Stand-in for Dark Tonic's Master Audio: plays nothing, logs the sound group it was asked to play or stop, and says so
+// when the listener is muted (AudioListener.volume 0: nothing would be heard).
 using UnityEngine;
 
 namespace DarkTonic.MasterAudio
@@ -18,13 +19,15 @@ namespace DarkTonic.MasterAudio
         }
 
         public static void PlaySound(string sType, float volumePercentage) =>
-            Debug.Log("MasterAudio: play " + sType);
+            Debug.Log("MasterAudio: play " + sType + Muted);
 
         public static void PlaySound(string sType, float volumePercentage, float pitch) =>
-            Debug.Log("MasterAudio: play " + sType);
+            Debug.Log("MasterAudio: play " + sType + Muted);
 
         public static void PlaySound3DAtVector3(string sType, Vector3 sourcePosition, float volumePercentage) =>
-            Debug.Log("MasterAudio: play " + sType + " at " + sourcePosition);
+            Debug.Log("MasterAudio: play " + sType + " at " + sourcePosition + Muted);
+
+        static string Muted => AudioListener.volume <= 0f ? " (muted: listener volume 0)" : "";
 
         public static void StopAllOfSound(string sType) =>
             Debug.Log("MasterAudio: stop " + sType);

@@ -17,8 +17,9 @@ public class HUDText : MonoBehaviour
         }
     }
 
-    // Seconds an entry remains after its stay (NGUI fades it out meanwhile).
-    public const float FadeTime = 1f;
+    // Seconds an entry remains after its stay: HUD Text's default curves end 3 s after it (it rises from 0 s and fades
+    // out from 1 s), so an entry with a negative stay, as the cash pickup's -1.2, still shows for 1.8 s.
+    public const float FadeTime = 3f;
 
     [SerializeField] int mFontSize = 20;
     readonly List<Entry> mList = new List<Entry>();

@@ -25,6 +25,7 @@ namespace UnityEngine
             Advertisements.Advertisement.TestReady = false;
             Purchasing.StoreController.TestPays = false;
             FrameStep = 0.02f;
+            AudioListener.volume = 1f;
             DataFolder = dataFolder;
             PlayerPrefs.Unload();
         }

@@ -141,8 +141,8 @@ namespace Game.Tests
 
             string popup = Show("PopupLevlReached");
             Assert.Contains("lblTitle: LEVEL 2 REACHED!", popup);
-            Assert.Contains("lblItemName: CASH\n  lblAmount: \n  lblUnlocked: 1000", popup);
-            Assert.Contains("lblItemName: GOLD\n  lblAmount: \n  lblUnlocked: 5", popup);
+            Assert.Contains("lblItemName: CASH (colour 73bf43)\n  lblAmount: \n  lblUnlocked: 1000 (colour 73bf43)", popup);
+            Assert.Contains("lblItemName: GOLD (colour ffcc00)\n  lblAmount: \n  lblUnlocked: 5 (colour ffcc00)", popup);
             Assert.Contains("lblItemName: Medkit\n  lblAmount: x1", popup);
             Assert.Contains("lblItemName: Frag Grenade\n  lblAmount: x1", popup);
             Assert.Contains("lblItemName: AS VAL", popup); // newly buyable at LVL 2

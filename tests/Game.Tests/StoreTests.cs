@@ -71,13 +71,18 @@ namespace Game.Tests
             Wait(0.5f);
             Assert.False(OnScreen("PopupConfirm"));
             Assert.Contains("lblEquip: EQUIP", Show("Buttons"));
-            Assert.Contains("lblUnlocked: UNLOCKED", Show("AS VAL"));
+            // A store tile has no reward label: an unlocked weapon's tile just loses its lock.
+            Assert.DoesNotContain("lblRequiredLVL", Show("AS VAL"));
+            Assert.DoesNotContain("UNLOCKED", Show("AS VAL"));
 
             Centre("KS 23");
+            Assert.Contains("lblRequiredLVL: REQ LVL: 4", Show("KS 23"));
             Click("btnBuyGold");
             Assert.Contains("Buy KS 23 for  :gold: [ffcc00]150[-] ?", Show("PopupConfirm"));
             Click("btnPositive");
             Assert.Contains("lblCash: 0\n  lblGeld: 5", Show(MenuScene.HEADER));
+            Wait(0.5f);
+            Assert.DoesNotContain("lblRequiredLVL", Show("KS 23"));
 
             Click("btnCloseStore");
             Restart();
