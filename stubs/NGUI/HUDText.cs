@@ -17,8 +17,9 @@ public class HUDText : MonoBehaviour
         }
     }
 
-    // Seconds an entry remains after its stay (NGUI fades it out meanwhile).
-    public const float FadeTime = 1f;
+    // Seconds an entry rises and fades after its stay; an entry with a negative stay, as the cash pickup's -1.2, still
+    // shows for 1.8 s.
+    public const float FadeTime = 3f;
 
     [SerializeField] int mFontSize = 20;
     readonly List<Entry> mList = new List<Entry>();
