@@ -67,9 +67,11 @@ public static class MenuScene
 
         GameObject achievements = Kit.Obj("AchievementWindow", root, false);
         Panels.Button("btnCloseAchievements", achievements, menu.ShowHideAchievemntPanel);
+        Goals(achievements, false);
         Kit.Set(menu, "AchievementWindow", achievements);
         GameObject daily = Kit.Obj("DailyChallengeWindow", root, false);
         Panels.Button("btnCloseDaily", daily, menu.ShowHideDailyPanel);
+        Goals(daily, true);
         Kit.Set(menu, "DailyChallengeWindow", daily);
 
         Kit.Set(settings, "settingsWindow", Panels.SettingsWindow(root));
@@ -254,6 +256,25 @@ public static class MenuScene
     }
 
 
+
+    /// <summary>
+    /// The achievements or daily challenges list: a grid holding the row template the panel copies,
+    /// one row per goal, named after the goal's ID.
+    /// </summary>
+    private static void Goals(GameObject window, bool daily)
+    {
+        UIAchievementsPanel panel = window.AddComponent<UIAchievementsPanel>();
+        Kit.Set(panel, "isDaily", daily);
+        GameObject grid = Kit.Obj("Grid", window);
+        Kit.Set(panel, "grid", grid.AddComponent<UIGrid>());
+        GameObject row = Kit.Obj("Row", grid);
+        foreach (string label in new[] { "lblTitle", "lblDesc", "lblProgress", "lblTier" })
+        {
+            Kit.Label(label, row);
+        }
+        Kit.Label("lblReward", Panels.Button("btnCollect", row));
+        Kit.Set(panel, "baseItem", row);
+    }
 
     private static UISpecialOfferPopup BuildOffer(GameObject root)
     {

@@ -69,6 +69,54 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AchievementsWindowListsTheGoalsAndCollectingPaysTheQueuedGoldOnce()
+        {
+            // The profile's own copy of the goals (a new profile's first copy is the shared predefined
+            // list, which other tests advance), the Baretta 92 headshot goal one headshot past its
+            // current target: one reward waiting.
+            new UserInfo().SaveInstanceToDisk(false);
+            var profile = new UserInfo();
+            Achievement goal = Goal(profile, "achiv_headshot_baretta92");
+            while (goal.CollectCurrentReward() >= 0) { }
+            goal.IncrementProgress(goal.GetRequiredValue() - goal.GetCurrentProgress());
+            goal.IncrementProgress();
+            int reward = goal.GetRewardGold();
+            int waiting = profile.AchievementMan.GetUncollectedCount();
+            profile.SaveInstanceToDisk(false);
+
+            StartMenu();
+            Assert.Equal(waiting, Badge("btnAchievements"));
+            Click("btnAchievements");
+            Assert.Equal("achiv_headshot_baretta92:\n  lblTitle: BARETTA 92 BULLSEYE\n  lblDesc: Perform " + goal.GetRequiredValue() + " headshots using Baretta 92"
+                + "\n  lblProgress: " + goal.GetCurrentProgress() + "/" + goal.GetRequiredValue() + "\n  lblTier: TIER " + goal.GetCurrentTier() + "/4"
+                + "\n  btnCollect [button]\n  lblReward: " + reward, Show("achiv_headshot_baretta92"));
+            Assert.Contains("lblDesc: Perform a total of 1,000 headshots\n  lblProgress: ", Show("total_headshots"));
+
+            // Paid once: the button goes, and a tap still on its way to the old button pays nothing.
+            UIButton collect = GameObject.Find("achiv_headshot_baretta92/btnCollect").GetComponent<UIButton>();
+            Click("achiv_headshot_baretta92/btnCollect");
+            string gold = "lblGeld: " + (5 + reward);
+            Assert.Contains(gold, Show(MenuScene.HEADER));
+            Assert.False(Host.Click("achiv_headshot_baretta92/btnCollect"));
+            EventDelegate.Execute(collect.onClick);
+            Assert.Contains(gold, Show(MenuScene.HEADER));
+            Click("btnCloseAchievements");
+            Assert.Equal(waiting - 1, Badge("btnAchievements"));
+
+            // The day's challenges, one row each.
+            Click("btnDaily");
+            string daily = Show("DailyChallengeWindow");
+            Assert.All(new UserInfo().AchievementMan.CurrentDailyChallenges, d => Assert.Contains("lblTitle: " + d.Title, daily));
+            Click("btnCloseDaily");
+
+            Restart();
+            StartMenu();
+            Assert.Contains(gold, Show(MenuScene.HEADER));
+            Assert.Equal(waiting - 1, Badge("btnAchievements"));
+            Assert.False(Goal(new UserInfo(), "achiv_headshot_baretta92").HasUncollectedRewards());
+        }
+
+        [Fact]
         public void ProfileShowsTheCareerWithThousandsSeparators()
         {
             SaveManager.SetInt("user_kills", 12345);
