@@ -74,6 +74,8 @@ public static class GameScene
         HudButton("btnPause", hud, HUDSlot.NOT_EQUIPPED);
         HudButton("btnShoot", hud, HUDSlot.NOT_EQUIPPED);
         HudButton("btnReload", hud, HUDSlot.NOT_EQUIPPED);
+        // The kit's weapon switch: InputControl reads it like shoot and reload and selects the next weapon.
+        HudButton("btnSwitchWeapon", hud, HUDSlot.NOT_EQUIPPED);
         Kit.Obj<HUDText>("HUDText", HudButton("btnBuyAmmo", hud, HUDSlot.NOT_EQUIPPED));
         // The quick-bar slots: hidden by HUDButton.Init unless the slot holds an equipped item.
         ItemButton("btnItem1", hud, HUDSlot.ITEM_PRIMARY);

@@ -1,5 +1,7 @@
 // Stand-in for the InputControl of this project's modified first-person kit (Realistic FPS Prefab): reads the HUD's
-// shoot and reload buttons (their IsPressed member, by name) each frame and drives the current weapon.
+// shoot, reload and weapon-switch buttons (their IsPressed member, by name) each frame and drives the current weapon;
+// a press of the switch button selects the next weapon once (PlayerWeapons.SelectNextWeapon), not while time stands
+// or the player is dead.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -9,12 +11,14 @@ public class InputControl : MonoBehaviour
 {
     public const string BTN_SHOOT = "btnShoot";
     public const string BTN_RELOAD = "btnReload";
+    public const string BTN_SWITCH_WEAPON = "btnSwitchWeapon";
 
     public bool FreezeBuyAmmo;
 
     // What the HUD buttons read this frame.
     public bool firePressed;
     public bool reloadPressed;
+    public bool selectNextPressed;
 
     static readonly Dictionary<Type, Func<object, bool>> pressedReaders = new Dictionary<Type, Func<object, bool>>();
     PlayerWeapons playerWeapons;
@@ -23,13 +27,25 @@ public class InputControl : MonoBehaviour
     {
         firePressed = IsButtonPressed(BTN_SHOOT);
         reloadPressed = IsButtonPressed(BTN_RELOAD);
-        if (!firePressed && !reloadPressed) return;
+        bool wasSelectNextPressed = selectNextPressed;
+        selectNextPressed = IsButtonPressed(BTN_SWITCH_WEAPON);
+        bool selectNext = selectNextPressed && !wasSelectNextPressed && Time.timeScale > 0f && !PlayerDead();
+        if (!firePressed && !reloadPressed && !selectNext) return;
 
         if (!playerWeapons) playerWeapons = GetComponentInChildren<PlayerWeapons>() ?? FindObjectOfType<PlayerWeapons>();
-        var weapon = playerWeapons ? playerWeapons.CurrentWeaponBehaviorComponent : null;
+        if (!playerWeapons) return;
+        // The switch comes first: the game's PlayerManager.LateUpdate then shows the weapon selected this frame.
+        if (selectNext) playerWeapons.SelectNextWeapon();
+        var weapon = playerWeapons.CurrentWeaponBehaviorComponent;
         if (!weapon) return;
         if (reloadPressed) weapon.Reload();
         if (firePressed) weapon.Fire();
+    }
+
+    bool PlayerDead()
+    {
+        var player = GetComponent<FPSPlayer>();
+        return player && player.hitPoints <= 0f;
     }
 
     // A button is pressed when a component on the active object of that name has a bool IsPressed that is true.

@@ -1,5 +1,6 @@
 // Stand-in for the PlayerWeapons of this project's modified first-person kit (Realistic FPS Prefab): the weapon order
-// (index 0 = unarmed), the current weapon and switching between them.
+// (index 0 = unarmed), the current weapon and switching between them (SetWeapon, and SelectNextWeapon for the kit's
+// weapon-switch button).
 using UnityEngine;
 
 public class PlayerWeapons : MonoBehaviour
@@ -36,5 +37,22 @@ public class PlayerWeapons : MonoBehaviour
         currentWeapon = index;
         var wb = CurrentWeaponBehaviorComponent;
         if (wb) wb.SendAmmoHooks();
+    }
+
+    // The kit's "next weapon": the first weapon of weaponOrder after the current one, wrapping around and skipping the
+    // empty hands at index 0 (and empty entries). With no other weapon the current one stays and nothing is sent.
+    public bool SelectNextWeapon()
+    {
+        if (weaponOrder == null) return false;
+        int count = weaponOrder.Length;
+        int from = currentWeapon >= 0 && currentWeapon < count ? currentWeapon : 0;
+        for (int step = 1; step < count; step++)
+        {
+            int index = (from + step) % count;
+            if (index == 0 || !weaponOrder[index]) continue;
+            SetWeapon(index);
+            return true;
+        }
+        return false;
     }
 }

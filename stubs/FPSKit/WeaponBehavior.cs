@@ -1,7 +1,12 @@
 // Stand-in for the WeaponBehavior of this project's modified first-person kit (Realistic FPS Prefab): one weapon's
 // magazine and reserve ammo, firing (a bullet, a raycast, the weapon's damage on what it hit), reloading, and the game's
-// ammo hooks SetAmmo/SetBulletsLeft on the player object (sent by message name).
+// ammo hooks SetAmmo/SetBulletsLeft on the player object (sent by message name). The two ammo boosts the game does not
+// hand over in fields are asked of the game (the Boosts property of the player object's component, its CheckIsActive,
+// by name): under NO_RELOAD a shot spends no magazine bullet and nothing reloads, under INFINITE_AMMO a reload spends no
+// reserve.
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -26,8 +31,14 @@ public class WeaponBehavior : MonoBehaviour
     public bool meleeActive;         // melee weapon: no bullets, hits within range
     public bool unarmed;             // the empty hands: never fires
 
+    public const string BOOST_NO_RELOAD = "NO_RELOAD";
+    public const string BOOST_INFINITE_AMMO = "INFINITE_AMMO";
+
     float lastFireTime = float.NegativeInfinity;
     bool reloading;
+
+    // Per component type: how to read the game's active boost by name (null: the type has none).
+    static readonly Dictionary<Type, Func<object, string, bool>> boostReaders = new Dictionary<Type, Func<object, string, bool>>();
 
     bool IsFirearm => !unarmed && !meleeActive;
 
@@ -61,7 +72,7 @@ public class WeaponBehavior : MonoBehaviour
         lastFireTime = Time.time;
         if (IsFirearm)
         {
-            bulletsLeft--;
+            if (!BoostActive(BOOST_NO_RELOAD)) bulletsLeft--;
             if (muzzleSmokeParticles) muzzleSmokeParticles.Emit();
             if (barrelSmokeParticles) barrelSmokeParticles.Emit();
         }
@@ -72,7 +83,8 @@ public class WeaponBehavior : MonoBehaviour
     public void Reload()
     {
         if (!IsFirearm || reloading || PlayerDead() || !isActiveAndEnabled) return;
-        if (bulletsLeft >= bulletsPerClip || ammo <= 0) return;
+        if (bulletsLeft >= bulletsPerClip || BoostActive(BOOST_NO_RELOAD)) return;
+        if (ammo <= 0 && !BoostActive(BOOST_INFINITE_AMMO)) return;
         StartCoroutine(ReloadRoutine());
     }
 
@@ -81,11 +93,45 @@ public class WeaponBehavior : MonoBehaviour
         reloading = true;
         yield return new WaitForSeconds(reloadTime);
         reloading = false;
-        int moved = Mathf.Min(bulletsPerClip - bulletsLeft, ammo);
+        bool infinite = BoostActive(BOOST_INFINITE_AMMO);
+        int moved = infinite ? bulletsPerClip - bulletsLeft : Mathf.Min(bulletsPerClip - bulletsLeft, ammo);
         if (moved <= 0) yield break;
         bulletsLeft += moved;
-        ammo -= moved;
+        if (!infinite) ammo -= moved;
         SendAmmoHooks();
+    }
+
+    // Whether the game has the boost of that name (its PickupType) active in this mission: the first component on the
+    // player object with a Boosts property whose CheckIsActive takes an enum answers. No such game, no boost.
+    bool BoostActive(string boost)
+    {
+        if (!playerObj) return false;
+        foreach (var c in playerObj.GetComponents<MonoBehaviour>())
+        {
+            var read = BoostReader(c.GetType());
+            if (read != null) return read(c, boost);
+        }
+        return false;
+    }
+
+    static Func<object, string, bool> BoostReader(Type type)
+    {
+        if (boostReaders.TryGetValue(type, out var read)) return read;
+        var property = type.GetProperty("Boosts", BindingFlags.Instance | BindingFlags.Public);
+        var check = property?.PropertyType.GetMethod("CheckIsActive", BindingFlags.Instance | BindingFlags.Public);
+        var parameters = check?.GetParameters();
+        if (check != null && check.ReturnType == typeof(bool) && parameters.Length == 1 && parameters[0].ParameterType.IsEnum)
+        {
+            Type kind = parameters[0].ParameterType;
+            read = (component, boost) =>
+            {
+                object boosts = property.GetValue(component);
+                if (boosts == null || !Enum.IsDefined(kind, boost)) return false;
+                return (bool)check.Invoke(boosts, new[] { Enum.Parse(kind, boost) });
+            };
+        }
+        boostReaders[type] = read;
+        return read;
     }
 
     // Sends the magazine and reserve to the player object (the game's PlayerManager.SetAmmo/SetBulletsLeft). SetAmmo goes

@@ -81,6 +81,13 @@ namespace Game.Tests
             Wait(0.15f);
         }
 
+        // A tap of the kit's switch button; the kit reads a press once, so taps are a frame apart at least.
+        void SwitchWeapon()
+        {
+            Click("btnSwitchWeapon");
+            Wait(0.1f);
+        }
+
         static QuestState SavedState() => QuestManager.GetAllQuests().Find(q => q.GetQuestID() == EASY).GetState();
 
         static string Floating(GameObject holder) => holder.GetComponentInChildren<HUDText>().entries.LastOrDefault()?.text;
@@ -125,6 +132,40 @@ namespace Game.Tests
             Wait(0.1f);
             Assert.Contains("lblWeapon: Kabar Knife", Show("HUD"));
             Assert.Contains("sprWeapon [kabar]", Show("HUD"));
+        }
+
+        [Fact]
+        public void SwitchWeaponGoesBackFromTheKnifeAndTheNextMissionStartsOnTheLastHeld()
+        {
+            Profile(p => Equip(p, "Kabar", HUDSlot.MELEE_FIRST));
+            Mission();
+            Zombies(50);
+            SwitchWeapon();
+            Assert.Contains("lblWeapon: Kabar Knife", Show("HUD"));
+            SwitchWeapon();
+            Assert.Contains("lblWeapon: Baretta 92", Show("HUD"));
+            AIZombie zombie = Aim("Spine");
+            Shoot();
+            Assert.True(zombie.IsDead);
+            Assert.Contains("lblAmmo: 14 / 100", Show("HUD"));
+
+            // The last zombie falls to the knife (2.5 m reach) when it comes near; the mission saves the knife as the
+            // last weapon.
+            SwitchWeapon();
+            Assert.Contains("lblWeapon: Kabar Knife", Show("HUD"));
+            ((KillAmountTask)Game.CurrentQuest.GetTask()).SetKilledAmount(19);
+            WaitUntil(() => Game.EnemiesList.Any(z => (z.transform.position - Player.transform.position).magnitude < 2.5f));
+            Aim("Spine");
+            Shoot();
+            Wait(3);
+            Assert.Contains("MISSION COMPLETE", Log);
+            Assert.Equal(2, new UserInfo().LastWeapon);
+
+            Mission();
+            Assert.Contains("lblWeapon: Kabar Knife", Show("HUD"));
+            SwitchWeapon();
+            Assert.Contains("lblWeapon: Baretta 92", Show("HUD"));
+            Assert.Contains("sprWeapon [baretta92]", Show("HUD"));
         }
 
         [Fact]
@@ -302,7 +343,11 @@ namespace Game.Tests
             AIZombie first = Aim("Spine");
             Shoot();
             Assert.True(first.IsDead);
+            // Infinite Ammo: the reload fills the magazine from no reserve.
+            Assert.Contains("lblAmmo: 14 / inf", Show("HUD"));
+            Click("btnReload");
             Wait(5.5f);
+            Assert.Contains("lblAmmo: 15 / inf", Show("HUD"));
             ((KillAmountTask)Game.CurrentQuest.GetTask()).SetKilledAmount(19);
             Aim("Spine");
             Shoot();
@@ -314,6 +359,22 @@ namespace Game.Tests
             Assert.Equal(5000 + 2 * loot + 1000, (int)profile.Cash);
             Assert.Equal(0, ((PickupInfo)profile.Inventory.Find(i => i.ID == "double_money")).OwnedAmount);
             Assert.Equal(1, ((PickupInfo)profile.Inventory.Find(i => i.ID == "infinite_ammo")).OwnedAmount);
+            Assert.Equal(100, ((WeaponInfo)profile.Inventory.Find(i => i.ID == "Baretta92")).Ammo);
+        }
+
+        [Fact]
+        public void NoReloadShootsPastTheMagazineWithoutReloading()
+        {
+            Profile(p => Equip(p, "no_reload", HUDSlot.BOOST_FIRST, 1));
+            Mission();
+            for (int i = 0; i < 20; i++)
+            {
+                Shoot();
+            }
+            Click("btnReload");
+            Wait(2.5f);
+            Assert.Contains("lblAmmo: inf / 100", Show("HUD"));
+            Assert.Equal((15, 100), (Player.CurrentWeaponBeh.bulletsLeft, Player.CurrentWeaponBeh.ammo));
         }
 
         [Fact]
