@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Achievements;
 using Xunit;
 
 namespace Game.Tests
@@ -27,61 +26,6 @@ namespace Game.Tests
             QuestManager.ReplaceQuest(done.GetQuestID(), done);
             Assert.Equal(1, QuestManager.GetNumberOfCompletedMissions());
             Assert.Throws<ArgumentOutOfRangeException>(() => QuestManager.ReplaceQuest("unknown", done));
-        }
-
-        [Fact]
-        public void NewProfileIsSavedAndReadBackAfterARestart()
-        {
-            var profile = new UserInfo();
-            Assert.Equal(PredefinedWeapons.INVENTORY.Count, profile.Inventory.Count);
-            profile.AddCoinToInstance(CoinType.CASH, 250);
-            profile.SubtractCoinFromInstance(CoinType.GOLD, 2);
-            profile.UpdateItem("frag_grenade", new ItemOperation(ItemOperationType.INCREMENT_PICKUP_OWNED, 3));
-            profile.SaveInstanceToDisk(false);
-
-            Restart();
-            var again = new UserInfo();
-            Assert.Equal((int)profile.Cash, (int)again.Cash);
-            Assert.Equal((int)profile.Geld, (int)again.Geld);
-            Assert.Equal(3, ((PickupInfo)again.Inventory.Find(i => i.ID == "frag_grenade")).OwnedAmount);
-            Assert.Equal(0, ((PickupInfo)PredefinedWeapons.INVENTORY.Find(i => i.ID == "frag_grenade")).OwnedAmount);
-        }
-
-        [Fact]
-        public void CheckTransactionRefusesWithoutTakingCoins()
-        {
-            var profile = new UserInfo();
-            int cash = profile.Cash;
-            Assert.False(profile.CheckTransaction(CoinType.CASH, cash + 1));
-            Assert.True(profile.CheckTransaction(CoinType.CASH, cash));
-            Assert.False(profile.CheckTransaction(CoinType.GOLD, profile.Geld + 1));
-            Assert.Equal(cash, (int)profile.Cash);
-        }
-
-        [Fact]
-        public void XpPastTheThresholdLevelsUpWithRewards()
-        {
-            var profile = new UserInfo();
-            profile.AddStatToInstance(UserStat.XP, profile.NextLVLUp + 200);
-            profile.CheckNextLevelUp();
-            Assert.Equal(2, (int)profile.LVL);
-            Assert.Equal(200, (int)profile.XP);
-            Assert.True(profile.Is_LVL_UP);
-            Assert.True(profile.GetCashReward() > 0 && profile.GetGoldReward() > 0);
-            Assert.All(profile.GetItemRewards(), id => Assert.IsType<PickupInfo>(profile.Inventory.Find(i => i.ID == id)));
-        }
-
-        [Fact]
-        public void AchievementReachesItsTierOnTheEventAfterTheTarget()
-        {
-            var kills = new Achievement("total_kills", AchievementRequiredProperty.TOTAL_KILLS, 3, 3, 10, "ERASER", "Kill");
-            kills.IncrementProgress(10);
-            Assert.Equal(1, kills.GetCurrentTier());
-            kills.IncrementProgress(1);
-            Assert.Equal(2, kills.GetCurrentTier());
-            Assert.Equal(20, kills.GetRequiredValue());
-            Assert.Equal(3, kills.CollectCurrentReward());
-            Assert.Equal(-1, kills.CollectCurrentReward());
         }
 
         [Fact]

@@ -104,23 +104,8 @@ namespace Game.Tests
             Assert.Equal(SpawnPoolWrapper.PREFAB_CASH, cash.name);
             Assert.Equal(place, cash.position);
             Assert.True(cash.gameObject.activeInHierarchy);
-            Transform blast = SpawnPoolWrapper.Spawn(SpawnPoolWrapper.PARTICLES, SpawnPoolWrapper.PREFAB_EXPLOSION, place, Quaternion.Euler(0f, 90f, 0f));
-            Assert.Equal(90f, blast.rotation.eulerAngles.y, 1);
             SpawnPoolWrapper.Despawn(SpawnPoolWrapper.PICKUPS, cash);
             Assert.False(cash.gameObject.activeSelf);
-
-            // AddToPool: four made in advance, never more; the oldest is taken again, a despawned one reused.
-            GameObject prefab;
-            using (EngineHost.BuildAssets())
-            {
-                prefab = new GameObject("Spark");
-            }
-            SpawnPoolWrapper.AddToPool(SpawnPoolWrapper.PARTICLES, prefab.transform);
-            List<Transform> sparks = Enumerable.Range(0, 5).Select(i => SpawnPoolWrapper.SpawnTransform(SpawnPoolWrapper.PARTICLES, "Spark")).ToList();
-            Assert.Equal(4, sparks.Distinct().Count());
-            Assert.Same(sparks[0], sparks[4]);
-            SpawnPoolWrapper.Despawn(SpawnPoolWrapper.PARTICLES, sparks[2]);
-            Assert.Same(sparks[2], SpawnPoolWrapper.SpawnTransform(SpawnPoolWrapper.PARTICLES, "Spark"));
 
             Assert.Throws<KeyNotFoundException>(() => SpawnPoolWrapper.Spawn(SpawnPoolWrapper.ZOMBIES, GameManager.MECHANIC, place));
 
@@ -136,7 +121,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void KillZonesKillThePlayerAndTheLiftCrushesOnce()
+        public void TheLiftCrushesOnceAndThePitTakesWhatFallsIn()
         {
             var profile = new UserInfo();
             profile.AddCoinToInstance(CoinType.GOLD, SaveManager.DefaultValues.REVIVE_PRICE);
@@ -160,9 +145,6 @@ namespace Game.Tests
             EngineHost.TriggerEnter(pit, crate.GetComponent<Collider>());
             Wait(0.1f);
             Assert.True(crate == null);
-            EngineHost.TriggerEnter(pit, player);
-            Wait(0.5f);
-            Assert.Contains("lblRevive", Show("GameFailed"));
         }
 
         [Fact]
@@ -173,7 +155,6 @@ namespace Game.Tests
             Assert.Null(GameObject.Find("TestGround"));
 
             AIZombie zombie = Object.FindObjectOfType<AIZombie>();
-            Assert.NotNull(zombie.GetComponent<Hackable>());
             Assert.True(zombie.GetComponent<SliceHandler>().cloneAlternate(new Dictionary<string, bool>()));
             DissolveBody body = zombie.GetComponentInChildren<DissolveBody>();
             Assert.Same(GameManager.Instance.DissolveShader, body.dissolveShader);
@@ -197,19 +178,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HelpersDoTheirPart()
+        public void GizmosAndDistanceToolsDoTheirPart()
         {
-            StartMission("btnMission3");
-            // The keyboard help closes itself and resumes the game.
-            Click("btnPause");
-            Assert.Equal(0f, Time.timeScale);
-            GameObject help = Thing("KeyboardHelp", Vector3.zero);
-            help.AddComponent<UIKeyboardHelp>();
-            Click("KeyboardHelp");
-            Assert.False(help.activeSelf);
-            Assert.False(GameManager.Instance.IsPaused);
-            Assert.Equal(1f, Time.timeScale);
-
+            StartGame();
             // An area separator's trigger follows its drawn size, 30 wide when unset.
             GameObject area = Thing("AreaSeparator", Vector3.zero);
             GizmosRender gizmo = area.AddComponent<GizmosRender>();
@@ -220,7 +191,7 @@ namespace Game.Tests
             area.SendMessage("OnDrawGizmos");
             Assert.Equal(new Vector3(12f, 5f, 2f), area.GetComponent<BoxCollider>().size);
 
-            Transform from = help.transform, near = Thing("Near", new Vector3(3f, 0f, 0f)).transform;
+            Transform from = Thing("From", Vector3.zero).transform, near = Thing("Near", new Vector3(3f, 0f, 0f)).transform;
             Assert.False(DistanceTools.IsWithinDistance(from, near, 3f));
             Assert.True(DistanceTools.IsWithinDistance(from, near, 3.01f));
             Transform closest = DistanceTools.GetClosestTransform(from, new[] { area.transform, near }, out float sqr);

@@ -100,6 +100,21 @@ namespace Game.Tests
             Assert.Contains("MISSION COMPLETE", Log);
         }
 
+        /// <summary>
+        /// After a win: the results come minutes of game time later (time scale 0.01), so longer frames
+        /// get there sooner.
+        /// </summary>
+        protected void WaitForResults()
+        {
+            Wait(3);
+            EngineHost.FrameStep = 0.5f;
+            for (int i = 0; i < 100 && !Log.Contains("LOG EVENT: Mission number"); i++)
+            {
+                Wait(5);
+            }
+            EngineHost.FrameStep = 0.02f;
+        }
+
         public override void Dispose()
         {
             Console.SetOut(console);

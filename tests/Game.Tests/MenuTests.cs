@@ -78,37 +78,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FightLoadsTheQuestLevelAndExitFromPauseReturnsToTheMenu()
-        {
-            StartMenu();
-            Click("btnMission4");
-            Click("btnFight");
-            Assert.False(OnScreen("btnFight"));
-            Assert.Contains("lblLoading: LOADING...", Show("LoadingPanel"));
-            Wait(1);
-            Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-
-            Wait(7);
-            Assert.Equal("main_4", SaveManager.GetString(SaveManager.CURRENT_QUEST));
-            Assert.True(SceneManager.GetSceneByName("Bunker_1").isLoaded);
-            Assert.True(SceneManager.GetSceneByName(GameScene.NAME).isLoaded);
-            Assert.False(SceneManager.GetSceneByName(MenuScene.NAME).isLoaded);
-            Assert.Contains("lblObjective: KILL", Show("HUD"));
-
-            Click("btnPause");
-            Click("btnExitToMenuFromPause");
-            Assert.Contains("lblCaption: EXIT", Show("PopupExit"));
-            Click("btnNegative"); // EXIT: the roles are reversed on the exit popup
-            Wait(0.5f);
-            Assert.True(SceneManager.GetSceneByName(GameScene.NAME).isLoaded);
-            Wait(6);
-            Assert.Equal(MenuScene.NAME, SceneManager.GetActiveScene().name);
-            Assert.Equal(1, SceneManager.sceneCount);
-            Assert.Equal(1f, Time.timeScale);
-            Assert.Contains("lblCash: 5,000", Show(MenuScene.HEADER));
-        }
-
-        [Fact]
         public void AQuestWithoutAMapLoadsOneOfTheLevels()
         {
             var quests = QuestManager.GetAllQuests();

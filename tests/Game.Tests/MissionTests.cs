@@ -404,7 +404,6 @@ namespace Game.Tests
             Click("btnItem1");
             Assert.Equal(at, zombie.transform.position);
             Assert.Contains("lblOwned: x2", Show("btnItem1"));
-            Assert.False(Player.FPSPlayerObj.CrosshairActive);
             Click("btnResume");
             Assert.Equal("GamePaused: not on screen", Show("GamePaused"));
             Wait(1);

@@ -192,14 +192,7 @@ namespace Game.Tests
             SaveManager.SetInt("user_missions", 4);
             StartMenu();
             WinFirstMission();
-            Wait(3);
-            // The results come minutes of game time later (time scale 0.01): longer frames get there sooner.
-            EngineHost.FrameStep = 0.5f;
-            for (int i = 0; i < 100 && !Log.Contains("LOG EVENT: Mission number"); i++)
-            {
-                Wait(5);
-            }
-            EngineHost.FrameStep = 0.02f;
+            WaitForResults();
             Assert.Contains("5 missions completed, will show rate popup", Log);
             Assert.True(SaveManager.GetBool("show_popup_now", false));
 

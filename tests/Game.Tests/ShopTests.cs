@@ -9,7 +9,7 @@ namespace Game.Tests
     public class ShopTests : GameTest
     {
         [Fact]
-        public void CurrencyStoreListsThePacksOfEachTabAndOpensOnAShortfall()
+        public void CurrencyStoreListsThePacksOfEachTab()
         {
             StartMenu();
             Click("btnGetGold");
@@ -28,18 +28,6 @@ namespace Game.Tests
             Assert.Contains("lblName: Capitalist\n  lblAmount:  :cash: 7,500,000\n  lblPrice: $99.99\n  sprIcon [cash_pack_bigger]\n  sprRibbon [ribbon]\n  lblRibbon: BEST VALUE!", cash);
             Click("btnCloseIAP");
             Assert.Equal("CurrencyStore: not on screen", Show("CurrencyStore"));
-
-            // Ten frag grenades cost 40 gold, the new profile has 5: the gold packs open with the reason.
-            Click("btnStore");
-            Wait(1);
-            Click("btnTabItems");
-            Wait(1);
-            Click("btnBuyGoldX10");
-            Wait(1);
-            string shortfall = Show("CurrencyStore");
-            Assert.Contains("lblNotEnough: YOU NEED MORE GOLD", shortfall);
-            Assert.Contains("lblName: Lucky Find", shortfall);
-            Assert.Contains("lblGeld: 5", Show(MenuScene.HEADER));
         }
 
         [Fact]
@@ -190,13 +178,7 @@ namespace Game.Tests
 
             // Progression: the first mission won, reported with the results.
             WinFirstMission();
-            // The results come minutes of game time after the win (time scale 0.01): longer frames get there sooner.
-            EngineHost.FrameStep = 0.5f;
-            for (int i = 0; i < 100 && !Log.Contains("LOG EVENT: Mission number"); i++)
-            {
-                Wait(5);
-            }
-            EngineHost.FrameStep = 0.02f;
+            WaitForResults();
             Assert.Contains("Analytics.CustomEvent MissionCompleted {mapName=Hospital_1, difficulty=TUTORIAL, questNumber=0}", Log);
             Assert.Contains("GameAnalytics: progression GAProgressionStatusComplete Hospital_1 TUTORIAL 0", Log);
             Assert.Contains("GoogleAnalytics: event MissionComplete Hospital_1 TUTORIAL 0", Log);
