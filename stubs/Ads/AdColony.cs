@@ -4,10 +4,9 @@ using UnityEngine;
 
 public static class AdColony
 {
-    // Test hooks: a test sets these to make videos available and to choose the V4VC reward paid on a watch.
+    // Test hooks: a test sets these to make videos available and to choose the V4VC amount of gold paid on a watch.
     public static bool TestVideoAvailable;
     public static int TestV4VCAmount = 1;
-    public static string TestV4VCCurrency = "Gold";
 
     public static Action<bool> OnVideoFinished;
     public static Action<bool, string, int> OnV4VCResult;
@@ -32,7 +31,7 @@ public static class AdColony
     {
         Debug.Log("AdColony: show V4VC " + zoneId + (TestVideoAvailable ? "" : " (not available)"));
         OnVideoFinished?.Invoke(TestVideoAvailable);
-        if (TestVideoAvailable) OnV4VCResult?.Invoke(true, TestV4VCCurrency, TestV4VCAmount);
+        if (TestVideoAvailable) OnV4VCResult?.Invoke(true, "Gold", TestV4VCAmount);
         else OnV4VCResult?.Invoke(false, "", 0);
     }
 }

@@ -26,8 +26,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredBool(bool value) { return new ObscuredBool(value); }
         public static implicit operator bool(ObscuredBool obscured) { return obscured.value; }
-
-        public override string ToString() { return value.ToString(); }
     }
 
     public struct ObscuredDecimal
@@ -38,8 +36,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredDecimal(decimal value) { return new ObscuredDecimal(value); }
         public static implicit operator decimal(ObscuredDecimal obscured) { return obscured.value; }
-
-        public override string ToString() { return value.ToString(); }
     }
 
     public sealed class ObscuredString
@@ -50,8 +46,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredString(string value) { return value == null ? null : new ObscuredString(value); }
         public static implicit operator string(ObscuredString obscured) { return obscured == null ? null : obscured.value; }
-
-        public override string ToString() { return value; }
     }
 }
 

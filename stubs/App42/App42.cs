@@ -1,5 +1,4 @@
 // Stand-in for ShepHertz's App42 SDK as the game uses it (callback interface, logger, push result); no server is reached.
-using System;
 using UnityEngine;
 
 namespace com.shephertz.app42.paas.sdk.csharp
@@ -7,7 +6,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
     public interface App42CallBack
     {
         void OnSuccess(object response);
-        void OnException(Exception e);
     }
 
     public static class App42Log
@@ -36,7 +34,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.pushNotification
     {
         string userName, deviceToken, type;
 
-        public PushNotification(string userName = null, string deviceToken = null, string type = null)
+        public PushNotification(string userName, string deviceToken, string type)
         {
             this.userName = userName;
             this.deviceToken = deviceToken;

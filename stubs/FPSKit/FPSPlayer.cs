@@ -9,7 +9,6 @@ public class FPSPlayer : MonoBehaviour
     float hp = 100f;
     float reportedHitPoints = float.NaN;
     bool dead;
-    bool crosshairActive = true;
     InputControl inputComponent;
 
     // The game sets it to revive the player (PlayerManager.Reset); Update reports the change and revives.
@@ -18,8 +17,6 @@ public class FPSPlayer : MonoBehaviour
         get => hp;
         set => hp = value;
     }
-
-    public bool CrosshairActive => crosshairActive;
 
     public InputControl InputComponent
     {
@@ -54,9 +51,9 @@ public class FPSPlayer : MonoBehaviour
         CheckHitPoints();
     }
 
+    // The crosshair is not drawn here.
     public void SetCrosshairActive(bool active)
     {
-        crosshairActive = active;
     }
 
     // Reports a change of hit points to the health label, then dies at <= 0 (once per life) or revives at > 0.

@@ -159,7 +159,6 @@ public class WeaponBehavior : MonoBehaviour
         Vector3 direction = from.forward;
         if (!Physics.Raycast(from.position, direction, out RaycastHit hit, range) || !hit.collider) return;
         GameObject target = hit.collider.gameObject;
-        if (force > 0f && hit.rigidbody) hit.rigidbody.AddForceAtPosition(direction * force, hit.point);
 
         // A body part takes ApplyDamage(float, Vector3 direction, Vector3 point, ref RaycastHit).
         foreach (var c in target.GetComponents<MonoBehaviour>())

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-    public static UIButton current;
-
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     [SerializeField] Color mDefaultColor = Color.white;
@@ -68,10 +66,7 @@ public class UIButton : MonoBehaviour
     void OnClick()
     {
         if (!isEnabled) return;
-        var previous = current;
-        current = this;
-        try { EventDelegate.Execute(onClick); }
-        finally { current = previous; }
+        EventDelegate.Execute(onClick);
     }
 }
 
@@ -106,13 +101,11 @@ public class UIToggle : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-    public static UISlider current;
-
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] float mValue = 1f;
 
-    // 0..1; setting a different value runs onChange with current set to this slider.
+    // 0..1; setting a different value runs onChange.
     public float value
     {
         get => mValue;
@@ -121,10 +114,7 @@ public class UISlider : MonoBehaviour
             float v = Mathf.Clamp01(value);
             if (mValue == v) return;
             mValue = v;
-            var previous = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = previous; }
+            EventDelegate.Execute(onChange);
         }
     }
 }

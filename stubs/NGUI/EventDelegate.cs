@@ -48,8 +48,6 @@ public class EventDelegate
         return true;
     }
 
-    public override string ToString() => mTarget != null ? mTarget.GetType().Name + "/" + mMethodName : mCallback?.Method.Name ?? "[delegate]";
-
     // Runs each delegate of the list in order; one removed from the list by an earlier callback is skipped.
     public static void Execute(List<EventDelegate> list)
     {

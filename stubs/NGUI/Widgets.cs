@@ -5,8 +5,6 @@ public class UIWidget : MonoBehaviour
 {
     [SerializeField] Color mColor = Color.white;
     [SerializeField] int mDepth;
-    [SerializeField] int mWidth = 100;
-    [SerializeField] int mHeight = 100;
 
     public Color color { get => mColor; set => mColor = value; }
 
@@ -18,10 +16,9 @@ public class UIWidget : MonoBehaviour
     }
 
     public int depth { get => mDepth; set => mDepth = value; }
-    public int width { get => mWidth; set => mWidth = Mathf.Max(0, value); }
-    public int height { get => mHeight; set => mHeight = Mathf.Max(0, value); }
 
-    public void SetDimensions(int w, int h) { width = w; height = h; }
+    // Nothing is laid out here, so the size is not kept.
+    public void SetDimensions(int w, int h) { }
 
     // NGUI rebuilds its draw calls; nothing is drawn here.
     public void SetDirty() { }

@@ -8,8 +8,7 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-        public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
+        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
@@ -23,8 +22,6 @@ namespace UnityEngine
     {
         public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
-        public float speed { get; internal set; }
-        public bool loop { get; internal set; }
     }
 
     public class Animator : Behaviour
@@ -41,17 +38,13 @@ namespace UnityEngine
         public void AddState(string name, float length, params StateMachineBehaviour[] behaviours) =>
             states.Add(new State { name = name, length = length > 0f ? length : 1f, behaviours = behaviours ?? new StateMachineBehaviour[0] });
 
-        public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-
-        public void Play(string stateName, int layer, float normalizedTime)
+        public void Play(string stateName)
         {
             var s = Find(stateName);
             if (s == null) { Debug.LogWarning("Animator.Play: state '" + stateName + "' could not be found"); return; }
-            if (s == current && float.IsNegativeInfinity(normalizedTime)) return;
-            Enter(s, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+            if (s == current) return;
+            Enter(s, 0f);
         }
-
-        public void Update(float deltaTime) => Advance(deltaTime);
 
         State Find(string name)
         {
@@ -61,7 +54,7 @@ namespace UnityEngine
         }
 
         AnimatorStateInfo Info(State s) => s == null ? default :
-            new AnimatorStateInfo { normalizedTime = (float)normalizedTime, length = s.length, speed = speed, loop = false };
+            new AnimatorStateInfo { normalizedTime = (float)normalizedTime, length = s.length };
 
         void Enter(State s, float time)
         {

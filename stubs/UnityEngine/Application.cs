@@ -8,7 +8,7 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isEditor => EngineHost.IsEditor;
-        public static string productName => EngineHost.ProductName;
+        public static string productName => "Zombie Shooter";
         public static string version => "1.0";
         public static string bundleIdentifier => "com.zombieshooter.game";
         public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
@@ -22,6 +22,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { WindowsPlayer = 2 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 }

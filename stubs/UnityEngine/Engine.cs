@@ -11,18 +11,15 @@ namespace UnityEngine
     internal sealed class SceneData
     {
         public string name;
-        public int handle;
-        public bool loaded = true;
     }
 
     internal static class Engine
     {
-        sealed class InvokeEntry { public MonoBehaviour target; public string name; public double due; public float repeat; public bool cancelled; }
+        sealed class InvokeEntry { public MonoBehaviour target; public string name; public double due; public bool cancelled; }
         sealed class PendingLoad { public string name; public LoadSceneMode mode; public AsyncOperation op; }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
-        internal static readonly List<SceneData> loadedScenes = new List<SceneData>();
         internal static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -32,7 +29,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         internal static SceneData activeScene, ddolScene, buildingScene;
         static List<GameObject> buildList;
-        static int sceneHandles, cloning;
+        static int cloning;
         internal static int assetScope;
         const double Eps = 1e-5;
 
@@ -42,10 +39,9 @@ namespace UnityEngine
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); pendingLoads.Clear();
-            builders.Clear(); resources.Clear(); loadedScenes.Clear();
-            ddolScene = new SceneData { name = "DontDestroyOnLoad", handle = -1 };
-            activeScene = new SceneData { name = "", handle = ++sceneHandles };
-            loadedScenes.Add(activeScene);
+            builders.Clear(); resources.Clear();
+            ddolScene = new SceneData { name = "DontDestroyOnLoad" };
+            activeScene = new SceneData { name = "" };
             buildingScene = null; buildList = null; cloning = 0; assetScope = 0;
             Time.Reset();
         }
@@ -143,7 +139,7 @@ namespace UnityEngine
         static IEnumerable<GameObject> Subtree(GameObject go) =>
             new[] { go }.Concat(go.transformComponent.children.ToArray().SelectMany(c => Subtree(c.go)));
 
-        internal static void QueueDestroy(Object obj, float delay) => destroyQueue.Add((obj, Time.scaledTime + delay));
+        internal static void QueueDestroy(Object obj) => destroyQueue.Add((obj, Time.scaledTime));
 
         internal static void DestroyNow(Object obj)
         {
@@ -290,10 +286,10 @@ namespace UnityEngine
             foreach (var co in coroutines) if (co.owner == owner && !co.done && match(co)) co.done = true;
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string name, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string name, float delay)
         {
             if (target.destroyed) return;
-            invokes.Add(new InvokeEntry { target = target, name = name, due = Time.scaledTime + delay, repeat = repeat });
+            invokes.Add(new InvokeEntry { target = target, name = name, due = Time.scaledTime + delay });
         }
 
         internal static void CancelInvokes(MonoBehaviour target, string name)
@@ -308,7 +304,7 @@ namespace UnityEngine
             {
                 if (e.cancelled || Time.scaledTime + Eps < e.due) continue;
                 if (e.target.destroyed) { e.cancelled = true; continue; }
-                if (e.repeat > 0f) e.due += e.repeat; else e.cancelled = true;
+                e.cancelled = true;
                 var m = FindMethod(e.target.GetType(), e.name, 0, null);
                 if (m == null || m.GetParameters().Length != 0)
                     Debug.LogError("Invoke: " + e.target.GetType().Name + " has no method " + e.name + " to call.");
@@ -393,11 +389,8 @@ namespace UnityEngine
             {
                 foreach (var g in objects.ToArray())
                     if (!g.destroyed && g.transformComponent.parentTransform == null && g.sceneData != ddolScene) DestroyNow(g);
-                foreach (var s in loadedScenes) s.loaded = false;
-                loadedScenes.Clear();
             }
-            var scene = new SceneData { name = load.name, handle = ++sceneHandles };
-            loadedScenes.Add(scene);
+            var scene = new SceneData { name = load.name };
             if (load.mode == LoadSceneMode.Single) activeScene = scene;
             var outerScene = buildingScene;
             var outerList = buildList;
@@ -474,7 +467,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name, true) { active = src.active, layer = src.layer, tag = src.tag, isStatic = src.isStatic };
+            var g = new GameObject(src.name, true) { active = src.active, layer = src.layer, tag = src.tag };
             map[src] = g;
             map[src.transformComponent] = g.transformComponent;
             g.transformComponent.CopyLocal(src.transformComponent);

@@ -1,8 +1,7 @@
 // Stand-in of Unity's engine for this project: the host's side (what Unity itself would do), used by the example and tests.
 // Reset, register scenes and Resources assets, build assets/prefabs, run frames on a virtual clock, aim the physics ray,
-// deliver triggers and application pause/quit, and set the environment (editor, debug build, product name, data folder).
+// deliver triggers and application pause/quit, and set the environment (editor, debug build, data folder).
 using System;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -11,18 +10,14 @@ namespace UnityEngine
         public static float FrameStep { get; set; } = 0.02f;
         public static bool IsEditor { get; set; }
         public static bool IsDebugBuild { get; set; }
-        public static string ProductName { get; set; } = "Zombie Shooter";
         public static string DataFolder { get; private set; }
         public static Collider Crosshair { get; set; }
-        public static Vector3 MousePosition { get; set; }
 
         public static void Reset(string dataFolder)
         {
             PlayerPrefs.Flush();
             Engine.Reset();
             Crosshair = null;
-            MousePosition = Vector3.zero;
-            Advertisements.Advertisement.TestReady = false;
             Purchasing.StoreController.TestPays = false;
             FrameStep = 0.02f;
             AudioListener.volume = 1f;

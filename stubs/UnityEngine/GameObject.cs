@@ -15,7 +15,6 @@ namespace UnityEngine
         internal SceneData sceneData;
         string tagValue = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool register)
@@ -33,7 +32,6 @@ namespace UnityEngine
         public string tag { get => tagValue; set => tagValue = value ?? "Untagged"; }
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transformComponent.parentTransform == null || transformComponent.parentTransform.go.activeInHierarchy);
-        public bool isStatic { get; set; }
 
         public bool CompareTag(string t) => tagValue == t;
 
@@ -46,24 +44,15 @@ namespace UnityEngine
             else if (!value && was) Engine.Deactivate(this);
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type type) => Engine.AddComponent(this, type);
+        public T AddComponent<T>() where T : Component => (T)Engine.AddComponent(this, typeof(T));
 
         public T GetComponent<T>() { foreach (var c in components) if (!c.destroyed && c is T t) return t; return default; }
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
+        public T GetComponentInChildren<T>() => Walk(false).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transformComponent; t != null; t = t.parentTransform)
-                if (t.go.ActiveForLookup()) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
-            return default;
-        }
 
         // Self first, then children depth-first; without includeInactive an inactive object hides its subtree.
         internal IEnumerable<GameObject> Walk(bool includeInactive)
@@ -77,7 +66,6 @@ namespace UnityEngine
         internal bool ActiveForLookup() => !destroyed && activeInHierarchy;
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)

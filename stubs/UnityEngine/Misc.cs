@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public static class Input
     {
-        public static Vector3 mousePosition => EngineHost.MousePosition;
+        public static Vector3 mousePosition => Vector3.zero;
         public static bool GetMouseButtonDown(int button) => false;
     }
 
@@ -13,18 +13,16 @@ namespace UnityEngine
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
-        public override string ToString() => width + " x " + height + " @ " + refreshRate + "Hz";
     }
 
     public static class Screen
     {
         public static int width => 1280;
         public static int height => 720;
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum DeviceType { Desktop }
 
     public static class SystemInfo
     {
@@ -53,13 +51,11 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static void Label(string text, params GUILayoutOption[] options) { }
+        public static void Label(string text) { }
     }
-
-    public sealed class GUILayoutOption { }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum GraphicsDeviceType { OpenGL2 = 0, Direct3D9 = 1, Direct3D11 = 2, Null = 4, OpenGLES2 = 8, OpenGLES3 = 11, Metal = 16, OpenGLCore = 17, Vulkan = 21 }
+    public enum GraphicsDeviceType { Null = 4 }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         Vector3 target;
         bool hasTarget;
-        float remaining;
 
         public float speed { get; set; } = 3.5f;
         public float acceleration { get; set; } = 8f;
@@ -14,13 +13,11 @@ namespace UnityEngine
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
         public Vector3 desiredVelocity { get; private set; }
-        public Vector3 velocity { get; set; }
 
         public bool SetDestination(Vector3 target)
         {
             this.target = target;
             hasTarget = true;
-            remaining = Vector3.Distance(transform.position, target);
             return true;
         }
 
@@ -28,20 +25,17 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            if (!hasTarget) { desiredVelocity = velocity = Vector3.zero; return; }
+            if (!hasTarget) { desiredVelocity = Vector3.zero; return; }
             Vector3 pos = transform.position, d = target - pos;
             float dist = d.magnitude;
-            remaining = dist;
-            if (dist <= stoppingDistance || dist < 1e-4f) { desiredVelocity = velocity = Vector3.zero; return; }
+            if (dist <= stoppingDistance || dist < 1e-4f) { desiredVelocity = Vector3.zero; return; }
             Vector3 dir = d / dist;
             desiredVelocity = dir * speed;
-            if (isStopped || Time.deltaTime <= 0f) { velocity = Vector3.zero; return; }
+            if (isStopped || Time.deltaTime <= 0f) return;
             float step = Mathf.Min(speed * Time.deltaTime, dist - stoppingDistance);
-            velocity = desiredVelocity;
             if (updatePosition) transform.position = pos + dir * step;
             if (updateRotation && (dir.x != 0f || dir.z != 0f)) transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
-            remaining = dist - step;
-            if (remaining <= stoppingDistance + 1e-4f) desiredVelocity = velocity = Vector3.zero;
+            if (dist - step <= stoppingDistance + 1e-4f) desiredVelocity = Vector3.zero;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace UnityEngine
         public bool enableEmission { get; set; } = true;
         public Color startColor { get; set; } = Color.white;
 
-        public void Play() => Play(true);
-        public void Play(bool withChildren) { }
-        public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class ParticleSystemRenderer : Renderer { }

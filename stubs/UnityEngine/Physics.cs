@@ -1,6 +1,5 @@
 // Stand-in of Unity's UnityEngine physics API for this project: a ray hits the host's crosshair collider, overlap spheres
 // test object positions, other queries report nothing; colliders, rigidbodies and joints are plain holders.
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -8,39 +7,32 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) => Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
 
-        // The hit is the host's crosshair collider (if active, enabled, on the mask and within maxDistance); direction is not traced.
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        // The hit is the host's crosshair collider (if active, enabled, on the default raycast layers and within maxDistance);
+        // direction is not traced.
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             var c = EngineHost.Crosshair;
-            if (!c || !c.enabled || !c.gameObject.activeInHierarchy || (layerMask & (1 << c.gameObject.layer)) == 0) return false;
+            if (!c || !c.enabled || !c.gameObject.activeInHierarchy || (DefaultRaycastLayers & (1 << c.gameObject.layer)) == 0) return false;
             Vector3 point = c.transform.position;
-            float distance = Vector3.Distance(origin, point);
-            if (distance > maxDistance) return false;
-            hitInfo = new RaycastHit { point = point, distance = distance, collider = c, normal = -direction.normalized };
+            if (Vector3.Distance(origin, point) > maxDistance) return false;
+            hitInfo = new RaycastHit { point = point, collider = c };
             return true;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, AllLayers);
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
+        public static Collider[] OverlapSphere(Vector3 position, float radius) =>
             Engine.FindObjects(typeof(Collider)).Cast<Collider>()
-                .Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && (c.transform.position - position).sqrMagnitude <= radius * radius)
+                .Where(c => c.enabled && (c.transform.position - position).sqrMagnitude <= radius * radius)
                 .ToArray();
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
     }
 
     public struct Ray
@@ -48,21 +40,19 @@ namespace UnityEngine
         Vector3 dir;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
         public Vector3 origin { get; set; }
-        public Vector3 direction { get => dir; set => dir = value.normalized; }
-        public override string ToString() => $"Origin: {origin}, Dir: {dir}";
+        public Vector3 direction => dir;
     }
 
     public struct LayerMask
     {
     }
 
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum ForceMode { Impulse = 1 }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
     }
 
     public class BoxCollider : Collider
@@ -84,19 +74,15 @@ namespace UnityEngine
     {
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
-        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public Vector3 position => transform.position;
 
-        public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
+        public void AddForce(Vector3 force) { }
         public void AddForce(Vector3 force, ForceMode mode) { }
         public void AddForceAtPosition(Vector3 force, Vector3 position) { }
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { }
     }
 
-    public class Joint : Component
-    {
-    }
-
-    public class CharacterJoint : Joint
+    public class CharacterJoint : Component
     {
         public bool enableProjection { get; set; }
     }

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ShadowCastingMode { Off, On }
 }
 
 namespace UnityEngine
@@ -49,13 +49,11 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Renderer : Component
@@ -67,13 +65,10 @@ namespace UnityEngine
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
 
-        public Material sharedMaterial { get => shared.Length > 0 ? shared[0] : null; set { shared = new[] { value }; instanced = false; } }
-
         // Like Unity, reading material gives this renderer its own copy of the shared material(s).
         public Material material
         {
-            get { Instance(); return sharedMaterial; }
-            set { sharedMaterial = value; instanced = true; }
+            get { Instance(); return shared.Length > 0 ? shared[0] : null; }
         }
 
         void Instance()
@@ -108,7 +103,7 @@ namespace UnityEngine
         public LightShadows shadows { get; set; } = LightShadows.Soft;
     }
 
-    public enum LightShadows { None, Hard, Soft }
+    public enum LightShadows { None, Soft }
 
     public class Camera : Behaviour
     {

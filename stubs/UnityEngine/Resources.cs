@@ -7,9 +7,8 @@ namespace UnityEngine
     {
         public static T Load<T>(string path) where T : Object => (T)Find(path, typeof(T));
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) =>
-            new ResourceRequest { loaded = Find(path, type), readyFrame = Time.frameCount + 1 };
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object =>
+            new ResourceRequest { loaded = Find(path, typeof(T)), readyFrame = Time.frameCount + 1 };
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { done = true };
 
@@ -33,9 +32,6 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { this.text = text ?? ""; }
         public string text { get; }
-        public override string ToString() => text;
     }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+    public enum AnalyticsResult { Ok }
 
     public static class Analytics
     {
@@ -27,17 +27,15 @@ namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        // A test may set this to make an ad ready; Show then just logs (no video).
-        public static bool TestReady;
-        public static bool IsReady() => TestReady;
-        public static void Show() => Show(null);
-        public static void Show(string placementId) => Debug.Log("Advertisement.Show " + (placementId ?? "default") + (TestReady ? "" : " (not ready)"));
+        // Never ready; Show just logs (no video).
+        public static bool IsReady() => false;
+        public static void Show() => Debug.Log("Advertisement.Show default (not ready)");
     }
 }
 
 namespace UnityEngine.Purchasing
 {
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, Unknown }
+    public enum PurchaseFailureReason { UserCancelled, PaymentDeclined }
 
     public interface IStoreController
     {

@@ -35,8 +35,8 @@ namespace UnityEngine
             get { var s = localScl; for (var p = parentTransform; p != null; p = p.parentTransform) s = Vector3.Scale(s, p.localScl); return s; }
         }
 
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        public Vector3 forward => rotation * Vector3.forward;
+        public Vector3 up => rotation * Vector3.up;
 
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
@@ -97,27 +97,16 @@ namespace UnityEngine
 
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
+        public void Rotate(Vector3 eulers) => localRotation = localRot * Quaternion.Euler(eulers);
 
-        public void Rotate(Vector3 eulers, Space relativeTo)
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+
+        public void LookAt(Transform target)
         {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRot * q;
-            else rotation = q * rotation;
-        }
-
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-
-        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            var d = worldPosition - position;
-            if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
+            var d = target.position - position;
+            if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
         }
 
         internal void CopyLocal(Transform src) { localPos = src.localPos; localRot = src.localRot; localScl = src.localScl; }
     }
-
-    public enum Space { World, Self }
 }
