@@ -6,20 +6,20 @@ public class UIButton : MonoBehaviour
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    [SerializeField] Color mDefaultColor = Color.white;
-    [SerializeField] bool mDefaultColorSet;
-    [SerializeField] string mNormalSprite;
+    [SerializeField] Color restColour = Color.white;
+    [SerializeField] bool restColourSet;
+    [SerializeField] string restSprite;
 
     // The colour the button's own widget rests at; until set, that widget's colour.
     public Color defaultColor
     {
         get
         {
-            if (mDefaultColorSet) return mDefaultColor;
+            if (restColourSet) return restColour;
             var w = GetComponent<UIWidget>();
-            return w != null ? w.color : mDefaultColor;
+            return w != null ? w.color : restColour;
         }
-        set { mDefaultColor = value; mDefaultColorSet = true; }
+        set { restColour = value; restColourSet = true; }
     }
 
     // No hover/press tint is animated here: the widget on the button's object takes the default colour.
@@ -34,13 +34,13 @@ public class UIButton : MonoBehaviour
     {
         get
         {
-            if (mNormalSprite != null) return mNormalSprite;
+            if (restSprite != null) return restSprite;
             var s = GetComponent<UISprite>();
             return s != null ? s.spriteName : null;
         }
         set
         {
-            mNormalSprite = value;
+            restSprite = value;
             var s = GetComponent<UISprite>();
             if (s != null) s.spriteName = value;
         }
@@ -76,16 +76,16 @@ public class UIToggle : MonoBehaviour
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    [SerializeField] bool mValue;
+    [SerializeField] bool heldValue;
 
     // Setting a different value runs onChange with current set to this toggle.
     public bool value
     {
-        get => mValue;
+        get => heldValue;
         set
         {
-            if (mValue == value) return;
-            mValue = value;
+            if (heldValue == value) return;
+            heldValue = value;
             var previous = current;
             current = this;
             try { EventDelegate.Execute(onChange); }
@@ -103,17 +103,17 @@ public class UISlider : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    [SerializeField] float mValue = 1f;
+    [SerializeField] float heldValue = 1f;
 
     // 0..1; setting a different value runs onChange.
     public float value
     {
-        get => mValue;
+        get => heldValue;
         set
         {
             float v = Mathf.Clamp01(value);
-            if (mValue == v) return;
-            mValue = v;
+            if (heldValue == v) return;
+            heldValue = v;
             EventDelegate.Execute(onChange);
         }
     }

@@ -10,38 +10,38 @@ public class EventDelegate
     public delegate void Callback();
 
     // Target and method name are kept like serialized data, so Instantiate remaps a callback on a cloned object to the clone.
-    [SerializeField] MonoBehaviour mTarget;
-    [SerializeField] string mMethodName;
-    Callback mCallback;
+    [SerializeField] MonoBehaviour target;
+    [SerializeField] string methodName;
+    Callback callback;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) => Set(call);
 
     void Set(Callback call)
     {
-        mCallback = call;
-        mTarget = call?.Target as MonoBehaviour;
-        mMethodName = mTarget != null ? call.Method.Name : null;
+        callback = call;
+        target = call?.Target as MonoBehaviour;
+        methodName = target != null ? call.Method.Name : null;
     }
 
     Callback GetCallback()
     {
-        if (ReferenceEquals(mTarget, null) || string.IsNullOrEmpty(mMethodName)) return mCallback;
-        if (mCallback != null && ReferenceEquals(mCallback.Target, mTarget)) return mCallback;
-        mCallback = null;
-        for (var t = mTarget.GetType(); t != null && mCallback == null; t = t.BaseType)
+        if (ReferenceEquals(target, null) || string.IsNullOrEmpty(methodName)) return callback;
+        if (callback != null && ReferenceEquals(callback.Target, target)) return callback;
+        callback = null;
+        for (var t = target.GetType(); t != null && callback == null; t = t.BaseType)
         {
-            var m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
+            var m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
                 null, Type.EmptyTypes, null);
-            if (m != null && m.ReturnType == typeof(void)) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+            if (m != null && m.ReturnType == typeof(void)) callback = (Callback)Delegate.CreateDelegate(typeof(Callback), target, m);
         }
-        return mCallback;
+        return callback;
     }
 
     // Runs the callback (skipped when its target component was destroyed); exceptions propagate to the caller.
     public bool Execute()
     {
-        if (!ReferenceEquals(mTarget, null) && mTarget == null) return false;
+        if (!ReferenceEquals(target, null) && target == null) return false;
         var call = GetCallback();
         if (call == null) return false;
         call();

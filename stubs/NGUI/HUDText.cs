@@ -21,23 +21,23 @@ public class HUDText : MonoBehaviour
     // shows for 1.8 s.
     public const float FadeTime = 3f;
 
-    [SerializeField] int mFontSize = 20;
-    readonly List<Entry> mList = new List<Entry>();
+    [SerializeField] int textSize = 20;
+    readonly List<Entry> shown = new List<Entry>();
 
-    public int fontSize { get => mFontSize; set => mFontSize = value; }
+    public int fontSize { get => textSize; set => textSize = value; }
 
     // Shown entries, oldest first.
-    public IReadOnlyList<Entry> entries => mList;
+    public IReadOnlyList<Entry> entries => shown;
 
     public void Add(object obj, Color c, float stayDuration)
     {
-        mList.Add(new Entry(obj != null ? obj.ToString() : "", c, Time.unscaledTime, stayDuration));
+        shown.Add(new Entry(obj != null ? obj.ToString() : "", c, Time.unscaledTime, stayDuration));
     }
 
     void Update()
     {
         float now = Time.unscaledTime;
-        mList.RemoveAll(e => now - e.time >= e.stayDuration + FadeTime);
+        shown.RemoveAll(e => now - e.time >= e.stayDuration + FadeTime);
     }
 }
 

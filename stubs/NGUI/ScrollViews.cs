@@ -54,26 +54,26 @@ public class UICenterOnChild : MonoBehaviour
     public SpringPanel.OnFinished onFinished;
     public float springTime = 0.25f;
 
-    GameObject mCenteredObject;
-    bool mPending;
-    float mPendingLeft;
+    GameObject centred;
+    bool settling;
+    float settleLeft;
 
-    public GameObject centeredObject => mCenteredObject;
+    public GameObject centeredObject => centred;
 
     public void CenterOn(Transform target)
     {
         if (target == null) return;
-        mCenteredObject = target.gameObject;
-        mPending = true;
-        mPendingLeft = springTime;
+        centred = target.gameObject;
+        settling = true;
+        settleLeft = springTime;
     }
 
     void Update()
     {
-        if (!mPending) return;
-        mPendingLeft -= Time.unscaledDeltaTime;
-        if (mPendingLeft > 0f) return;
-        mPending = false;
+        if (!settling) return;
+        settleLeft -= Time.unscaledDeltaTime;
+        if (settleLeft > 0f) return;
+        settling = false;
         onFinished?.Invoke();
     }
 }

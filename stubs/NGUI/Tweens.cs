@@ -10,22 +10,22 @@ public abstract class UITweener : MonoBehaviour
     public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-    float mFactor;
-    bool mStarted;
-    float mDelayLeft;
+    float progress;
+    bool running;
+    float delayLeft;
 
     // An enabled tween plays; a component enabled in a scene therefore plays forward from its start.
     public void PlayForward()
     {
-        if (!enabled) mStarted = false;
+        if (!enabled) running = false;
         enabled = true;
     }
 
     // Back to the start, stopped; the start value is applied at once.
     public void ResetToBeginning()
     {
-        mStarted = false;
-        mFactor = 0f;
+        running = false;
+        progress = 0f;
         enabled = false;
         Sample();
     }
@@ -33,24 +33,24 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        if (!mStarted) { mStarted = true; mDelayLeft = delay; }
-        if (mDelayLeft > 0f)
+        if (!running) { running = true; delayLeft = delay; }
+        if (delayLeft > 0f)
         {
-            mDelayLeft -= dt;
-            if (mDelayLeft > 0f) return;
-            dt = -mDelayLeft;
-            mDelayLeft = 0f;
+            delayLeft -= dt;
+            if (delayLeft > 0f) return;
+            dt = -delayLeft;
+            delayLeft = 0f;
         }
-        mFactor = duration > 0f ? Mathf.Clamp01(mFactor + dt / duration) : 1f;
+        progress = duration > 0f ? Mathf.Clamp01(progress + dt / duration) : 1f;
         Sample();
-        if (mFactor < 1f) return;
+        if (progress < 1f) return;
 
-        mStarted = false;
+        running = false;
         enabled = false;
         EventDelegate.Execute(onFinished);
     }
 
-    void Sample() => OnUpdate(mFactor);
+    void Sample() => OnUpdate(progress);
 
     protected abstract void OnUpdate(float factor);
 }

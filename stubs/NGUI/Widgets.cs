@@ -3,19 +3,19 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    [SerializeField] Color mColor = Color.white;
-    [SerializeField] int mDepth;
+    [SerializeField] Color tint = Color.white;
+    [SerializeField] int drawOrder;
 
-    public Color color { get => mColor; set => mColor = value; }
+    public Color color { get => tint; set => tint = value; }
 
     // A widget's own alpha is the alpha of its colour.
     public float alpha
     {
-        get => mColor.a;
-        set { var c = mColor; c.a = Mathf.Clamp01(value); mColor = c; }
+        get => tint.a;
+        set { var c = tint; c.a = Mathf.Clamp01(value); tint = c; }
     }
 
-    public int depth { get => mDepth; set => mDepth = value; }
+    public int depth { get => drawOrder; set => drawOrder = value; }
 
     // Nothing is laid out here, so the size is not kept.
     public void SetDimensions(int w, int h) { }
@@ -26,30 +26,30 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-    [SerializeField] string mText = "";
+    [SerializeField] string shownText = "";
 
-    public string text { get => mText; set => mText = value ?? ""; }
+    public string text { get => shownText; set => shownText = value ?? ""; }
 }
 
 public class UISprite : UIWidget
 {
-    [SerializeField] string mSpriteName = "";
-    [SerializeField] float mFillAmount = 1f;
+    [SerializeField] string sprite = "";
+    [SerializeField] float fill = 1f;
 
-    public string spriteName { get => mSpriteName; set => mSpriteName = value ?? ""; }
-    public float fillAmount { get => mFillAmount; set => mFillAmount = Mathf.Clamp01(value); }
+    public string spriteName { get => sprite; set => sprite = value ?? ""; }
+    public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 }
 
 public class UITexture : UIWidget
 {
-    [SerializeField] Texture mTexture;
+    [SerializeField] Texture texture;
 
-    public Texture mainTexture { get => mTexture; set => mTexture = value; }
+    public Texture mainTexture { get => texture; set => texture = value; }
 }
 
 public class UIPanel : MonoBehaviour
 {
-    [SerializeField] float mAlpha = 1f;
+    [SerializeField] float opacity = 1f;
 
-    public float alpha { get => mAlpha; set => mAlpha = Mathf.Clamp01(value); }
+    public float alpha { get => opacity; set => opacity = Mathf.Clamp01(value); }
 }

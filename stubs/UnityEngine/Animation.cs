@@ -41,7 +41,7 @@ namespace UnityEngine
         public void Play(string stateName)
         {
             var s = Find(stateName);
-            if (s == null) { Debug.LogWarning("Animator.Play: state '" + stateName + "' could not be found"); return; }
+            if (s == null) { Debug.LogWarning("Animator.Play: " + name + " has no state named '" + stateName + "'"); return; }
             if (s == current) return;
             Enter(s, 0f);
         }

@@ -17,7 +17,7 @@ namespace UnityEngine
         public static float timeScale
         {
             get => scale;
-            set { if (value < 0f) Debug.LogError("Time.timeScale is out of range. Must be non-negative."); else scale = value; }
+            set { if (value < 0f) Debug.LogError("Time.timeScale: a negative scale (" + value + ") is ignored."); else scale = value; }
         }
 
         internal static void Reset()

@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             if (p == parentTransform) return;
             for (var a = p; a != null; a = a.parentTransform)
-                if (a == this) { Debug.LogError("Cannot make a transform its own descendant."); return; }
+                if (a == this) { Debug.LogError("SetParent: " + name + " cannot go under itself or its own child."); return; }
             Vector3 pos = position, scl = lossyScale;
             Quaternion rot = rotation;
             bool was = go.activeInHierarchy;
