@@ -7,8 +7,8 @@ using UnityEngine;
 /// step is saved, so a mission goes on where the menu stopped and the menu where the mission
 /// stopped. A step completes when its own action is reported (ReceiveAction); the steps no script
 /// reports complete here: messages and the swipe hint after a reading time, the store scroll steps
-/// by centring the store on the named item, the kill-all step when the mission's task is done (at any step of the mission), and
-/// the store's open and close buttons through their clicks.
+/// by centring the store on the named item, the kill-all step when the mission's task is done (at
+/// any step of the mission), and the store's open and close buttons through their clicks.
 /// </summary>
 public class UITutorialManager : Singleton<UITutorialManager>
 {
