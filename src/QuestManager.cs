@@ -163,9 +163,8 @@ public class QuestManager
 
     private static List<QuestInfo> GetQuestsFirstTime()
     {
-        List<QuestInfo> questCateg = new List<QuestInfo>();
-        questCateg.Add(PredefinedQuests.TUTORIAL_QUEST);
-        questCateg.Add(PredefinedQuests.TUTORIAL_QUEST_2);
+        // Copies of the shared tutorial quests, which the numbering below must not touch.
+        List<QuestInfo> questCateg = SaveManager.Deserialize(SaveManager.Serialize(new List<QuestInfo> { PredefinedQuests.TUTORIAL_QUEST, PredefinedQuests.TUTORIAL_QUEST_2 }), typeof(List<QuestInfo>)) as List<QuestInfo>;
         questCateg.AddRange(new PredefinedQuests().Quests);
 
         // Starting at 1 leaves the first tutorial quest unnumbered; the item at index i gets the

@@ -8,7 +8,8 @@ using UnityEngine;
 /// stopped. A step completes when its own action is reported (ReceiveAction); the steps no script
 /// reports complete here: messages and the swipe hint after a reading time, the store scroll steps
 /// by centring the store on the named item, the kill-all step when the mission's task is done (at
-/// any step of the mission), and the store's open and close buttons through their clicks.
+/// any step of the mission), the store's open and close buttons through their clicks, and the buy
+/// and confirm steps at once when the player already owns the item.
 /// </summary>
 public class UITutorialManager : Singleton<UITutorialManager>
 {
@@ -61,13 +62,15 @@ public class UITutorialManager : Singleton<UITutorialManager>
     }
 
     /// <summary>
-    /// A walkthrough already under way goes on where it is.
+    /// A walkthrough already under way goes on where it is. One past its store part has only the
+    /// second mission left and goes on with that mission's menu steps; any other starts over.
     /// </summary>
     public void BeginTutorial()
     {
         if (!running)
         {
-            StartAt(0);
+            bool storeDone = current > steps.FindIndex(s => s.ID == TutorialID.IN_MENU_CLICK_BACK);
+            StartAt(storeDone ? steps.FindLastIndex(s => s.ID == TutorialID.IN_MENU_BEGIN_MISSION) : 0);
         }
     }
 
@@ -200,6 +203,13 @@ public class UITutorialManager : Singleton<UITutorialManager>
                     MenuManager.Instance.MainStore.CenterOnObject(step.Widget.Parent.transform);
                 }
                 break;
+            case RequiredAction.CLICK_ITEM:
+                // What the player owns already needs no purchase (an unlocked weapon has no buy button).
+                if ((step.ID == TutorialID.IN_MENU_UNLOCK_BUY || step.ID == TutorialID.IN_MENU_CONFIRM_BUY) && IsStoreItemOwned())
+                {
+                    CompleteStep();
+                }
+                break;
             case RequiredAction.NOTHING:
                 if (read)
                 {
@@ -295,6 +305,17 @@ public class UITutorialManager : Singleton<UITutorialManager>
             listenedButton.onClick.Remove(clickListener);
         }
         listenedButton = null;
+    }
+
+    /// <summary>
+    /// Whether the player owns the item of the store step: the one the last scroll step centred.
+    /// </summary>
+    private bool IsStoreItemOwned()
+    {
+        int scroll = steps.FindLastIndex(current, s => s.ActionToComplete == RequiredAction.TIMED && !string.IsNullOrEmpty(s.GUIItemName));
+        BaseItem item = MenuManager.Instance.CurrentPlayer.Inventory.Find(i => i.Name == steps[scroll].GUIItemName);
+        PickupInfo pickup = item as PickupInfo;
+        return item != null && !item.IsLocked && (pickup == null || pickup.OwnedAmount > 0);
     }
 
     private bool IsMission()

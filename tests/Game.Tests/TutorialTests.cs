@@ -29,9 +29,7 @@ namespace Game.Tests
         /// </summary>
         private static void SaveTutorialQuestsWon(int won)
         {
-            QuestManager.GetAllQuests();
-            // Copies read back: the first run's list holds the static tutorial quests themselves.
-            var quests = (List<QuestInfo>)SaveManager.Deserialize(SaveManager.GetString("quests", null), typeof(List<QuestInfo>));
+            List<QuestInfo> quests = QuestManager.GetAllQuests();
             for (int i = 0; i < 6; i++)
             {
                 quests[i].SetState(i < won ? QuestState.COMPLETED : QuestState.IN_PROGRESS);
@@ -155,6 +153,42 @@ namespace Game.Tests
             Wait(5);
             Assert.Equal(MenuScene.NAME, SceneManager.GetActiveScene().name);
             Assert.Contains("Failed military experiment", Show(PANEL));
+
+            // Each reset numbers the tutorial quests anew, from the start.
+            Assert.Contains("lblTitle: MISSION 2 (", Show("Missions"));
+        }
+
+        [Fact]
+        public void StoreStepsBuyingWhatThePlayerOwnsGoOnByThemselves()
+        {
+            SaveTutorialQuestsWon(1);
+            List<BaseItem> inventory = new UserInfo().Inventory;
+            inventory.Find(i => i.Name == "AS VAL").IsLocked = false;
+            ((PickupInfo)inventory.Find(i => i.Name == "Frag Grenade")).OwnedAmount = 1;
+            ItemManager.SaveInventory(SaveTo.DATA, inventory);
+            StartGame(tutorialFinished: false);
+            Wait(2.5f);
+            Play("click btnStore", "wait 4.6");
+            Assert.Contains("Tap the EQUIP button.", Show(PANEL));
+            Play("click btnEquip", "wait 0.5", "click cntEquipItem 1", "wait 0.5", "click btnPositive", "wait 0.5",
+                "click btnBuyAmmo", "wait 0.5", "click btnTabItems", "wait 4.6");
+            Assert.Contains("Tap the EQUIP button.", Show(PANEL));
+            Assert.Equal(21, SavedStep);
+        }
+
+        [Fact]
+        public void AMenuPastTheStorePartGoesOnWithTheSecondMissionsSteps()
+        {
+            // As the second mission's FIGHT leaves it, for a menu after that mission is lost.
+            SaveTutorialQuestsWon(1);
+            SaveManager.SetInt("tutorial_step", 27);
+            StartGame(tutorialFinished: false);
+            Wait(2.5f);
+            Assert.Contains("Click here to select the mission.", Show(PANEL));
+            Play("click btnMissionMain", "wait 0.5");
+            Assert.Contains("lblMissionTitle: MISSION 2", Show("preBattlePanel"));
+            Assert.Contains("Let's kill some zombies!", Show(PANEL));
+            Assert.DoesNotContain("Tutorial step 0 ", Log);
         }
 
         [Fact]
