@@ -1,6 +1,6 @@
 // Stand-in for the InputControl of this project's modified first-person kit (Realistic FPS Prefab): reads the HUD's
-// shoot, reload and weapon-switch buttons (their IsPressed member, by name) each frame and drives the current weapon;
-// a press of the switch button selects the next weapon once (PlayerWeapons.SelectNextWeapon).
+// shoot, reload and weapon-switch buttons (their IsPressed member, by name) each frame and drives the current weapon,
+// except while Time.timeScale is 0; a press of the switch button selects the next weapon once (PlayerWeapons.SelectNextWeapon).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -14,22 +14,19 @@ public class InputControl : MonoBehaviour
 
     public bool FreezeBuyAmmo;
 
-    // What the HUD buttons read this frame.
-    public bool firePressed;
-    public bool reloadPressed;
-    public bool selectNextPressed;
-
     static readonly Dictionary<Type, Func<object, bool>> pressedReaders = new Dictionary<Type, Func<object, bool>>();
     PlayerWeapons playerWeapons;
+    bool switchHeld;
 
     void Update()
     {
-        firePressed = IsButtonPressed(BTN_SHOOT);
-        reloadPressed = IsButtonPressed(BTN_RELOAD);
-        bool wasSelectNextPressed = selectNextPressed;
-        selectNextPressed = IsButtonPressed(BTN_SWITCH_WEAPON);
-        bool selectNext = selectNextPressed && !wasSelectNextPressed;
-        if (!firePressed && !reloadPressed && !selectNext) return;
+        bool firePressed = IsButtonPressed(BTN_SHOOT);
+        bool reloadPressed = IsButtonPressed(BTN_RELOAD);
+        bool wasSwitchHeld = switchHeld;
+        switchHeld = IsButtonPressed(BTN_SWITCH_WEAPON);
+        bool selectNext = switchHeld && !wasSwitchHeld;
+        // A switch pressed while time is stopped is spent then, not on resuming.
+        if (Time.timeScale == 0f || !firePressed && !reloadPressed && !selectNext) return;
 
         if (!playerWeapons) playerWeapons = GetComponentInChildren<PlayerWeapons>() ?? FindObjectOfType<PlayerWeapons>();
         if (!playerWeapons) return;

@@ -46,10 +46,10 @@ public class UM_Leaderboard
     public string id;
 }
 
-// The platform settings: no achievements are configured.
+// The platform settings: every id the game asks for is a configured achievement.
 public class UltimateMobileSettings
 {
     public static readonly UltimateMobileSettings Instance = new UltimateMobileSettings();
 
-    public UM_Achievement GetAchievementById(string id) => null;
+    public UM_Achievement GetAchievementById(string id) => new UM_Achievement { id = id };
 }

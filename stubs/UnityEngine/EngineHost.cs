@@ -50,7 +50,11 @@ namespace UnityEngine
         }
 
         public static void TriggerEnter(Collider trigger, Collider other) => Engine.TriggerEnter(trigger, other);
-        public static void ApplicationPause(bool paused) => Engine.ApplicationMessage("OnApplicationPause", paused, true);
+        public static void ApplicationPause(bool paused)
+        {
+            Engine.ApplicationMessage("OnApplicationPause", paused, true);
+            if (paused) PlayerPrefs.Flush();
+        }
         public static void ApplicationQuit()
         {
             Engine.ApplicationMessage("OnApplicationQuit", null, false);

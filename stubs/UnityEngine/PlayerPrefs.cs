@@ -1,5 +1,5 @@
 // Stand-in of Unity's UnityEngine.PlayerPrefs for this project: a JSON file under Application.persistentDataPath,
-// written once a frame after changes (and on reset and quit), not on every change.
+// written once a frame after changes (and on reset, quit and going to the background), not on every change.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -147,7 +148,7 @@ namespace Game.Tests
 
             Wait(1);
             EngineHost.ApplicationPause(true);
-            Assert.Equal(4980, (int)new UserInfo().Cash);
+            Assert.Contains("\"user_cash\":4980", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json")));
 
             Click("btnBuyAmmo");
             EngineHost.ApplicationQuit();

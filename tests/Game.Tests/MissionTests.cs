@@ -402,8 +402,10 @@ namespace Game.Tests
             Vector3 at = zombie.transform.position;
             Wait(3);
             Click("btnItem1");
+            Click("btnShoot");
             Assert.Equal(at, zombie.transform.position);
             Assert.Contains("lblOwned: x2", Show("btnItem1"));
+            Assert.Contains("lblAmmo: 15 / 100", Show("lblAmmo"));
             Click("btnResume");
             Assert.Equal("GamePaused: not on screen", Show("GamePaused"));
             Wait(1);

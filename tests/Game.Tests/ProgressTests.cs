@@ -136,7 +136,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GameServicesConnectOnTheMenuRulesAndGetScoresOnlyWhenSignedIn()
+        public void GameServicesConnectOnTheMenuRulesAndGetScoresAndUnlocksOnlyWhenSignedIn()
         {
             // Five missions, never connected: no connection.
             SaveManager.SetInt("user_missions", 5);
@@ -144,8 +144,14 @@ namespace Game.Tests
             StartMenu();
             Assert.DoesNotContain("GameServices: connect", Log);
 
-            // Exactly four: it connects, but submits nothing until the player is signed in.
+            // Exactly four: it connects, but submits nothing until the player is signed in; then a completed goal is unlocked.
             SaveManager.SetInt("user_missions", 4);
+            new UserInfo().SaveInstanceToDisk(false);
+            var profile = new UserInfo();
+            Achievement upgrade = Goal(profile, "achiv_upg_baretta92");
+            upgrade.IncrementProgress(upgrade.GetRequiredValue());
+            upgrade.IncrementProgress();
+            profile.SaveInstanceToDisk(false);
             Restart();
             StartMenu();
             Assert.Contains("GameServices: connect (not signed in)", Log);
@@ -154,6 +160,7 @@ namespace Game.Tests
             Assert.Contains("GameServices: submit score 4 to total_missions", Log);
             Assert.Contains("GameServices: submit score 0 to total_kills", Log);
             Assert.True(SaveManager.GetBool("gs_was_connected", false));
+            Assert.Contains("GameServices: unlock achievement achiv_upg_baretta92", Log);
 
             // Once connected, later starts connect whatever the count.
             SaveManager.SetInt("user_missions", 7);
