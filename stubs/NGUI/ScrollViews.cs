@@ -1,19 +1,16 @@
-// Stand-in of NGUI's UIGrid, UIScrollView, UIDragScrollView, SpringPanel, UICenterOnChild and UICenterOnClick for this project.
+// Stand-in of NGUI's UIGrid, UIScrollView, UIDragScrollView, UICenterOnChild and UICenterOnClick for this project.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f;
-    public bool hideInactive = true;
-
-    // Lays the children out in sibling order along x, one cell apart; inactive ones are skipped while hideInactive.
+    // Lays the active children out in sibling order along x, 200 apart.
     public void Reposition()
     {
         int i = 0;
         foreach (Transform child in transform)
         {
-            if (child == null || hideInactive && !child.gameObject.activeSelf) continue;
-            child.localPosition = new Vector3(i * cellWidth, 0f, 0f);
+            if (child == null || !child.gameObject.activeSelf) continue;
+            child.localPosition = new Vector3(i * 200f, 0f, 0f);
             i++;
         }
     }
@@ -42,17 +39,11 @@ public class UIDragScrollView : MonoBehaviour
     }
 }
 
-public class SpringPanel : MonoBehaviour
-{
-    public delegate void OnFinished();
-}
-
 // Centres one of its children: the centred object changes at once, onFinished runs once the (virtual) spring has settled,
-// `springTime` seconds of unscaled time later, from this component's Update.
+// a quarter second of unscaled time later, from this component's Update.
 public class UICenterOnChild : MonoBehaviour
 {
-    public SpringPanel.OnFinished onFinished;
-    public float springTime = 0.25f;
+    public System.Action onFinished;
 
     GameObject centred;
     bool settling;
@@ -65,7 +56,7 @@ public class UICenterOnChild : MonoBehaviour
         if (target == null) return;
         centred = target.gameObject;
         settling = true;
-        settleLeft = springTime;
+        settleLeft = 0.25f;
     }
 
     void Update()

@@ -1,4 +1,5 @@
-// Stand-in of NGUI's tweens (UITweener, TweenAlpha, TweenScale) for this project: linear tweens from `from` to `to` on the engine clock.
+// Stand-in of NGUI's tweens (UITweener, TweenAlpha, TweenScale) for this project: linear tweens from `from` to `to` on unscaled time
+// (a results screen still fades in at timeScale 0.01).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,8 +7,6 @@ public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
     public float delay;
-    // As in NGUI, tweens run on unscaled time by default (a results screen still fades in at timeScale 0.01).
-    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float progress;
@@ -32,7 +31,7 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float dt = Time.unscaledDeltaTime;
         if (!running) { running = true; delayLeft = delay; }
         if (delayLeft > 0f)
         {

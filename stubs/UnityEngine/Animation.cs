@@ -32,8 +32,6 @@ namespace UnityEngine
         State current;
         double normalizedTime;
 
-        public float speed { get; set; } = 1f;
-
         // Host: registers a state (the first one registered is the default state) with its clip length in seconds.
         public void AddState(string name, float length, params StateMachineBehaviour[] behaviours) =>
             states.Add(new State { name = name, length = length > 0f ? length : 1f, behaviours = behaviours ?? new StateMachineBehaviour[0] });
@@ -49,7 +47,6 @@ namespace UnityEngine
         State Find(string name)
         {
             if (name == null) return null;
-            if (name.StartsWith("Base Layer.")) name = name.Substring(11);
             return states.FirstOrDefault(s => s.name == name);
         }
 
@@ -79,7 +76,7 @@ namespace UnityEngine
         {
             if (current == null && states.Count > 0) Enter(states[0], 0f);
             if (current == null) return;
-            normalizedTime = Math.Round(normalizedTime + deltaTime * speed / current.length, 6);
+            normalizedTime = Math.Round(normalizedTime + deltaTime / current.length, 6);
             Notify(current, (b, i) => b.OnStateUpdate(this, i, 0));
         }
 

@@ -22,6 +22,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
     }
 
-    public enum RuntimePlatform { WindowsPlayer = 2 }
+    public enum RuntimePlatform { WindowsPlayer }
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 }

@@ -33,10 +33,10 @@ namespace UnityEngine
         public static int systemMemorySize => 4096;
         public static string processorType => "Generic CPU";
         public static int processorCount => Environment.ProcessorCount;
-        public static string graphicsDeviceName => "Null Device";
+        public static string graphicsDeviceName => "None";
         public static string graphicsDeviceVendor => "None";
-        public static string graphicsDeviceVersion => "NULL 1.0";
-        public static Rendering.GraphicsDeviceType graphicsDeviceType => Rendering.GraphicsDeviceType.Null;
+        public static string graphicsDeviceVersion => "None";
+        public static Rendering.GraphicsDeviceType graphicsDeviceType => Rendering.GraphicsDeviceType.None;
         public static int graphicsMemorySize => 512;
         public static bool graphicsMultiThreaded => false;
         public static int maxTextureSize => 4096;
@@ -57,5 +57,5 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-    public enum GraphicsDeviceType { Null = 4 }
+    public enum GraphicsDeviceType { None }
 }

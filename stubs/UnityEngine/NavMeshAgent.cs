@@ -9,8 +9,6 @@ namespace UnityEngine
         public float speed { get; set; } = 3.5f;
         public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
-        public bool updatePosition { get; set; } = true;
-        public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
         public Vector3 desiredVelocity { get; private set; }
 
@@ -33,8 +31,8 @@ namespace UnityEngine
             desiredVelocity = dir * speed;
             if (isStopped || Time.deltaTime <= 0f) return;
             float step = Mathf.Min(speed * Time.deltaTime, dist - stoppingDistance);
-            if (updatePosition) transform.position = pos + dir * step;
-            if (updateRotation && (dir.x != 0f || dir.z != 0f)) transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
+            transform.position = pos + dir * step;
+            if (dir.x != 0f || dir.z != 0f) transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
             if (dist - step <= stoppingDistance + 1e-4f) desiredVelocity = Vector3.zero;
         }
     }

@@ -6,17 +6,15 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
 
-        // The hit is the host's crosshair collider (if active, enabled, on the default raycast layers and within maxDistance);
+        // The hit is the host's crosshair collider (if active, enabled and within maxDistance);
         // direction is not traced.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             var c = EngineHost.Crosshair;
-            if (!c || !c.enabled || !c.gameObject.activeInHierarchy || (DefaultRaycastLayers & (1 << c.gameObject.layer)) == 0) return false;
+            if (!c || !c.enabled || !c.gameObject.activeInHierarchy) return false;
             Vector3 point = c.transform.position;
             if (Vector3.Distance(origin, point) > maxDistance) return false;
             hitInfo = new RaycastHit { point = point, collider = c };
@@ -39,7 +37,7 @@ namespace UnityEngine
     {
         Vector3 dir;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-        public Vector3 origin { get; set; }
+        public Vector3 origin { get; }
         public Vector3 direction => dir;
     }
 
@@ -47,7 +45,7 @@ namespace UnityEngine
     {
     }
 
-    public enum ForceMode { Impulse = 1 }
+    public enum ForceMode { Impulse }
 
     public class Collider : Component
     {

@@ -65,7 +65,7 @@ namespace UnityEngine
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
 
-        // Like Unity, reading material gives this renderer its own copy of the shared material(s).
+        // Reading material gives this renderer its own copy of the shared material(s), once.
         public Material material
         {
             get { Instance(); return shared.Length > 0 ? shared[0] : null; }
@@ -75,7 +75,7 @@ namespace UnityEngine
         {
             if (instanced) return;
             if (shared.Length == 0) shared = new[] { new Material((Shader)null) };
-            for (int i = 0; i < shared.Length; i++) if (shared[i] != null) shared[i] = new Material(shared[i]) { name = shared[i].name + " (Instance)" };
+            for (int i = 0; i < shared.Length; i++) if (shared[i] != null) shared[i] = new Material(shared[i]);
             instanced = true;
         }
 
