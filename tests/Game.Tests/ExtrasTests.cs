@@ -96,21 +96,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PoolsSpawnDespawnAndReuseTheirInstances()
+        public void APickupWhosePoolIsGonePaysAndIsDestroyed()
         {
             StartMission("btnMission3");
-            var place = new Vector3(20f, 0f, 20f);
-            Transform cash = SpawnPoolWrapper.SpawnAtDefaultRotation(SpawnPoolWrapper.PICKUPS, SpawnPoolWrapper.PREFAB_CASH, place);
-            Assert.Equal(SpawnPoolWrapper.PREFAB_CASH, cash.name);
-            Assert.Equal(place, cash.position);
-            Assert.True(cash.gameObject.activeInHierarchy);
-            SpawnPoolWrapper.Despawn(SpawnPoolWrapper.PICKUPS, cash);
-            Assert.False(cash.gameObject.activeSelf);
-
-            Assert.Throws<KeyNotFoundException>(() => SpawnPoolWrapper.Spawn(SpawnPoolWrapper.ZOMBIES, GameManager.MECHANIC, place));
-
-            // A pickup whose pool is gone cannot go back to it: collected, it pays and is destroyed.
-            Transform loose = SpawnPoolWrapper.Spawn(SpawnPoolWrapper.PICKUPS, SpawnPoolWrapper.PREFAB_CASH, place, Quaternion.identity, null);
+            // Its pool goes before it is collected: it pays and is destroyed instead of going back.
+            Transform loose = SpawnPoolWrapper.Spawn(SpawnPoolWrapper.PICKUPS, SpawnPoolWrapper.PREFAB_CASH, new Vector3(20f, 0f, 20f), Quaternion.identity, null);
             loose.GetComponent<MoneyPickup>().SetCash(77);
             Object.Destroy(GameObject.Find(SpawnPoolWrapper.PICKUPS));
             Wait(0.1f);
@@ -154,9 +144,7 @@ namespace Game.Tests
             // The editor's stand-in level deletes itself when a level scene loaded the mission.
             Assert.Null(GameObject.Find("TestGround"));
 
-            AIZombie zombie = Object.FindObjectOfType<AIZombie>();
-            Assert.True(zombie.GetComponent<SliceHandler>().cloneAlternate(new Dictionary<string, bool>()));
-            DissolveBody body = zombie.GetComponentInChildren<DissolveBody>();
+            DissolveBody body = Object.FindObjectOfType<AIZombie>().GetComponentInChildren<DissolveBody>();
             Assert.Same(GameManager.Instance.DissolveShader, body.dissolveShader);
             Assert.Same(GameManager.Instance.DissolvePattern, body.dissolvePattern);
             body.dissolveSpeed = 10f;

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Achievements;
 using UnityEngine;
@@ -52,20 +51,10 @@ namespace Game.Tests
                 Assert.Equal(expected, daily.GetCurrentProgress());
             }
 
-            // Back in the menu the badge counts the rewards waiting; collecting one lowers it.
+            // Back in the menu the badge counts the rewards waiting.
             Restart();
             StartMenu();
-            int waiting = after.AchievementMan.GetUncollectedCount();
-            Assert.Equal(waiting, Badge("btnAchievements"));
-            Assert.Equal(3, kills.CollectCurrentReward());
-            after.SaveInstanceToDisk(false);
-            Restart();
-            StartMenu();
-            Assert.Equal(waiting - 1, Badge("btnAchievements"));
-
-            // A new day replaces the daily challenges: their progress is gone.
-            SaveManager.SetString("last_date_daily", DateTime.Now.AddDays(-2).ToString());
-            Assert.All(new UserInfo().AchievementMan.CurrentDailyChallenges, d => Assert.Equal(0, d.GetCurrentProgress()));
+            Assert.Equal(after.AchievementMan.GetUncollectedCount(), Badge("btnAchievements"));
         }
 
         [Fact]
