@@ -135,7 +135,6 @@ namespace Game.Tests
 
             // Exactly four: it connects, but submits nothing until the player is signed in; then a completed goal is unlocked.
             SaveManager.SetInt("user_missions", 4);
-            new UserInfo().SaveInstanceToDisk(false);
             var profile = new UserInfo();
             Achievement upgrade = Goal(profile, "achiv_upg_baretta92");
             upgrade.IncrementProgress(upgrade.GetRequiredValue());
