@@ -25,8 +25,7 @@ public class ItemManager {
     if (!string.IsNullOrEmpty(itemsString)) {
       loadedItems = SaveManager.Deserialize(itemsString, typeof(List<QuickBarItem>)) as List<QuickBarItem>;
     } else {
-      GetDefaultQuickBar();
-      loadedItems = SaveManager.Deserialize(itemsString, typeof(List<QuickBarItem>)) as List<QuickBarItem>;
+      loadedItems = GetDefaultQuickBar();
     }
     return loadedItems;
   }

@@ -102,8 +102,6 @@ namespace Achievements
             new Achievement( ID_PREFIX_UPGRADE, AchievementRequiredProperty.UPGRADE_WEAPON_TO_LVL , 15 , 1, STR_ENGINEER, STR_UPGARDE_MAX_LVL,"USPMatch"),
             new Achievement( ID_PREFIX_UPGRADE, AchievementRequiredProperty.UPGRADE_WEAPON_TO_LVL , 15 , 1, STR_ENGINEER, STR_UPGARDE_MAX_LVL,"Mossberg500"),
             
-            new Achievement( ID_PREFIX_UPGRADE, AchievementRequiredProperty.UPGRADE_WEAPON_TO_LVL , 10 , 1, STR_ENGINEER, STR_UPGARDE_MAX_LVL , "M4"),
-            
             new Achievement( ID_PREFIX_UPGRADE, AchievementRequiredProperty.UPGRADE_WEAPON_TO_LVL , 10 , 1, STR_ENGINEER, STR_UPGARDE_MAX_LVL,"AS_VAL"),
             new Achievement( ID_PREFIX_UPGRADE, AchievementRequiredProperty.UPGRADE_WEAPON_TO_LVL , 10 , 1, STR_ENGINEER, STR_UPGARDE_MAX_LVL,"9A91"),
             new Achievement( ID_PREFIX_UPGRADE, AchievementRequiredProperty.UPGRADE_WEAPON_TO_LVL , 10 , 1, STR_ENGINEER, STR_UPGARDE_MAX_LVL,"ak47"),
@@ -203,8 +201,12 @@ namespace Achievements
             }
             else
             {
-                // The deserialized list is returned as is; a failed cast yields null here.
                 achLists = SaveManager.Deserialize(challengesJson, typeof(List<Achievement>)) as List<Achievement>;
+            }
+            // A save that fails to deserialize gets a fresh set too.
+            if (achLists == null)
+            {
+                achLists = GenerateNewDailyChallenges();
             }
 
             
@@ -222,7 +224,8 @@ namespace Achievements
                 CurrentDailyChallenges = new List<Achievement>();
             
             var duplicatePlace = new List<Achievement>();
-            duplicatePlace.AddRange(PredefinedChallenges);
+            // Copies, so a later day's set never starts with the progress of an earlier one.
+            duplicatePlace.AddRange(SaveManager.Deserialize(SaveManager.Serialize(PredefinedChallenges), typeof(List<Achievement>)) as List<Achievement>);
             
             // The shuffle decides which challenges are tried first, so each day's set is random;
             // only the copy is shuffled, and PredefinedChallenges keeps its order.
@@ -240,8 +243,7 @@ namespace Achievements
             int attempts = 0 ; 
             // Each pass takes one challenge from the queue. A candidate is added only if no chosen
             // challenge has the same required property, so kinds never repeat. The loop stops
-            // after four dequeues or an empty queue. With two challenges per kind, four draws can
-            // yield two or three challenges.
+            // once TotalChallenges are chosen or the queue is empty.
             do{
                 attempts++ ; 
                 Achievement  chal = queue.Dequeue() ; 
@@ -255,7 +257,7 @@ namespace Achievements
                     Debug.Log("Will not add daily challenge with property " + chal.GetRequiredProperty() + ". Already exists");
              
                 Debug.Log("GenerateNewDailyChallenges: cnt " + attempts); 
-            } while (attempts <= TotalChallenges && queue.Count > 0);
+            } while (CurrentDailyChallenges.Count < TotalChallenges && queue.Count > 0);
             
             // Stores the time of generation as local-time text; NeedToGenerateNewChallenges parses
             // it back to decide when a day has passed.
@@ -346,8 +348,8 @@ namespace Achievements
         }
 
         /// <summary>
-        /// Builds ordered queries but never assigns them back, so CurrentList keeps its order after
-        /// this call.
+        /// Puts the goals with rewards waiting on top, or, with none waiting, the most advanced
+        /// goals.
         /// </summary>
         public void OrderCompletedOnTop()
         {
@@ -355,12 +357,12 @@ namespace Achievements
             {
                 Debug.Log("Ordering achievements by uncollected rewards.") ;
                 
-                var result = from it in CurrentList orderby it.HasUncollectedRewards() select it;
+                CurrentList = (from it in CurrentList orderby it.HasUncollectedRewards() descending select it).ToList();
             }
             else
             {
                 Debug.Log("Ordering achievements by progress.");
-                var result = from it in CurrentList orderby it.GetCurrentProgress() descending select it;
+                CurrentList = (from it in CurrentList orderby it.GetCurrentProgress() descending select it).ToList();
             }
         }
 

@@ -31,10 +31,15 @@ namespace Game.Tests
         [Fact]
         public void DailyChallengesAreGeneratedAndReplacedOnANewDay()
         {
-            var daily = new UserInfo().AchievementMan.CurrentDailyChallenges;
-            Assert.InRange(daily.Count, 2, 3);
+            var goals = new UserInfo().AchievementMan;
+            var daily = goals.CurrentDailyChallenges;
+            Assert.Equal(3, daily.Count);
             Assert.All(daily, a => Assert.True(a.GetIsDailyChallenge()));
             Assert.Equal(daily.Count, daily.Select(a => a.GetRequiredProperty()).Distinct().Count());
+
+            // The same manager's next set starts from nothing.
+            daily.ForEach(a => a.IncrementProgress(50));
+            Assert.All(goals.GenerateNewDailyChallenges(), a => Assert.Equal(0, a.GetCurrentProgress()));
 
             SaveManager.SetString("last_date_daily", DateTime.Now.AddDays(-2).ToString());
             new UserInfo();

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Achievements;
 using UnityEngine;
 using Xunit;
@@ -80,6 +81,7 @@ namespace Game.Tests
                 + "\n  lblProgress: " + goal.GetCurrentProgress() + "/" + goal.GetRequiredValue() + "\n  lblTier: TIER " + goal.GetCurrentTier() + "/4"
                 + "\n  btnCollect [button]\n  lblReward: " + reward, Show("achiv_headshot_baretta92"));
             Assert.Contains("lblDesc: Perform a total of 1,000 headshots\n  lblProgress: ", Show("total_headshots"));
+            Assert.Single(Regex.Matches(Show("AchievementWindow"), "lblTitle: M4A1 ENGINEER"));
 
             // Paid once: the button goes, and a tap still on its way to the old button pays nothing.
             UIButton collect = GameObject.Find("achiv_headshot_baretta92/btnCollect").GetComponent<UIButton>();
