@@ -363,6 +363,12 @@ public class MenuManager : Singleton<MenuManager>
         {
             Debug.LogError("RefreshQuests: " + ex.Message + Environment.NewLine + ex.StackTrace);
         }
+        // Saved quests that cannot be read are replaced by a new set, as on a first start.
+        if (quests == null)
+        {
+            QuestManager.ResetQuestProgress();
+            quests = QuestManager.GetAllQuests();
+        }
     }
 
     /// <summary>
@@ -375,7 +381,7 @@ public class MenuManager : Singleton<MenuManager>
         if (inprogressTutorialQuests == null || inprogressTutorialQuests.Count <= 2)
         {
             Debug.Log("AssignQuests: not enough IN_POGRESS quests found, assgining additional..");
-            while (quests.FindAll(ee => ee.GetState() == QuestState.IN_PROGRESS).Count <= 5)
+            while (quests.FindAll(ee => ee.GetState() == QuestState.IN_PROGRESS).Count <= 5 && quests.Exists(ei => ei.GetState() == QuestState.INACTIVE))
             {
                 quests.Find(ei => ei.GetState() == QuestState.INACTIVE).SetState(QuestState.IN_PROGRESS);
             }

@@ -537,9 +537,9 @@ public class PopupWindow : MonoBehaviour
 			string icon = null;
 			SaveManager.SpriteSize spriteSize = new SaveManager.SpriteSize(0, 0);
 
-			// A UI entry is created only for rewards without an item list; list rewards create
-			// their own entries in AddRewardItemsFromPickupList.
-			if ((rew.GetItems() == null) || (rew.GetItems().Count <= 0)) {
+			// A UI entry is created unless the item-list branch below is taken (a list and no cash,
+			// gold or XP); list rewards create their own entries in AddRewardItemsFromPickupList.
+			if ((rew.GetItems() == null) || (rew.GetItems().Count <= 0) || (rew.GetCash() != 0) || (rew.GetGold() != 0) || (rew.GetXP() != 0)) {
 				// add to UI reward holder
 				obj = NGUITools.AddChild(baseItem.transform.parent.gameObject, baseItem);
 				obj.SetActive(true);

@@ -18,7 +18,8 @@ public class UITabManager : MonoBehaviour
     private UITab currentActive;
 
     /// <summary>
-    /// Initialises lazily because a tab may be clicked before OnEnable has run.
+    /// Initialises lazily because a tab may be clicked before OnEnable has run. Every tab that is
+    /// switched on passes here, so exc becomes the current tab.
     /// </summary>
     public void DeactivateOthers(UITab exc)
     {
@@ -27,6 +28,7 @@ public class UITabManager : MonoBehaviour
             Init();
         }
 
+        currentActive = exc;
         foreach (UITab tb in tabs)
         {
             if (tb != exc)
@@ -67,8 +69,11 @@ public class UITabManager : MonoBehaviour
 
     public void Activate(string toActivate)
     {
-        // Unlike the other entry points this does not initialise, so it throws if it is called
-        // before the list exists.
+        if (tabs == null)
+        {
+            Init();
+        }
+
         UITab t = tabs.Find(obj => obj.gameObject.name == toActivate);
         if (t != null)
         {
@@ -79,6 +84,11 @@ public class UITabManager : MonoBehaviour
 
     public void ActivateWithoutExecute(string toActivate)
     {
+        if (tabs == null)
+        {
+            Init();
+        }
+
         UITab t = tabs.Find(obj => obj.gameObject.name == toActivate);
         if (t != null)
         {
@@ -107,8 +117,6 @@ public class UITabManager : MonoBehaviour
             Init();
         }
 
-        // Does not update currentActive, so IsWeaponsTabActive does not report a tab switched on
-        // this way.
         UITab t = tabs.Find(obj => obj.gameObject.name == TAB_WEAPONS);
         if (t != null)
         {

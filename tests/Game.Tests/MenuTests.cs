@@ -98,6 +98,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void UnreadableSavedQuestsGiveANewSetOnTheMap()
+        {
+            SaveManager.SetString("quests", "{corrupt");
+            StartMenu();
+            Assert.Contains("lblTitle: MISSION 6", Show("Missions"));
+            Click("btnMission6");
+            Assert.Contains("lblMissionTitle: MISSION 6", Show("preBattlePanel"));
+        }
+
+        [Fact]
         public void LevelUpPopupListsTheRewardsAndTheClaimIsSavedWhenAMissionStarts()
         {
             var profile = new UserInfo();

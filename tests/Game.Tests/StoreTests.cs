@@ -11,6 +11,7 @@ namespace Game.Tests
         public void StoreShowsTheCentredItemAndFollowsTabsAndTaps()
         {
             OpenStore(p => p.UpdateItem("AS_VAL", new ItemOperation(ItemOperationType.SET_RECENTLY_UNLOCKED, true)));
+            Assert.True(MenuManager.Instance.MainStore.Tabs.IsWeaponsTabActive());
             string details = Show("Details");
             Assert.Contains("lblWeapon: Baretta 92", details);
             Assert.Contains("lblRank:  UPGRADE RANK: 0/4", details);
@@ -36,6 +37,7 @@ namespace Game.Tests
             Assert.False(OnScreen("btnBuyAmmo"));
 
             Tab("btnTabItems");
+            Assert.False(MenuManager.Instance.MainStore.Tabs.IsWeaponsTabActive());
             Assert.Contains("lblWeapon: Frag Grenade", Show("Details"));
             Assert.Contains("lblOwned: x0", Show("Details"));
             buttons = Show("Buttons");
