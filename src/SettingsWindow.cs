@@ -76,7 +76,9 @@ public class SettingsWindow : MonoBehaviour
         shadows.value = SettingsManager.Instance.Shadows;
         // The slider runs 0 to 1 while sensitivity is stored doubled, so sensitivity 1.5 shows as
         // 0.75. OnSliderValue multiplies back by 2.
+        onEnable = true;
         aim.value = SettingsManager.Instance.TouchSensitivity / 2;
+        onEnable = false;
 
         // The overlay is set only in the MainMenu scene. OnDisable clears it under the same check
         // so the two stay paired.

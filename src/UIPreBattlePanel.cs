@@ -79,6 +79,7 @@ public class UIPreBattlePanel : MonoBehaviour
 		// With no recommended weapon the whole weapon group is hidden, and View would then have no
 		// weapon ID to centre the store on.
 		if (this.recWeapon != null) {
+			lblWeaponIcon.transform.parent.gameObject.SetActive(true);
 			this.lblWeaponIcon.spriteName = this.recWeapon.Icon;
 			// The weapon sprite is drawn at twice its stored size, so 40x20 becomes 80x40.
 			this.lblWeaponIcon.SetDimensions (this.recWeapon.SpriteSizeX * 2, this.recWeapon.SpriteSizeY * 2);

@@ -91,6 +91,11 @@ public class UISocialManager : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy(){
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+	}
+
 	private void CheckFBLikeButton(){
 
 
@@ -106,6 +111,8 @@ public class UISocialManager : MonoBehaviour
 	public void InitGameServices(){
 
 			Debug.Log("GAME SERVICES STATE: " + SA_Singleton<UM_GameServiceManager>.Instance.ConnectionSate.ToString ());
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
 		UM_GameServiceManager.OnPlayerConnected += OnPlayerConnected;
 		UM_GameServiceManager.OnPlayerDisconnected += OnPlayerDisconnected;
 

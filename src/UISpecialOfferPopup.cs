@@ -105,7 +105,7 @@ public class UISpecialOfferPopup : MonoBehaviour {
 		sprWeapon.spriteName = weapon.Icon;
 
 		lblTitle.text = offer.Name;
-		lblRibbonOff.text = offer.PrecentOff + " OFF%";
+		lblRibbonOff.text = offer.PrecentOff + "% OFF";
 		lblUSDPrice.text = "$" + offer.USDPrice.ToString ();
 
 		lblItemTop.text = " x" + offer.TopItem.Value.ToString ();

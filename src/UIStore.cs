@@ -550,6 +550,10 @@ public class UIStore : UIBaseStore
                             btnBuyWithGold.SetTitle("UNLOCK NOW");
                             btnBuyWithGold.SetPriceLabel(unlockable.UnlockPriceGold);
                         }
+                        else
+                        {
+                            btnBuyWithGold.Deaktivierung();
+                        }
                         if (unlockable.UnlockPriceCash > 0 && unlockable.UnlockLVLRequired > 0)
                         {
                             btnBuyWithCash.Aktivierung();
@@ -565,6 +569,10 @@ public class UIStore : UIBaseStore
                                 currentItem.Unlock();
                                 btnBuyWithCash.Aktivierung();
                             }
+                        }
+                        else
+                        {
+                            btnBuyWithCash.Deaktivierung();
                         }
                     }
                     else
@@ -922,7 +930,7 @@ public class UIStore : UIBaseStore
     public BaseItem GetCurrentItem()
     {
         UIStoreItem currentItem = GetCurrentStoreItem();
-        BaseItem result = Singleton<MenuManager>.Instance.CurrentPlayer.Inventory.Find(it => it.ID == currentItem.ID);
+        BaseItem result = Singleton<MenuManager>.Instance.CurrentPlayer.Inventory.Find(it => currentItem != null && it.ID == currentItem.ID);
         if (result == null)
         {
             Debug.LogError("UIStore.GetCurrentItem: invItem is null!");

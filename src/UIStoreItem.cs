@@ -204,8 +204,8 @@ public class UIStoreItem : MonoBehaviour
         // since neither side has side effects.
         if (drag != null & this.Store != null)
         {
-            // Subscribed here but never removed, so the store keeps receiving drag-start calls
-            // through this scroll view.
+            // Removed first, so the tiles sharing this scroll view subscribe the store only once.
+            drag.scrollView.onDragStarted -= Store.PlayMovingSound;
             drag.scrollView.onDragStarted += Store.PlayMovingSound;
         }
     }

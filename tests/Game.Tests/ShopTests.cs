@@ -69,7 +69,7 @@ namespace Game.Tests
             Click("btnOffer");
             Wait(0.5f);
             string offer = Show("SpecialOffer");
-            Assert.Contains("lblTitle: Zombie Starter Special\n  lblRibbonOff: 75 OFF%\n  lblUSDPrice: $19.99\n  lblOfferEnd: Ends in 1:29:", offer);
+            Assert.Contains("lblTitle: Zombie Starter Special\n  lblRibbonOff: 75% OFF\n  lblUSDPrice: $19.99\n  lblOfferEnd: Ends in 1:29:", offer);
             Assert.Contains("lblItemCash: 500000\n  lblItemGold: 2500\n  lblWeapon: G3SG1\n  lblItemTop:  x50", offer);
             Assert.Contains("sprWeapon [g3sg1]\n  sprItemTop [medkit]\n  sprItemBottom [grenade2]", offer);
             Assert.Equal(end, SaveManager.GetString("special_offer_end_date"));
