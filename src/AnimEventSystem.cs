@@ -8,18 +8,20 @@ public class AnimEventSystem : StateMachineBehaviour
 {
     /// <summary>
     /// These are normalized-time points, where 1.0 is one pass through the clip. The current time
-    /// is rounded to two decimals before comparing, so an event fires only on a frame that lands on
-    /// exactly that value.
+    /// is rounded to two decimals before comparing, and an event fires on the first frame that
+    /// reaches its value.
     /// </summary>
     private const double ATTACK_SFX = 0.30;
     private const double ATTACK_SEND = 0.36;
 
     public bool IsAttackAnimation = false;
     private AIZombie currentAI;
+    private double lastTime;
 
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         currentAI = animator.gameObject.GetComponent<AIZombie>();
+        lastTime = 0;
 
         string id = currentAI.ID;
     }
@@ -40,18 +42,19 @@ public class AnimEventSystem : StateMachineBehaviour
 
         if (IsAttackAnimation)
         {
-            if (currentTime == ATTACK_SFX)
+            if (lastTime < ATTACK_SFX && currentTime >= ATTACK_SFX)
             {
                 currentAI.CurrentEvent(AnimAction.SFX_ATTACK);
             }
-            else if (currentTime == ATTACK_SEND)
+            if (lastTime < ATTACK_SEND && currentTime >= ATTACK_SEND)
             {
                 currentAI.CurrentEvent(AnimAction.ATTACK);
             }
         }
+        lastTime = currentTime;
 
         // Exit condition
-        if (stateInfo.normalizedTime >= stateInfo.length)
+        if (stateInfo.normalizedTime >= 1f)
         {
             currentAI.EndAnimation();
         }

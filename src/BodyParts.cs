@@ -355,9 +355,9 @@ public class BodyParts : MonoBehaviour
         {
             urg = GetComponent<clsurgent>();
         }
-        // The force uses LastAttackPos itself, not a direction from the head. At a fixedDeltaTime
-        // of 0.02, it is multiplied by 500.
-        Head.GetComponent<Rigidbody>().AddForceAtPosition(parentAI.LastAttackPos * 1f / Time.fixedDeltaTime * 10f, Head.transform.position);
+        // The force points away from LastAttackPos through the head. At a fixedDeltaTime of 0.02,
+        // its size is 500.
+        Head.GetComponent<Rigidbody>().AddForceAtPosition((Head.transform.position - parentAI.LastAttackPos).normalized * 1f / Time.fixedDeltaTime * 10f, Head.transform.position);
 
     }
 

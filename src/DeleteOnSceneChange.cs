@@ -7,7 +7,7 @@ public class DeleteOnSceneChange : MonoBehaviour
     {
         if ( !String.IsNullOrEmpty (LevelManager.LastLoadedScene) )
         {
-            Destroy (gameObject);
+            gameObject.SetActive (false);
             Invoke ("FreeResources", 3f);
         }
     }
@@ -16,5 +16,6 @@ public class DeleteOnSceneChange : MonoBehaviour
     {
         Resources.UnloadUnusedAssets ();
         GC.Collect();
+        Destroy (gameObject);
     }
 }

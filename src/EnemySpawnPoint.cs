@@ -62,7 +62,7 @@ public class EnemySpawnPoint : MonoBehaviour
         {
             yield return new WaitForSeconds (Delay);
 
-            if ( !Singleton<GameManager>.Instance.IsPaused || !Singleton<PlayerManager>.Instance.IsDead )
+            if ( !Singleton<GameManager>.Instance.IsPaused && !Singleton<PlayerManager>.Instance.IsDead )
             {
                 if ( !SpawnOnceOnStart && Singleton<GameManager>.Instance.EnemiesList.Count < 5 & !Singleton<GameManager>.Instance.IsEnoughEnemiesAlready () )
                 {

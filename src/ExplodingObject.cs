@@ -60,7 +60,7 @@ public class ExplodingObject : MonoBehaviour
 
         if ( ObjectType == ExplosionObjectType.GRENADE || ObjectType == ExplosionObjectType.MINE )
         {
-            Vector3 forceDir = (Singleton <PlayerManager>.Instance.FPSPlayerObj.transform.position + ( Singleton <PlayerManager>.Instance.FPSPlayerObj.transform.forward * 100f ));
+            Vector3 forceDir = Singleton <PlayerManager>.Instance.FPSPlayerObj.transform.forward * 100f;
             rigid.useGravity = true;
             rigid.isKinematic = false;
             part.enableEmission = true;
@@ -72,6 +72,7 @@ public class ExplodingObject : MonoBehaviour
     public void Throw ()
     {
         throwObj = true;
+        StartCoroutine (StopThrow ());
     }
 
     public void ExplodeGrenade()
@@ -81,7 +82,7 @@ public class ExplodingObject : MonoBehaviour
 
     void Detonate()
     {
-        if ( Singleton <GameManager>.Instance.IsPaused || Singleton <PlayerManager>.Instance.IsDead ) return;
+        if ( detonated || Singleton <GameManager>.Instance.IsPaused || Singleton <PlayerManager>.Instance.IsDead ) return;
 
         detonated = true;
 
@@ -150,7 +151,7 @@ public class ExplodingObject : MonoBehaviour
             part.Play ();
             rigid.useGravity = true;
             rigid.isKinematic = false;
-            rigid.AddForce (Singleton <PlayerManager>.Instance.FPSPlayerObj.transform.position + ( Singleton <PlayerManager>.Instance.FPSPlayerObj.transform.forward * 70f ));
+            rigid.AddForce (Singleton <PlayerManager>.Instance.FPSPlayerObj.transform.forward * 70f);
         }
     }
 

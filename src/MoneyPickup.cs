@@ -48,7 +48,7 @@ public class MoneyPickup : MonoBehaviour
     private void OnEnable()
     {
         pickedUp = false;
-        InitCashHUDText();
+        if (pickupText == null) InitCashHUDText();
         player = PlayerManager.Instance.transform;
         myTransform = transform;
 

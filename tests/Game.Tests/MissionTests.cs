@@ -183,6 +183,13 @@ namespace Game.Tests
             Assert.All(Game.EnemiesList, z => Assert.True((z.transform.position - Player.transform.position).magnitude < 3f));
             Assert.Contains("MasterAudio: play Zombie Attack", Log);
             Assert.DoesNotContain("lblHealth: 100", Show("HUD"));
+
+            // At 60 frames a second no frame lands on the hit's exact time; the next attacks still hit.
+            EngineHost.FrameStep = 1 / 60f;
+            Wait(1);
+            float health = Player.FPSPlayerObj.hitPoints;
+            Wait(5);
+            Assert.True(Player.FPSPlayerObj.hitPoints < health);
         }
 
         [Fact]
@@ -258,6 +265,16 @@ namespace Game.Tests
             Wait(5.5f);
             Assert.InRange(int.Parse(Show("sprCash").Split(": ").Last()), 20, 40);
             Assert.Contains("MasterAudio: play cash-register-open-01", Log);
+
+            // The pool hands its pickups out again (four, in turn); each keeps its one floating text.
+            for (int i = 0; i < 4; i++)
+            {
+                Aim("Spine");
+                Shoot();
+                Wait(5.5f);
+            }
+            UIFollowTarget[] texts = UnityEngine.Object.FindObjectsOfType<UIFollowTarget>();
+            Assert.Equal(texts.Length, texts.Select(t => t.target).Distinct().Count());
         }
 
         [Fact]
@@ -304,6 +321,15 @@ namespace Game.Tests
             Wait(2.5f);
             Assert.True(near > 0);
             Assert.True(Kills >= kills + near);
+
+            // A grenade shot before its time blows up then, and only then.
+            Wait(2);
+            Click("btnItem2");
+            int blasts = Log.Split("play mineExplosion").Length;
+            EngineHost.Crosshair = UnityEngine.Object.FindObjectsOfType<ExplodingObject>().First(e => e.ObjectType == ExplosionObjectType.GRENADE).GetComponent<Collider>();
+            Shoot();
+            Wait(3);
+            Assert.Equal(blasts + 1, Log.Split("play mineExplosion").Length);
         }
 
         [Fact]
