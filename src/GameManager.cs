@@ -103,7 +103,7 @@ public class GameManager : Singleton<GameManager>
         Zombies.Add(ZombieType.BURN_VICTIM, "BurnVictim");
         Zombies.Add(ZombieType.MECHANIC  , "Mechanic");
 
-        if (!string.IsNullOrEmpty(CurrentQuest.SpawnCollectionID))
+        if (CurrentQuest != null && !string.IsNullOrEmpty(CurrentQuest.SpawnCollectionID))
         {
             List<SpawnAction> rules = SpawnManager.GetActionListByID(CurrentQuest.SpawnCollectionID);
             if (rules == null)
@@ -347,7 +347,7 @@ public class GameManager : Singleton<GameManager>
     IEnumerator FadeInMissionCompleted()
     {
         PlayerManager.Instance.FPSPlayerObj.SetCrosshairActive(false);
-        yield return new WaitForSeconds(1.0f);
+        yield return StartCoroutine(WaitRealtime(1.0f));
         SoundManagerWrapper.PlaySound("FadeOutMissionCompleted", 0.9f);
         tweenMissionComplete.ResetToBeginning();
         tweenMissionComplete.PlayForward();
@@ -359,7 +359,7 @@ public class GameManager : Singleton<GameManager>
     IEnumerator FadeInMissionFailed()
     {
         PlayerManager.Instance.FPSPlayerObj.SetCrosshairActive(false);
-        yield return new WaitForSeconds(1.0f);
+        yield return StartCoroutine(WaitRealtime(1.0f));
         tweenMissionFailed.ResetToBeginning();
         tweenMissionFailed.PlayForward();
         Time.timeScale = 0.01f;
@@ -372,10 +372,22 @@ public class GameManager : Singleton<GameManager>
     IEnumerator FadeOutHud()
     {
        
-        yield return new WaitForSeconds(1.0f);
+        yield return StartCoroutine(WaitRealtime(1.0f));
         tweenHUD.gameObject.SetActive(true);
         tweenHUD.ResetToBeginning();
         tweenHUD.PlayForward();
+    }
+
+    /// <summary>
+    /// Waits in real seconds, as the mission's end slows time down to 0.05 and then 0.01.
+    /// </summary>
+    IEnumerator WaitRealtime(float seconds)
+    {
+        float end = Time.unscaledTime + seconds;
+        while (Time.unscaledTime < end)
+        {
+            yield return null;
+        }
     }
 
     public void InvokeMissionEnd(bool failed)
@@ -494,7 +506,7 @@ public class GameManager : Singleton<GameManager>
 
     IEnumerator ShowFinished(bool failed)
     {
-        yield return new WaitForSeconds(4.0f);
+        yield return StartCoroutine(WaitRealtime(4.0f));
         Queue<PopupWindow.IntCounter> q = new Queue<PopupWindow.IntCounter>();
 
         // These values must match what SaveAll paid. On failure, cash is shown as a third and all
@@ -670,8 +682,8 @@ public class GameManager : Singleton<GameManager>
     public SpawnAction GetNextEnemyFromQueue()
     {
         SpawnAction ret = null;
-		// Returns null once the queue is empty.
-		if (SpawnQueue.Count > 0) {
+		// Returns null once the queue is empty, or when there is none.
+		if (SpawnQueue != null && SpawnQueue.Count > 0) {
 			ret = SpawnQueue.Dequeue();
 
 			string zombiePrefab = null;
@@ -732,7 +744,7 @@ public class GameManager : Singleton<GameManager>
         if (ret == null)
         {
             ZombieCacheList.Add(new CachedPrefab(type, GetZombiePrefabFromResources(type)));
-            ret.Prefab = MonoBehaviour.Instantiate(ZombieCacheList.Find(delegate(CachedPrefab el) { return el.ZombieType == type; }).Prefab);
+            ret = new CachedPrefab(type, MonoBehaviour.Instantiate(ZombieCacheList.Find(delegate(CachedPrefab el) { return el.ZombieType == type; }).Prefab));
         }
       
         return ret.Prefab;

@@ -101,18 +101,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// After a win: the results come minutes of game time later (time scale 0.01), so longer frames
-        /// get there sooner.
+        /// After a win: the mission ends 2 s later and shows the results 4 s after that.
         /// </summary>
         protected void WaitForResults()
         {
-            Wait(3);
-            EngineHost.FrameStep = 0.5f;
-            for (int i = 0; i < 100 && !Log.Contains("LOG EVENT: Mission number"); i++)
-            {
-                Wait(5);
-            }
-            EngineHost.FrameStep = 0.02f;
+            Wait(7);
         }
 
         public override void Dispose()

@@ -506,8 +506,8 @@ namespace Game.Tests
             Assert.Equal(QuestState.COMPLETED, SavedState());
             Assert.InRange(((WeaponInfo)profile.Inventory.Find(i => i.ID == "Baretta92")).Ammo, 0, 85);
 
-            // The results come at timeScale 0.01; a tap skips their count-up.
-            Wait(330);
+            // The results come 4 s after the end, while the world runs slowed down; a tap skips their count-up.
+            Wait(4);
             Click("PopupFinished");
             Wait(25);
             string results = Show("PopupFinished");
