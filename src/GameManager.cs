@@ -394,16 +394,16 @@ public class GameManager : Singleton<GameManager>
     {
         // A failure ends after 0.5 scaled seconds and a win after 2, giving the last kill or death
         // time to play out.
-        float UCL_IN_SEC = 0f;
+        float endDelay = 0f;
 
         if (failed){
-            UCL_IN_SEC = 0.5f;
+            endDelay = 0.5f;
         }
         else
         {
-            UCL_IN_SEC = 2f;
+            endDelay = 2f;
         }
-        StartCoroutine (BeginMissionEnd (failed, UCL_IN_SEC));
+        StartCoroutine (BeginMissionEnd (failed, endDelay));
     }
 
 	IEnumerator BeginMissionEnd(bool failed, float waitTime)
@@ -695,8 +695,7 @@ public class GameManager : Singleton<GameManager>
 
     string TrimObjName(string name)
     {
-        string tmp = name.Substring(0, name.Length);
-        return tmp;
+        return name.Substring(0, name.Length);
     }
 
     void SetEnemyGameObject(ZombieType type)
@@ -790,7 +789,7 @@ public class GameManager : Singleton<GameManager>
         if (zombiePrefab != null)
         {   
             // The instance is returned inactive. Callers activate it.
-            ret = MonoBehaviour.Instantiate(Resources.Load<GameObject>("ZombieAnimated/" + zombiePrefab)) as GameObject;
+            ret = MonoBehaviour.Instantiate(Resources.Load<GameObject>("ZombieAnimated/" + zombiePrefab));
             ret.SetActive(false);
         }
       
@@ -839,8 +838,8 @@ public class GameManager : Singleton<GameManager>
             Debug.LogError("Enemy ID is NULL");
         }
 
-        AIZombie enemyToAdd = EnemiesList.Find(delegate(AIZombie e) { return e.ID == enemy.ID; });
-        if (enemyToAdd == null)
+        AIZombie sameIdEnemy = EnemiesList.Find(delegate(AIZombie e) { return e.ID == enemy.ID; });
+        if (sameIdEnemy == null)
         {
             EnemiesList.Add(enemy); 
         }
@@ -870,8 +869,8 @@ public class GameManager : Singleton<GameManager>
         // Reports false before EnemiesList exists, so no ID counts as unique until Init has run.
         if (EnemiesList != null)
         {
-            AIZombie enemyToRemove = EnemiesList.Find(delegate(AIZombie e) { return e.ID == id; });
-            if (enemyToRemove == null)
+            AIZombie enemyWithId = EnemiesList.Find(delegate(AIZombie e) { return e.ID == id; });
+            if (enemyWithId == null)
             {
                 return true;
             }

@@ -575,8 +575,8 @@ public class MenuManager : Singleton<MenuManager>
         element.SetParticleEffect(true);
         element.SetParticleColor(QuestManager.GetQuestColorByDiff(quest));
         element.ResetOthers();
-        var el2 = MapElements.FindAll(el => el.MissionID != id);
-        foreach (var e in el2)
+        var otherElements = MapElements.FindAll(el => el.MissionID != id);
+        foreach (var e in otherElements)
         {
             e.SetColor(e.WHITE);
         }
@@ -601,8 +601,8 @@ public class MenuManager : Singleton<MenuManager>
                 element.SetParticleEffect(true);
                 element.SetParticleColor(QuestManager.GetQuestColorByDiff(quest));
                 element.ResetOthers();
-                var el2 = MapElements.FindAll(el => el.MissionID != id);
-                foreach (var e in el2)
+                var otherElements = MapElements.FindAll(el => el.MissionID != id);
+                foreach (var e in otherElements)
                 {
                     e.SetColor(e.WHITE);
                 }
@@ -714,12 +714,12 @@ public class MenuManager : Singleton<MenuManager>
     /// Each call logs about every 2 s, but retry is a shared field that is never reset. Once it
     /// reaches 5, later calls run only one pass.
     /// </summary>
-    private IEnumerator Wait(string dupa)
+    private IEnumerator Wait(string label)
     {
         bool repeat = true;
         while (repeat)
         {
-            Debug.Log("Cur time:  param " + dupa.ToString() + Time.time + "  " + retry + " retry");
+            Debug.Log("Cur time:  param " + label.ToString() + Time.time + "  " + retry + " retry");
             yield return new WaitForSeconds(2);
             retry++;
             if (retry < 5)
@@ -744,22 +744,22 @@ public class MenuManager : Singleton<MenuManager>
 
     public void ShowHideStore()
     {
-        ShowHideStorePanel(StoreWindow, true);
+        ShowHidePanel(StoreWindow, true);
     }
 
     public void ShowHideAchievemntPanel()
     {
-        ShowHideStorePanel(AchievementWindow, false);
+        ShowHidePanel(AchievementWindow, false);
     }
 
     public void ShowHideDailyPanel()
     {
-        ShowHideStorePanel(DailyChallengeWindow, false);
+        ShowHidePanel(DailyChallengeWindow, false);
     }
 
     public void ShowHideProfile()
     {
-        ShowHideStorePanel(ProfileWindow, false);
+        ShowHidePanel(ProfileWindow, false);
     }
 
     public void ShowHideMissionsPanel()
@@ -787,15 +787,15 @@ public class MenuManager : Singleton<MenuManager>
     /// Opening a panel hides every footer button and transform under footerButtons, including the
     /// root itself; closing shows them all again. Only the store saves when it closes.
     /// </summary>
-    private void ShowHideStorePanel(GameObject store, bool save)
+    private void ShowHidePanel(GameObject panel, bool save)
     {
-        if (!store.activeSelf)
+        if (!panel.activeSelf)
         {
             foreach (var btn in footerButtons.GetComponentsInChildren<Transform>(true))
             {
                 btn.gameObject.SetActive(false);
             }
-            store.SetActive(true);
+            panel.SetActive(true);
         }
         else
         {
@@ -803,7 +803,7 @@ public class MenuManager : Singleton<MenuManager>
             {
                 btn.gameObject.SetActive(true);
             }
-            store.SetActive(false);
+            panel.SetActive(false);
             if (save) MenuManager.Instance.SaveStats();
         }
         RefreshNotifications();

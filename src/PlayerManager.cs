@@ -295,19 +295,19 @@ public class PlayerManager : Singleton<PlayerManager>{
         {
             // The inventory ID doubles as the Resources prefab path and, once "(Clone)" is
             // stripped, as the instance name used to match inventory entries below.
-            weapon = Instantiate(Resources.Load<GameObject>(winfo.ID)) as GameObject;
+            weapon = Instantiate(Resources.Load<GameObject>(winfo.ID));
             newWeapons.Add(weapon);
         }
         //SECOND WEAPON
         if (w2info != null)
         {
-            weapon2 = Instantiate(Resources.Load<GameObject>(w2info.ID)) as GameObject;
+            weapon2 = Instantiate(Resources.Load<GameObject>(w2info.ID));
             newWeapons.Add(weapon2);
         }
         //TERTIARY WEAPON
         if (m1info != null)
         {
-            melee = Instantiate(Resources.Load<GameObject>(m1info.ID)) as GameObject;
+            melee = Instantiate(Resources.Load<GameObject>(m1info.ID));
             newWeapons.Add(melee);
         }
 
@@ -481,23 +481,23 @@ public class PlayerManager : Singleton<PlayerManager>{
     {
     }
 
-    public void ThrowExplosive(ExplosionObjectType obj)
+    public void ThrowExplosive(ExplosionObjectType type)
     {
         SoundManagerWrapper.PlaySound("Katana_swing", 1.0f);
 
-        GameObject objFl = null;
+        GameObject explosive = null;
 
-        switch(obj)
+        switch(type)
         {
             case ExplosionObjectType.MINE:
-                objFl = Instantiate(GameManager.Instance.Mine) as GameObject;
+                explosive = Instantiate(GameManager.Instance.Mine);
 
-                if (objFl != null)
+                if (explosive != null)
                 {
                     // The mine spawns 0.9 to the right of the player and the grenade 0.9 to the
                     // left, both 1.2 up. Each prefab must handle an "Init" message.
-                    objFl.transform.position = new Vector3(base.transform.position.x + 0.9f, base.transform.position.y + 1.2f, base.transform.position.z);
-                    objFl.SendMessage("Init");
+                    explosive.transform.position = new Vector3(base.transform.position.x + 0.9f, base.transform.position.y + 1.2f, base.transform.position.z);
+                    explosive.SendMessage("Init");
                 }
                 else
                 {
@@ -505,12 +505,12 @@ public class PlayerManager : Singleton<PlayerManager>{
                 }
                 break;
             case ExplosionObjectType.GRENADE:
-                objFl = Instantiate(GameManager.Instance.Grenade) as GameObject;
+                explosive = Instantiate(GameManager.Instance.Grenade);
 
-                if (objFl != null)
+                if (explosive != null)
                 {
-                    objFl.transform.position = new Vector3(base.transform.position.x - 0.9f, base.transform.position.y + 1.2f, base.transform.position.z);
-                    objFl.SendMessage("Init");
+                    explosive.transform.position = new Vector3(base.transform.position.x - 0.9f, base.transform.position.y + 1.2f, base.transform.position.z);
+                    explosive.SendMessage("Init");
                 }
                 else
                 {

@@ -302,16 +302,16 @@ namespace Achievements
             // are appended.
             if (achivments.Count < PredefinedList.Count)
             {
-                foreach (var id in PredefinedList)
+                foreach (var entry in PredefinedList)
                 {
-                    Achievement   predefinedID = id;
-                    // predefinedID is copied to a local so the lambda captures this iteration's
+                    Achievement   predefined = entry;
+                    // predefined is copied to a local so the lambda captures this iteration's
                     // item.
-                    if (achivments.Find(e => e.GetID() == predefinedID.GetID() ) == null)
+                    if (achivments.Find(e => e.GetID() == predefined.GetID() ) == null)
                     {
                         // The predefined instance itself is added, not a copy, so its progress is
                         // tracked on the shared static object.
-                        achivments.Add(predefinedID);
+                        achivments.Add(predefined);
                     }
                 }
             }
@@ -320,16 +320,16 @@ namespace Achievements
             //  but the user's previous saves explicitly need it to be updated
             
             // In this way, we keep the progress they have, but we can change the other attributes how we see fit. 
-            foreach (var id in PredefinedList)
+            foreach (var entry in PredefinedList)
             {
-                Achievement   predefinedID = id;
-                Achievement matching = achivments.Find(e => e.GetID() == predefinedID.GetID());
+                Achievement   predefined = entry;
+                Achievement matching = achivments.Find(e => e.GetID() == predefined.GetID());
                 
                 if ( matching != null)
                 {
                     // Only Description is refreshed from the predefined entry; progress and other
                     // saved fields stay as loaded.
-                    matching.Description = predefinedID.Description ;
+                    matching.Description = predefined.Description ;
                 }
             }
             // Sorts by current progress, highest first, so the most advanced goals come first. A
@@ -372,9 +372,7 @@ namespace Achievements
         /// </summary>
         public int GetUncollectedCount()
         {
-            int cnt = CurrentList.FindAll(el => el.HasUncollectedRewards()).Count;
-            
-            return cnt ; 
+            return CurrentList.FindAll(el => el.HasUncollectedRewards()).Count;
         }
         
         
