@@ -151,10 +151,9 @@ public class AnalyticsManager
     {
         try
         {
-            string myEvent = eventName;
             var parameters = new Dictionary<string, object>();
             parameters.Add("eventValue", eventValue);
-            Analytics.CustomEvent(myEvent, parameters);
+            Analytics.CustomEvent(eventName, parameters);
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent(eventName, eventValue);
             GoogleAnalytics.gua.sendEventHit("Design", eventName, null, eventValue);
         }
@@ -172,10 +171,9 @@ public class AnalyticsManager
     {
         try
         {
-            string myEvent = eventName;
             var parameters = new Dictionary<string, object>();
             parameters.Add("eventValue", eventValue);
-            Analytics.CustomEvent(myEvent, parameters);
+            Analytics.CustomEvent(eventName, parameters);
             GoogleAnalytics.gua.sendEventHit("Design", eventName, eventValue, -1);
         }
         catch (Exception e)
@@ -192,11 +190,10 @@ public class AnalyticsManager
     {
         try
         {
-            string myEvent = eventName;
             var parameters = new Dictionary<string, object>();
             parameters.Add("id", id);
             parameters.Add("currentTier", currentTier);
-            Analytics.CustomEvent(myEvent, parameters);
+            Analytics.CustomEvent(eventName, parameters);
             GoogleAnalytics.gua.sendEventHit("AchievementTierCompleted", id, null, currentTier);
         }
         catch (Exception e)

@@ -107,11 +107,11 @@ public class ExplodingObject : MonoBehaviour
 
         foreach (Collider c in cols)
         {
-            var dmg = c.GetComponent<BodyDamage>();
+            var bodyDamage = c.GetComponent<BodyDamage>();
 
-            if (dmg != null)
+            if (bodyDamage != null)
             {
-                dmg.ApplyDamage (Damage, dmg.Parent.transform.position, myTransf.position, true);
+                bodyDamage.ApplyDamage (Damage, bodyDamage.Parent.transform.position, myTransf.position, true);
             }
         }
 

@@ -73,34 +73,34 @@ public class QuestManager
     /// </summary>
     public static List<QuestInfo> GetAllQuests()
     {
-        List<QuestInfo> questCateg = null;
+        List<QuestInfo> quests = null;
         // A null default tells a first launch apart from a saved empty list.
         string jsonQuestList = SaveManager.GetString("quests", null);
         if (jsonQuestList == null)
         {
-            questCateg = GetQuestsFirstTime();
+            quests = GetQuestsFirstTime();
         }
         else
         {
-            questCateg =
+            quests =
                 SaveManager.Deserialize(jsonQuestList, typeof (List<QuestInfo>)) as List<QuestInfo>;
             // When deserialization fails this returns null and nothing is appended.
-            if (questCateg != null)
+            if (quests != null)
             {
-                var inProgressCount = questCateg.FindAll(el => el.GetState() == QuestState.IN_PROGRESS).Count;
+                var inProgressCount = quests.FindAll(el => el.GetState() == QuestState.IN_PROGRESS).Count;
                 if (inProgressCount <= 2)
                 {
                     // Numbering carries on from the current count, so with 10 stored quests the
                     // new ones are numbered 11, 12 and so on.
-                    int startCount = questCateg.Count;
-                    questCateg.AddRange(GetQuestsNew(startCount));
-                    jsonQuestList = SaveManager.Serialize(questCateg);
+                    int startCount = quests.Count;
+                    quests.AddRange(GetQuestsNew(startCount));
+                    jsonQuestList = SaveManager.Serialize(quests);
                     SaveManager.SetString("quests", jsonQuestList);
                 }
             }
         }
 
-        return questCateg;
+        return quests;
     }
 
     public static void ResetQuestProgress()
@@ -145,39 +145,38 @@ public class QuestManager
     private static List<QuestInfo> GetQuestsNew(int startCnt)
     {
         Debug.Log("GENERATING NEW QUESTS , startcnt: " + startCnt);
-        List<QuestInfo> q = new List<QuestInfo>();
-        q.AddRange(new PredefinedQuests().RandomQuests);
+        List<QuestInfo> newQuests = new List<QuestInfo>();
+        newQuests.AddRange(new PredefinedQuests().RandomQuests);
         // Shuffling comes before numbering, so the numbers follow the new order.
-        Extension.Shuffle(q);
+        Extension.Shuffle(newQuests);
 
 
-        for (int i = 0; i <= q.Count - 1; i++)
+        for (int i = 0; i <= newQuests.Count - 1; i++)
         {
             startCnt = startCnt + 1;
-            q[i].Title += startCnt;
-            Debug.Log("Generated mission title: " + q[i].Title);
-            q[i].SetQuestID(q[i].GetQuestID() + startCnt);
+            newQuests[i].Title += startCnt;
+            Debug.Log("Generated mission title: " + newQuests[i].Title);
+            newQuests[i].SetQuestID(newQuests[i].GetQuestID() + startCnt);
         }
-        return q;
+        return newQuests;
     }
 
     private static List<QuestInfo> GetQuestsFirstTime()
     {
         // Copies of the shared tutorial quests, which the numbering below must not touch.
-        List<QuestInfo> questCateg = SaveManager.Deserialize(SaveManager.Serialize(new List<QuestInfo> { PredefinedQuests.TUTORIAL_QUEST, PredefinedQuests.TUTORIAL_QUEST_2 }), typeof(List<QuestInfo>)) as List<QuestInfo>;
-        questCateg.AddRange(new PredefinedQuests().Quests);
+        List<QuestInfo> quests = SaveManager.Deserialize(SaveManager.Serialize(new List<QuestInfo> { PredefinedQuests.TUTORIAL_QUEST, PredefinedQuests.TUTORIAL_QUEST_2 }), typeof(List<QuestInfo>)) as List<QuestInfo>;
+        quests.AddRange(new PredefinedQuests().Quests);
 
         // Starting at 1 leaves the first tutorial quest unnumbered; the item at index i gets the
         // number i + 1, so the second quest gets 2.
-        for (int i = 1; i <= questCateg.Count - 1; i++)
+        for (int i = 1; i <= quests.Count - 1; i++)
         {
-            questCateg[i].Title += (i + 1);
-            questCateg[i].SetQuestID(questCateg[i].GetQuestID() + (i + 1));
+            quests[i].Title += (i + 1);
+            quests[i].SetQuestID(quests[i].GetQuestID() + (i + 1));
         }
 
-        string serialized = SaveManager.Serialize(questCateg);
-        SaveManager.SetString("quests", serialized);
-        return questCateg;
+        SaveManager.SetString("quests", SaveManager.Serialize(quests));
+        return quests;
     }
 
     #endregion

@@ -182,8 +182,7 @@ public class SpawnManager
     /// </summary>
     public static int GetEnemyCountByID(String id)
     {
-        SpawnCollection list = ALL_COLLECTIONS[id];
-        return list.GetEnemiesCount();
+        return ALL_COLLECTIONS[id].GetEnemiesCount();
     }
 
     /// <summary>
@@ -192,7 +191,6 @@ public class SpawnManager
     /// </summary>
     public static List<SpawnAction> GetActionListByID(String id)
     {
-        SpawnCollection list = ALL_COLLECTIONS[id];
-        return list.Actions;
+        return ALL_COLLECTIONS[id].Actions;
     }
 }

@@ -17,8 +17,8 @@ public class UIMapElement : MonoBehaviour
     [SerializeField]
     private UIMap parent;
     private TweenScale tweenScale;
-    public readonly Color32 RED = new Color32((byte)146, (byte)5, (byte)5, (byte)255);
-    public readonly Color32 GREY = new Color32((byte)58, (byte)58, (byte)58, (byte)255);
+    public readonly Color32 RED = new Color32(146, 5, 5, 255);
+    public readonly Color32 GREY = new Color32(58, 58, 58, 255);
     public readonly Color32 WHITE = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
     private float BASE_SCALE = 0.787217f;
 

@@ -181,15 +181,15 @@ namespace Achievements {
         /// zero tiers.
         /// </summary>
         public bool IsAllTiersCompleted() {
-            bool flag = true;
+            bool allCompleted = true;
             foreach(KeyValuePair<int, bool> kvp in _tiersCompleted) {
                 if (kvp.Value != true) {
-                    flag = false;
+                    allCompleted = false;
                     break;
                 }
             }
 
-            return flag;
+            return allCompleted;
         }
 
         public bool HasUncollectedRewards() {
