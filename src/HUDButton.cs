@@ -166,11 +166,11 @@ public class HUDButton : MonoBehaviour {
         PickupInfo pickup = pi as PickupInfo;
         if (pickup != null && pickup.OwnedAmount > 0)
         {
-            lblOwned.text = "x" + (pi as PickupInfo).OwnedAmount.ToString();
+            lblOwned.text = "x" + pickup.OwnedAmount.ToString();
         }
         else
         {
-            lblOwned.color = (Color)SaveManager.Colors.COLOR_RED_2;
+            lblOwned.color = SaveManager.Colors.COLOR_RED_2;
             lblOwned.text = "x0";
         }
     }
@@ -195,7 +195,7 @@ public class HUDButton : MonoBehaviour {
                                 // The owned count is decremented before the effect is applied and
                                 // the label refreshed afterwards.
                                 Singleton<PlayerManager>.Instance.CurrentPlayer.UpdateItem(pi.ID, new ItemOperation(ItemOperationType.DECREMENT_PICKUP_OWNED, 1));
-                                Singleton<PlayerManager>.Instance.UseMedkit((pi as PickupInfo).Value);
+                                Singleton<PlayerManager>.Instance.UseMedkit(pick.Value);
                                 SoundManagerWrapper.PlaySound("pickup_health_1", 1f);
                                 RefreshOwned();
                                 AnalyticsManager.NewDesignEvent("UseMedkit", (int)Singleton<PlayerManager>.Instance.FPSPlayerObj.hitPoints);

@@ -53,7 +53,7 @@ public class HUDManager : Singleton<HUDManager> {
 		this.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y + 5, parent.localPosition.z);
 
 		text.fontSize = 35;
-		text.Add(sign + " :gold: " + amnt, (Color)SaveManager.Colors.COLOR_GOLD, 0f);
+		text.Add(sign + " :gold: " + amnt, SaveManager.Colors.COLOR_GOLD, 0f);
 	}
 
 	public void AddTextHealth(string amnt)

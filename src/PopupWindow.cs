@@ -403,9 +403,8 @@ public class PopupWindow : MonoBehaviour
 	public void PopulateCollection(GameObject parent)
 	{
 		BaseItem item = null;
-		foreach (PopupSlotItem slot in parent.GetComponentsInChildren<PopupSlotItem>())
+		foreach (PopupSlotItem popSlotItem in parent.GetComponentsInChildren<PopupSlotItem>())
 		{
-			PopupSlotItem popSlotItem = slot;
 			SlotItems.Add(popSlotItem);
 
 			popSlotItem.SetParent(this);
@@ -666,7 +665,7 @@ public class PopupWindow : MonoBehaviour
 
 		if (failed)
 		{
-			lblTitle.color = (Color)SaveManager.Colors.COLOR_RED_2;
+			lblTitle.color = SaveManager.Colors.COLOR_RED_2;
 			lblTitle.text = "MISSION FAILED";
 
 			// Ad frequency and placement id rules are decided by AdsManager.

@@ -153,22 +153,22 @@ private void AddItems(List<IAP.IAPItem> items)
 {
 	foreach (IAP.IAPItem iAPItem in items)
 	{
-		GameObject gameObject = null;
+		GameObject itemObject = null;
 		if (iAPItem.CoinTypeAdded == CoinType.GOLD)
 		{
-			gameObject = NGUITools.AddChild(this.baseGold.transform.parent.gameObject, this.baseGold);
+			itemObject = NGUITools.AddChild(this.baseGold.transform.parent.gameObject, this.baseGold);
 		}
 		if (iAPItem.CoinTypeAdded == CoinType.CASH)
 		{
-			gameObject = NGUITools.AddChild(this.baseCash.transform.parent.gameObject, this.baseCash);
+			itemObject = NGUITools.AddChild(this.baseCash.transform.parent.gameObject, this.baseCash);
 		}
-		gameObject.SetActive(true);
-		UIIAPItem component = gameObject.GetComponent<UIIAPItem>();
-		component.SetParent(this);
-		component.Init();
-		component.SetItem(iAPItem);
-		gameObject.name = iAPItem.Name;
-		this.scrollViewItems.Add(component);
+		itemObject.SetActive(true);
+		UIIAPItem uiItem = itemObject.GetComponent<UIIAPItem>();
+		uiItem.SetParent(this);
+		uiItem.Init();
+		uiItem.SetItem(iAPItem);
+		itemObject.name = iAPItem.Name;
+		this.scrollViewItems.Add(uiItem);
 	}
 }
 

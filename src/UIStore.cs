@@ -281,7 +281,7 @@ public class UIStore : UIBaseStore
     private void ShowPickupsOnly(bool boosts)
     {
         var inventory = Singleton<MenuManager>.Instance.CurrentPlayer.Inventory;
-        var weapons = inventory.FindAll(el => el as PickupInfo != null);
+        var pickups = inventory.FindAll(el => el as PickupInfo != null);
 
         foreach (var item in scrollViewItems)
         {
@@ -289,8 +289,8 @@ public class UIStore : UIBaseStore
             {
                 // A single list holds both items and boosts. IsBoost must match the requested
                 // view.
-                var weap = weapons.Find(ix => ((ix as PickupInfo).ID == item.ID) && ((ix as PickupInfo).IsBoost == boosts)) as PickupInfo;
-                if (weap != null)
+                var pickup = pickups.Find(ix => ((ix as PickupInfo).ID == item.ID) && ((ix as PickupInfo).IsBoost == boosts)) as PickupInfo;
+                if (pickup != null)
                 {
                     item.transform.parent = grid.transform;
                     item.gameObject.SetActive(true);
@@ -438,13 +438,11 @@ public class UIStore : UIBaseStore
     UISprite FindLockIcon(GameObject go)
     {
         UISprite[] sprites = go.GetComponentsInChildren<UISprite>(true);
-        UISprite result = null;
         foreach (UISprite s in sprites)
         {
             if (s.gameObject.name == "lock")
             {
-                result = s;
-                return result;
+                return s;
             }
         }
         return null;
@@ -944,8 +942,7 @@ public class UIStore : UIBaseStore
         {
             if (centerChild.centeredObject != null)
             {
-                UIStoreItem item = centerChild.centeredObject.GetComponent<UIStoreItem>();
-                return item;
+                return centerChild.centeredObject.GetComponent<UIStoreItem>();
             }
             else
             {
@@ -1164,9 +1161,9 @@ public class UIStore : UIBaseStore
         }
         else if (item is PickupInfo)
         {
-            PickupInfo wi = item as PickupInfo;
-            Debug.Log("Pickup upgrade: val before: " + wi.Value);
-            double newVal = Convert.ToDouble(wi.Value)*upgradable.UpgradeMultiplier;
+            PickupInfo pickup = item as PickupInfo;
+            Debug.Log("Pickup upgrade: val before: " + pickup.Value);
+            double newVal = Convert.ToDouble(pickup.Value)*upgradable.UpgradeMultiplier;
             Debug.Log("Pickup upgrade: val after: " + newVal);
             Singleton<MenuManager>.Instance.CurrentPlayer.UpdateItem(item.ID, new ItemOperation(ItemOperationType.SET_PICKUP_VALUE, (int)newVal));
         }
@@ -1226,8 +1223,7 @@ public class UIStore : UIBaseStore
         // Shows the damage gain of the next upgrade, rounded by Convert.ToInt32 (banker's rounding
         // at .5). CompleteUpgrade truncates instead, so the preview can be one higher than the
         // real gain. Example: 33 × 1.1 − 33 = 3.3 shows +3.
-        int diff = Convert.ToInt32(wi.Damage*upg.UpgradeMultiplier - wi.Damage);
-        return diff;
+        return Convert.ToInt32(wi.Damage*upg.UpgradeMultiplier - wi.Damage);
     }
 
     public void CompleteSlotUnlock(int subtract)

@@ -108,16 +108,16 @@ public class UIStoreItem : MonoBehaviour
         }
     }
 
-    void SetUISprite(string find, ref UISprite lblObj)
+    void SetUISprite(string find, ref UISprite sprObj)
     {
-        if (lblObj == null)
+        if (sprObj == null)
         {
             Transform t = null;
             t = this.transform.Find(find);
 
             if (t != null)
             {
-                lblObj = t.GetComponent<UISprite>();
+                sprObj = t.GetComponent<UISprite>();
                 t = null;
             }
         }
