@@ -101,7 +101,6 @@ public class CooldownTimer
 
     public int GetCurrentTimeRounded ()
     {
-        var ret = (int) Math.Round (currentTime, 0);
-        return ret;
+        return (int) Math.Round (currentTime, 0);
     }
 }

@@ -118,7 +118,7 @@ public class EnemySpawnPoint : MonoBehaviour
 
     }
 
-    public void ContinueSpawn (ref  GameObject obj, SpawnAction p)
+    public void ContinueSpawn (ref  GameObject obj, SpawnAction action)
     {
         var start = DateTime.Now;
 
@@ -127,7 +127,7 @@ public class EnemySpawnPoint : MonoBehaviour
         zomb.transform.localRotation = myTransf.localRotation;
         zomb.SetActive (true);
         zomb.GetComponent <AIZombie> ().Init ();
-        zomb.GetComponent <AIZombie> ().SetStats (p.Health, p.Damage, p.MoveSpeed, p.PauseFor, p.HeadshotBoost, SpawnOnceOnStart);
+        zomb.GetComponent <AIZombie> ().SetStats (action.Health, action.Damage, action.MoveSpeed, action.PauseFor, action.HeadshotBoost, SpawnOnceOnStart);
 
         if ( overrideWaypoint != null )
             zomb.GetComponent <AIZombie> ().SetWaypoint (overrideWaypoint);

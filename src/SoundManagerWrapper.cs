@@ -13,7 +13,7 @@ public class SoundManagerWrapper : MonoBehaviour
 	/// Each value must match a Master Audio sound group name exactly, including spaces and case.
 	/// </summary>
 	public const string ZOMBIE_DIE = "zombie_die";
-	public const string IMPACT_FLASH = "Impact Flesh";
+	public const string IMPACT_FLESH = "Impact Flesh";
 	
 	//UI and Game
     public const string UI_TRANSACTION = "0012_ui_transaction";

@@ -12,8 +12,7 @@ public class UILoadingPanel : Singleton<UILoadingPanel>
     {
         IsActive = true;
         texMissionImage.mainTexture = Resources.Load<Texture>(texName);
-        Transform[] componentsInChildren = transform.GetComponentsInChildren<Transform>(true);
-        foreach (Transform component in componentsInChildren)
+        foreach (Transform component in transform.GetComponentsInChildren<Transform>(true))
         {
             component.gameObject.SetActive(true);
         }

@@ -23,10 +23,10 @@ public class UIMapButtonParticle : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Transform transform = base.transform.Find("lblReward");
-		if (transform != null && transform.GetComponent<UILabel>() != null)
+		Transform lblReward = base.transform.Find("lblReward");
+		if (lblReward != null && lblReward.GetComponent<UILabel>() != null)
 		{
-			transform.GetComponent<UILabel>().text = SaveManager.DefaultValues.ACTION_REWARD.ToString();
+			lblReward.GetComponent<UILabel>().text = SaveManager.DefaultValues.ACTION_REWARD.ToString();
 		}
 	}
 

@@ -50,8 +50,7 @@ public class UITabManager : MonoBehaviour
 
         // Calling this again would add every tab a second time; callers guard it with the null
         // check.
-        UITab[] arr = gameObject.GetComponentsInChildren<UITab>(true);
-        foreach (UITab t in arr)
+        foreach (UITab t in gameObject.GetComponentsInChildren<UITab>(true))
         {
             tabs.Add(t);
             t.Init();
